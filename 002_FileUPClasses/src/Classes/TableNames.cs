@@ -1,0 +1,8 @@
+namespace FileUP.Classes
+{
+    public class TableNames
+    {
+        public string tenantName { get; set; }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class ICMSJson
+    {
+        public ICMS00 ICMS00 { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class ImpJson
+    {
+        public ICMS ICMS { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class InfCTeSupl
+    {
+        public QrCodCTe qrCodCTe { get; set; }
+    }
+}

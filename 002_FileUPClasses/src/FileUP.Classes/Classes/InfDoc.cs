@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class InfDoc
+    {
+        public InfNFe[] infNFe { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class InfNFe
+    {
+        public string chave { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace FileUP.Classes
+{
+    public class QrCodCTe
+    {
+        [JsonProperty("#cdata-section")]
+        public string cdatasection { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class Rodo
+    {
+        public string RNTRC { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class Toma3
+    {
+        public string toma { get; set; }
+    }
+}

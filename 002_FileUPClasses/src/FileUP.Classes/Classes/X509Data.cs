@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class X509Data
+    {
+        public string X509Certificate { get; set; }
+    }
+}
