@@ -3,7 +3,6 @@ using MetroFramework.Controls;
 using MetroFramework.Forms;
 using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
-using SquirrelLib.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,13 +11,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web;
 using System.Windows.Forms;
-using FileUP.Classes.Conciliacao;
-using FileUP2._5.Critica.Interface;
-using FileUP2._5.Critica.Criticas._9Meses;
-using StatusLote = FileUP.Classes.StatusLote;
-using FileUP2._5.Critica.Utilitarios;
-using FileUP.Classes.ConciliacaNovo;
-using FileUP.Classes.Financeiro;
 namespace FileUP2._5
 {
     public partial class FormPrincipal : MetroForm
@@ -55,10 +47,10 @@ namespace FileUP2._5
             public string ChaveAcesso { get; set; }
             public string MensagemErro { get; set; }
             public bool UsouFallback { get; set; }
-            public object DadosCompletos { get; set; }
+            public dynamic DadosCompletos { get; set; }
 
             public List<string> Chaves { get; set; }
-            public object Comprovantes { get; set; }
+            public dynamic Comprovantes { get; set; }
         }
 
         private async Task<CheckTenant> checkTenantComprovantes(string tenant)
@@ -109,7 +101,7 @@ namespace FileUP2._5
                 formVisualizaLotes.lotes = lotes;
                 formVisualizaLotes.ShowDialog();
                 lotes = JsonConvert.DeserializeObject<List<Lote>>(File.ReadAllText(folder + "lotes2.5.json"));
-                configuracoes = JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(folder + "configuracoes2.5.json"));
+                configuracoes = JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(folder + "config.json"));
             }
             catch
             {

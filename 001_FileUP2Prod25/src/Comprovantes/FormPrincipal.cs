@@ -21,7 +21,8 @@ namespace FileUP2._5
             Resolvido = 1,
             EnviarParaErros = 2,
             Cancelado = 3,
-            Invalido = 4
+            Invalido = 4,
+            Falhou = 5
         }
     }
 
@@ -88,7 +89,7 @@ namespace FileUP2._5
         private TextBox txtNFCte;
         private Label lblNFCte;
         public string chave = string.Empty;
-        static string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Pelvilio Gestão Documental\\";
+        static string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Infordoc Gestão Documental\\";
         Configuracoes configuracoes = File.Exists($"{folder}config.json") ? JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText($"{folder}config.json")) : new Configuracoes();
         Tools t = new Tools();
         private System.ComponentModel.IContainer components = null;

@@ -7,12 +7,8 @@ using System.Windows.Forms;
 using FileUP.Classes;
 using Microsoft.Web.WebView2.Core;
 using MetroFramework;
-using MetroFramework.Drawing;
 using MetroFramework.Forms;
 using Newtonsoft.Json;
-using Squirrel;
-using static FileUP.Classes.Enums;
-
 namespace FileUP2._5
 {
     public partial class FormPrincipal : MetroForm

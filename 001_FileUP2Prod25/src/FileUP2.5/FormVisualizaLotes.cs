@@ -8,7 +8,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.ServiceProcess;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -17,7 +16,7 @@ namespace FileUP2._5
 {
     public partial class FormVisualizaLotes : MetroForm
     {
-        private static string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Pelvilio Gestão Documental\\";
+        private static string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Infordoc Gestão Documental\\";
         public List<Lote> lotes = null;
         Configuracoes configuracoes = File.Exists(folder + "config.json") ?
             Newtonsoft.Json.JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(folder + "config.json")) : new Configuracoes();
@@ -439,7 +438,7 @@ namespace FileUP2._5
             configuracoes = c;
 
             var jsonConfig = Newtonsoft.Json.JsonConvert.SerializeObject(c, Newtonsoft.Json.Formatting.Indented);
-            string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Pelvilio Gestão Documental\\";
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Infordoc Gestão Documental\\";
             string configFile = folder + "config.json";
 
             if (File.Exists(configFile))

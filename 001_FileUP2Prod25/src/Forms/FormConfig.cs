@@ -9,14 +9,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using static FileUP.Classes.FileLogger;
-
 namespace FileUP2._5
 {
     public partial class FormConfig : MetroForm
     {
-        private static string folder;
-
         Configuracoes configuracoes = File.Exists($"{folder}config.json") ?
             JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText($"{folder}config.json")) : new Configuracoes();
 

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing.Imaging;
 using FileUP.Classes;
 using System.IO;
-using System.IO.NamedPipes;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -17,8 +16,6 @@ using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Data;
-using Squirrel;
-using WinSCP;
 using System.Net.Http.Headers;
 using Microsoft.Web.WebView2.Core;
 using System.Runtime.Serialization.Json;
@@ -33,7 +30,6 @@ namespace FileUP2._5
 {
     public partial class FormPrincipal : MetroFramework.Forms.MetroForm
     {
-        private static string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "FileUP2.5") + @"\";
         Configuracoes configuracoes = File.Exists(folder + "config.json") ? JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(folder + "config.json")) : new Configuracoes();
         private List<Lote> lotes = null;
         

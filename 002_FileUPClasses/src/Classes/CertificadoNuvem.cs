@@ -83,7 +83,7 @@ namespace FileUP.Classes
             return JsonConvert.DeserializeObject<List<CertificadoNuvem>>(JsonConvert.SerializeObject(apiResponse.data.certificates));
 
         }
-        public async Task<object> AssinarDocumento(string base64, string tenantIdentifier, string email = "ixledex@pelvilio.example")
+        public async Task<dynamic> AssinarDocumento(string base64, string tenantIdentifier, string email = "ixledex@pelvilio.example")
         {
             var client = new HttpClient();
             var request = new HttpRequestMessage(HttpMethod.Post, _baseUrl + "/pdf/sign-with-tenant-certificate");

@@ -1,5 +1,3 @@
-using Renci.SshNet.Messages;
-
 namespace FileUP.Classes
 {
     public class Usuario

@@ -3,8 +3,7 @@ using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using SSW;
-using EASendMail;
+using static FileUP.Classes.SSW;
 using System.Linq;
 
 namespace FileUP.Classes

@@ -1,23 +1,13 @@
 using System;
 using System.Windows.Forms;
 using MetroFramework;
-using MetroFramework.Components;
 using MetroFramework.Forms;
-using MetroFramework.Drawing;
-using MetroFramework.Interfaces;
-using MetroFramework.Native;
 using MetroFramework.Controls;
 using System.Security.Policy;
 using System.Drawing;
 using System.Drawing.Text;
-using MetroFramework.Animation;
-using MetroFramework.Demo.FormStyles;
-
 using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.Wpf;
-using CefSharp.WinForms;
-using CefSharp;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Drawing.Printing;
@@ -29,41 +19,17 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Microsoft.Xml.XQuery;
 using System.Data.SqlTypes;
 using System.Diagnostics.Eventing.Reader;
 
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using static MetroFramework.Demo.FormStyles.FormCalendar;
-using System.Web.Services.Description;
-
 using System.Reflection.Emit;
 using System.Security;
 using System.Net.Security;
 using System.Net.Mail;
 using System.Xml.Serialization;
-using Ghostscript.NET;
-using SquirrelLib;
 using System.Data.OleDb;
-
-using System.Windows.Media;
-using FontFamily = System.Drawing.FontFamily;
-using Size = System.Drawing.Size;
-using Point = System.Drawing.Point;
-
-using CefSharp.DevTools.IO;
-
-using System.Reflection.Metadata;
-using CefSharp.DevTools.Database;
-
-using CefSharp.DevTools.Page;
-using CefSharp.Handler;
-
-
-
-
-
 namespace FileUP2._5
 {
     public partial class FormPrincipal : MetroForm

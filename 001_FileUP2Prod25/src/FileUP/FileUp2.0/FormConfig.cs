@@ -11,7 +11,7 @@ namespace FileUP2._5
     {
         #region Variáveis de Instância
 
-        static string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Contoso Arquivos Digitais\";
+        static string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Infordoc Gestão Documental\";
 
 
         #endregion

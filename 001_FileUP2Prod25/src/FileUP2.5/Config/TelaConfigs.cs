@@ -1,6 +1,5 @@
 using FileUP;
 using FileUP.Classes;
-using FileUP.Enums;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
 using System;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Drawing;
 using Newtonsoft.Json;
 using System.IO;
-using FileUP.Services;
 using System.Threading.Tasks;
 
 namespace FileUP2._5

@@ -5,7 +5,6 @@ using MetroFramework.Forms;
 using FileUP.Classes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using MetroFramework.Components;
 using System.Threading.Tasks;
 using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Web.WebView2.Core;

@@ -2,6 +2,6 @@ namespace FileUP.Classes
 {
     public class ImpJson
     {
-        public ICMS ICMS { get; set; }
+        public ICMSJson ICMS { get; set; }
     }
 }

@@ -1,9 +1,7 @@
 using FileUP.Classes;
-using FileUP.Properties;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
-using MetroFramework.Interfaces;
 using Microsoft.Web.WebView2.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

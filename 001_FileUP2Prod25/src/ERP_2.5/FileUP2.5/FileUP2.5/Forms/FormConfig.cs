@@ -1,8 +1,6 @@
 using FileUP.Classes;
-using FileUP2.Classes;
 using MetroFramework;
 using MetroFramework.Forms;
-using Squirrel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,9 +1,7 @@
 using FileUP.Classes;
-using FileUP.Classes.DFe;
 using Microsoft.Web.WebView2.Core;
 using MetroFramework.Forms;
 using Newtonsoft.Json;
-using SquirrelLib;
 using System;
 using System.Data;
 using System.IO;

@@ -1,18 +1,9 @@
 using FileUP.Classes;
-using FileUP.Classes.Enum;
-using FileUP.Classes.Extract_PDF;
-using FileUP.Classes.OCI;
-using FileUP.Classes.Rastreamento;
-using FileUP.Classes.TMS;
-using FileUP.Utils;
+using static FileUP.Classes.Enum;
 using MetroFramework;
-using MetroFramework.Components;
 using MetroFramework.Controls;
-using MetroFramework.Drawing;
 using MetroFramework.Forms;
-using MetroFramework.Native;
 using Newtonsoft.Json.Linq;
-using Squirrel;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
@@ -30,8 +21,6 @@ using System.Web;
 using System.Windows.Forms;
 using System.Xml;
 using static FileUP.Classes.SSW;
-using static MetroFramework.Drawing.MetroPaint;
-using TM = FileUP.Classes.TM;
 using Action = System.Action;
 using Exception = System.Exception;
 using File = System.IO.File;
@@ -107,7 +96,7 @@ namespace FileUP2._5
 
                 if (a.chave.Length > 44 & !configuracoes.integraNFServico && !configuracoes.documentosDiversos)
                 {
-                    Classes.Tools tool = new Classes.Tools();
+                    Tools tool = new Tools();
                     a.chave = tool.VerificaResult(a.chave);
 
                 }
@@ -130,7 +119,7 @@ namespace FileUP2._5
                     }
                     else
                     {
-                        Classes.Tools tool = new Classes.Tools();
+                        Tools tool = new Tools();
                         a.chave = tool.VerificaResult(a.chave);
                         if (a.chave.Length > 44)
                         {
@@ -217,7 +206,7 @@ namespace FileUP2._5
                 {
                     atualizaTextBox(DebugBox, a.chave);
                     string caminho = configuracoes.pastaSaida.Length == 0 ? Path.GetDirectoryName(info.FullName) + "\\" : configuracoes.pastaSaida;
-                    string fileName = caminho + ((configuracoes.nomeiaPeloDoc && a.chave.Length == 44) ? Classes.Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) : a.chave) + "_" + NtpClient.GetBrasiliaTime().ToString("yyyy-MM-dd_HH-mm-ss-fffffff") + "_" + a.guid + t.GetExtension(info.FullName);
+                    string fileName = caminho + ((configuracoes.nomeiaPeloDoc && a.chave.Length == 44) ? Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) : a.chave) + "_" + NtpClient.GetBrasiliaTime().ToString("yyyy-MM-dd_HH-mm-ss-fffffff") + "_" + a.guid + t.GetExtension(info.FullName);
                     if (configuracoes.integraESLDesk)
                     {
                         fileName = caminho + configuracoes.configuracoesESLDesk.RenomeiaArquivo(a.chave, configuracoes.pastaSaida + a.originalFileName, configuracoes);
@@ -432,7 +421,7 @@ namespace FileUP2._5
                         Tranzit? t = configuracoes.configTranzit.Where(c => c.cnpjRaiz == a.chave.Substring(6, 8)).FirstOrDefault();
                         if (t != null)
                         {
-                            a.integrado = await t.integraComprovante(Classes.Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)), a.chave.Substring(6, 14), Convert.ToBase64String(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName)));
+                            a.integrado = await t.integraComprovante(Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)), a.chave.Substring(6, 14), Convert.ToBase64String(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName)));
                             a.status = a.integrado ? Status.Concluido : Status.Erro_integracao;
                             a.OBS += a.integrado ? "\r\nINTEGRADO COM TRANZIT" : "\r\nERRO AO INTEGRAR COM TRANZIT";
                         }
@@ -789,19 +778,19 @@ namespace FileUP2._5
                         {
                             if (File.Exists(a.outPath + a.fileName))
                             {
-                                if (!File.Exists(a.outPath + Classes.Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + ".pdf"))
+                                if (!File.Exists(a.outPath + Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + ".pdf"))
                                 {
-                                    File.Move(a.outPath + a.fileName, a.outPath + Classes.Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + ".pdf");
+                                    File.Move(a.outPath + a.fileName, a.outPath + Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + ".pdf");
 
                                 }
                                 else
                                 {
                                     int x = 1;
-                                    while (File.Exists(a.outPath + Classes.Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + "_" + x.ToString().PadLeft(3, '0') + ".pdf"))
+                                    while (File.Exists(a.outPath + Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + "_" + x.ToString().PadLeft(3, '0') + ".pdf"))
                                     {
                                         x++;
                                     }
-                                    File.Move(a.outPath + a.fileName, a.outPath + Classes.Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + "_" + x.ToString().PadLeft(3, '0') + ".pdf");
+                                    File.Move(a.outPath + a.fileName, a.outPath + Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)) + "_" + x.ToString().PadLeft(3, '0') + ".pdf");
                                 }
                             }
                         }

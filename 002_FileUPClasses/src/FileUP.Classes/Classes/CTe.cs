@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class CTe
+    {
+        public InfCte infCte { get; set; }
+    }
+}

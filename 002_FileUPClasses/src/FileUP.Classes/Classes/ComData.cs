@@ -1,0 +1,8 @@
+namespace FileUP.Classes
+{
+    public class ComData
+    {
+        public string tpPer { get; set; }
+        public string dProg { get; set; }
+    }
+}

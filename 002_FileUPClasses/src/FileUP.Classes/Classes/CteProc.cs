@@ -1,0 +1,7 @@
+namespace FileUP.Classes
+{
+    public class CteProc
+    {
+        public CTe CTe { get; set; }
+    }
+}

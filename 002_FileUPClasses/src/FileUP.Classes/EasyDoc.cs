@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using Renci.SshNet;
+
+namespace FileUP.Classes
+{
+    public class EasyDoc
+    {
+        private const string servidorSFTP = "sftp.easydoc.example";
+
+        public string chaveAcesso { get; set; }
+        public string indexador { get; set; }
+        public int nPaginas { get; set; }
+        public string protocolo { get; set; }
+        public string usuarioFTP { get; set; }
+        public string senhaFTP { get; set; }
+
+        // Nome exigido pelo EasyDoc: indexador_chave_páginas[_protocolo]
+        public string getFileNameWithoutExtension()
+        {
+            return indexador + "_" + chaveAcesso + "_" + nPaginas.ToString("000") + (string.IsNullOrEmpty(protocolo) ? "" : "_" + protocolo);
+        }
+
+        public SSW.RetornoIntegracao UploadFileToSftp(string arquivo, string pastaRemota)
+        {
+            try
+            {
+                using (SftpClient sftp = new SftpClient(servidorSFTP, 22, usuarioFTP, senhaFTP))
+                {
+                    sftp.Connect();
+                    using (FileStream fs = File.OpenRead(arquivo))
+                    {
+                        sftp.UploadFile(fs, pastaRemota + getFileNameWithoutExtension() + Path.GetExtension(arquivo));
+                    }
+                    sftp.Disconnect();
+                }
+                return new SSW.RetornoIntegracao { sucesso = true, mensagem = getFileNameWithoutExtension() };
+            }
+            catch (Exception ex)
+            {
+                return new SSW.RetornoIntegracao { sucesso = false, mensagem = "ERRO AO ENVIAR O ARQUIVO PARA O EASYDOC: " + ex.Message };
+            }
+        }
+    }
+}
