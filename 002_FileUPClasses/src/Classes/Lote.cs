@@ -29,12 +29,18 @@ namespace FileUP.Classes
             html.Append("<table border=\"1\" cellspacing=\"0\" cellpadding=\"4\"><tr><th>Arquivo</th><th>Chave</th><th>Status</th><th>Processado</th><th>Integrado</th><th>OBS</th></tr>");
             foreach (Arquivo a in arquivos)
             {
-                html.Append("<tr><td>" + WebUtility.HtmlEncode(a.originalFileName ?? a.fileName) + "</td><td>" + WebUtility.HtmlEncode(a.chave) + "</td><td>" + a.status
+                html.Append("<tr><td>" + WebUtility.HtmlEncode(a.originalFileName ?? a.fileName) + "</td><td>" + WebUtility.HtmlEncode(a.chave) + "</td><td>" + NomeStatus(a.status)
                     + "</td><td>" + (a.processado ? "SIM" : "NÃO") + "</td><td>" + (a.integrado ? "SIM" : "NÃO") + "</td><td>"
                     + WebUtility.HtmlEncode(a.OBS)?.Replace("\r\n", "<br>") + "</td></tr>");
             }
             html.Append("</table></body></html>");
             return Task.FromResult(html.ToString());
+        }
+
+        // Primeiro nome declarado para o valor (os demais são sinônimos do mesmo status)
+        private static string NomeStatus(Enum.Status status)
+        {
+            return typeof(Enum.Status).GetFields().First(f => f.IsStatic && status.Equals(f.GetValue(null))).Name;
         }
 
         public class integraLote

@@ -118,11 +118,11 @@ namespace FileUP.Classes
         }
 
         // Retorna a primeira chave de 44 dígitos encontrada, senão o primeiro código lido, senão "False"
-        private static string LerCodigo(string file, int dpi, List<BarcodeFormat> formatos, bool tryHarder, bool primeiraPagina)
+        private static string LerCodigo(string file, int dpi, List<BarcodeFormat> formatos, bool exaustivo, bool primeiraPagina)
         {
-            BarcodeReader leitor = new BarcodeReader { AutoRotate = tryHarder };
-            leitor.Options.TryHarder = tryHarder;
-            leitor.Options.TryInverted = tryHarder;
+            BarcodeReader leitor = new BarcodeReader { AutoRotate = exaustivo };
+            leitor.Options.TryHarder = true;
+            leitor.Options.TryInverted = exaustivo;
             if (formatos != null)
                 leitor.Options.PossibleFormats = formatos;
 
@@ -292,10 +292,13 @@ namespace FileUP.Classes
                 });
                 doc.Save(saida);
             }
+            assinador.GravarAssinatura(saida);
             if (saida != entrada)
                 File.Delete(entrada);
         }
 
+        // O PDFsharp reserva o campo /Contents e o /ByteRange; a assinatura PKCS#7 (BouncyCastle) é gravada depois,
+        // sobre os bytes do arquivo salvo (o RangedStream do PDFsharp não é legível no Mono)
         private class AssinadorPKCS7 : IDigitalSigner
         {
             private readonly AsymmetricKeyParameter chave;
@@ -323,12 +326,21 @@ namespace FileUP.Classes
 
             public Task<byte[]> GetSignatureAsync(Stream stream)
             {
-                MemoryStream conteudo = new MemoryStream();
-                stream.CopyTo(conteudo);
+                return Task.FromResult(new byte[0]);
+            }
+
+            public void GravarAssinatura(string arquivo)
+            {
+                byte[] pdf = File.ReadAllBytes(arquivo);
+                Match faixa = Regex.Matches(Encoding.ASCII.GetString(pdf), @"/ByteRange\s*\[\s*0\s+(\d+)\s+(\d+)\s+\d+\s*\]").Cast<Match>().Last();
+                int inicio = int.Parse(faixa.Groups[1].Value), fim = int.Parse(faixa.Groups[2].Value);
                 CmsSignedDataGenerator gerador = new CmsSignedDataGenerator();
                 gerador.AddSigner(chave, cadeia[0], CmsSignedGenerator.DigestSha256);
                 gerador.AddCertificates(CollectionUtilities.CreateStore(cadeia));
-                return Task.FromResult(gerador.Generate(new CmsProcessableByteArray(conteudo.ToArray()), false).GetEncoded());
+                byte[] assinatura = gerador.Generate(new CmsProcessableByteArray(pdf.Take(inicio).Concat(pdf.Skip(fim)).ToArray()), false).GetEncoded();
+                byte[] campo = Encoding.ASCII.GetBytes(BitConverter.ToString(assinatura).Replace("-", "").PadRight(fim - inicio - 2, '0'));
+                Buffer.BlockCopy(campo, 0, pdf, inicio + 1, campo.Length);
+                File.WriteAllBytes(arquivo, pdf);
             }
         }
         #endregion
