@@ -47,7 +47,7 @@ namespace FileUP.Tests
         {
             string chave = pasta + "chave.pem", cert = pasta + "cert.pem", pfx = pasta + "certificado.pfx";
             Executar("openssl", $"req -x509 -newkey rsa:2048 -nodes -days 365 -subj \"/CN=FileUP Teste\" -keyout \"{chave}\" -out \"{cert}\"");
-            Executar("openssl", $"pkcs12 -export -inkey \"{chave}\" -in \"{cert}\" -out \"{pfx}\" -passout pass:{senha}");
+            Executar("openssl", $"pkcs12 -export -inkey \"{chave}\" -in \"{cert}\" -out \"{pfx}\" -passout pass:{senha} -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
             return pfx;
         }
 

@@ -1,0 +1,448 @@
+#!/usr/bin/env python3
+"""Stand-in for every server FileUP calls (the company's API, the sign-in service, the document views,
+the cloud certificates, ESL Cloud, IxleDex, GW Cloud, Tranzit, the IA service, the stored files).
+
+It is an HTTP proxy on 127.0.0.1: FileUP reaches it through https_proxy/http_proxy. For CONNECT it
+terminates TLS with a certificate for the host asked, signed by a CA it makes at start (RUN/ca.crt).
+Its state lives in RUN/estado.db (SQLite), seeded from stubs/dados/seed.sql; every request it receives
+is recorded in RUN/recebidos.jsonl. It answers from that state and from what it receives.
+
+    python3 stubs/servidor.py RUN_FOLDER      (writes RUN/porta once it listens)
+"""
+import base64
+import json
+import os
+import re
+import socket
+import sqlite3
+import ssl
+import subprocess
+import sys
+import tempfile
+import threading
+import time
+import uuid
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from urllib.parse import parse_qs, unquote, urlsplit
+
+AQUI = os.path.dirname(os.path.abspath(__file__))
+RUN = os.path.abspath(sys.argv[1] if len(sys.argv) > 1 else "run")
+trava = threading.RLock()
+ROTAS = []
+
+
+def rota(metodo, host, caminho):
+    def registrar(funcao):
+        ROTAS.append((metodo, re.compile(host + "$"), re.compile(caminho + "$"), funcao))
+        return funcao
+    return registrar
+
+
+# ---------------------------------------------------------------- estado
+
+def banco():
+    caminho = os.path.join(RUN, "estado.db")
+    novo = not os.path.exists(caminho)
+    con = sqlite3.connect(caminho, check_same_thread=False)
+    con.row_factory = sqlite3.Row
+    if novo:
+        with open(os.path.join(AQUI, "dados", "seed.sql"), encoding="utf-8") as f:
+            con.executescript(f.read())
+        con.commit()
+    return con
+
+
+DB = None
+
+
+def consulta(sql, parametros=()):
+    with trava:
+        cursor = DB.execute(sql, parametros)
+        linhas = [dict(l) for l in cursor.fetchall()] if cursor.description else []
+        DB.commit()
+        return linhas
+
+
+def gravar_recebido(req, status):
+    corpo = req.corpo.decode("utf-8", "replace")
+    try:
+        corpo = encurtar(json.loads(corpo))
+    except ValueError:
+        corpo = corpo[:2000]
+    linha = {"hora": time.strftime("%Y-%m-%d %H:%M:%S"), "host": req.host, "metodo": req.metodo, "caminho": req.caminho,
+             "query": req.query, "status": status, "corpo": corpo}
+    with trava, open(os.path.join(RUN, "recebidos.jsonl"), "a", encoding="utf-8") as f:
+        f.write(json.dumps(linha, ensure_ascii=False) + "\n")
+
+
+def encurtar(valor):
+    if isinstance(valor, dict):
+        return {k: encurtar(v) for k, v in valor.items()}
+    if isinstance(valor, list):
+        return [encurtar(v) for v in valor]
+    if isinstance(valor, str) and len(valor) > 300:
+        return valor[:40] + "...(%d)" % len(valor)
+    return valor
+
+
+# ---------------------------------------------------------------- TLS
+
+def preparar_ca():
+    ca_key, ca_crt = os.path.join(RUN, "ca.key"), os.path.join(RUN, "ca.crt")
+    if not os.path.exists(ca_crt):
+        openssl("req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "30", "-subj", "/CN=FileUP Stand-in CA",
+                "-addext", "basicConstraints=critical,CA:TRUE", "-addext", "keyUsage=critical,keyCertSign,cRLSign",
+                "-keyout", ca_key, "-out", ca_crt)
+    chave = os.path.join(RUN, "servidor.key")
+    if not os.path.exists(chave):
+        openssl("genrsa", "-out", chave, "2048")
+
+
+def openssl(*args):
+    subprocess.run(["openssl", *args], check=True, stdout=subprocess.DEVNULL, stderr=subprocess.DEVNULL)
+
+
+contextos = {}
+
+
+def contexto_tls(host):
+    with trava:
+        if host not in contextos:
+            pasta = os.path.join(RUN, "certs")
+            os.makedirs(pasta, exist_ok=True)
+            crt, csr, ext = (os.path.join(pasta, host + s) for s in (".crt", ".csr", ".ext"))
+            with open(ext, "w") as f:
+                f.write("subjectAltName=DNS:%s\nextendedKeyUsage=serverAuth\n" % host)
+            openssl("req", "-new", "-key", os.path.join(RUN, "servidor.key"), "-subj", "/CN=" + host, "-out", csr)
+            openssl("x509", "-req", "-in", csr, "-CA", os.path.join(RUN, "ca.crt"), "-CAkey", os.path.join(RUN, "ca.key"),
+                    "-set_serial", str(uuid.uuid4().int >> 64), "-days", "30", "-extfile", ext, "-out", crt)
+            contexto = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+            contexto.load_cert_chain(crt, os.path.join(RUN, "servidor.key"))
+            contextos[host] = contexto
+        return contextos[host]
+
+
+# ---------------------------------------------------------------- HTTP
+
+class Req:
+    def __init__(self, metodo, host, alvo, headers, corpo):
+        partes = urlsplit(alvo)
+        self.metodo, self.host, self.caminho = metodo, host.split(":")[0].lower(), unquote(partes.path)
+        self.query = {k: v[0] for k, v in parse_qs(partes.query, keep_blank_values=True).items()}
+        self.headers, self.corpo = headers, corpo
+
+    def json(self):
+        try:
+            return json.loads(self.corpo.decode("utf-8"))
+        except ValueError:
+            raise Resposta(400, {"success": False, "message": "JSON inválido"})
+
+    def bearer(self):
+        valor = self.headers.get("Authorization", "")
+        return valor[7:].strip() if valor.lower().startswith("bearer ") else valor.strip()
+
+
+class Resposta(Exception):
+    def __init__(self, status, corpo, tipo=None):
+        super().__init__(status)
+        self.status, self.corpo, self.tipo = status, corpo, tipo
+
+
+def exigir(condicao, status, mensagem):
+    if not condicao:
+        raise Resposta(status, {"success": False, "message": mensagem})
+
+
+def atender(req):
+    for metodo, host, caminho, funcao in ROTAS:
+        h = host.match(req.host)
+        if metodo == req.metodo and h:
+            m = caminho.match(req.caminho)
+            if m:
+                return funcao(req, *h.groups(), *m.groups())
+    raise Resposta(404, {"success": False, "message": "rota desconhecida: %s %s%s" % (req.metodo, req.host, req.caminho)})
+
+
+class Proxy(BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+    host_tls = None
+
+    def log_message(self, formato, *args):
+        pass
+
+    def do_CONNECT(self):
+        host = self.path.split(":")[0]
+        self.send_response(200, "Connection Established")
+        self.end_headers()
+        self.wfile.flush()
+        try:
+            tls = contexto_tls(host).wrap_socket(self.connection, server_side=True)
+        except (ssl.SSLError, OSError):
+            self.close_connection = True
+            return
+        self.connection, self.host_tls = tls, host
+        self.rfile, self.wfile = tls.makefile("rb", -1), tls.makefile("wb", 0)
+        self.close_connection = False
+        while not self.close_connection:
+            self.handle_one_request()
+
+    def processar(self):
+        tamanho = int(self.headers.get("Content-Length") or 0)
+        corpo = self.rfile.read(tamanho) if tamanho else b""
+        if self.headers.get("Transfer-Encoding", "").lower() == "chunked":
+            corpo = self.ler_chunked()
+        host = self.host_tls or urlsplit(self.path).hostname or self.headers.get("Host", "")
+        req = Req(self.command, host, self.path, self.headers, corpo)
+        try:
+            resposta = atender(req)
+            status, dados, tipo = ((resposta if isinstance(resposta, tuple) else (200, resposta)) + (None,))[:3]
+        except Resposta as r:
+            status, dados, tipo = r.status, r.corpo, r.tipo
+        except Exception as e:  # erro do próprio stand-in: responde 500 com a causa
+            status, dados, tipo = 500, {"success": False, "message": "%s: %s" % (type(e).__name__, e)}, None
+        gravar_recebido(req, status)
+        if isinstance(dados, (dict, list)):
+            dados, tipo = json.dumps(dados, ensure_ascii=False).encode("utf-8"), tipo or "application/json; charset=utf-8"
+        elif isinstance(dados, str):
+            dados = dados.encode("utf-8")
+        self.send_response(status)
+        self.send_header("Content-Type", tipo or "text/plain; charset=utf-8")
+        self.send_header("Content-Length", str(len(dados)))
+        self.end_headers()
+        self.wfile.write(dados)
+
+    def ler_chunked(self):
+        corpo = b""
+        while True:
+            tamanho = int(self.rfile.readline().strip().split(b";")[0], 16)
+            if tamanho == 0:
+                self.rfile.readline()
+                return corpo
+            corpo += self.rfile.read(tamanho)
+            self.rfile.readline()
+
+    do_GET = do_POST = do_PUT = do_DELETE = processar
+
+
+# ---------------------------------------------------------------- API central (novaGen)
+
+def traduzir(sql):
+    s = sql.replace("\r", " ")
+    s = re.sub(r"(?i)\buse\s+\w+", " ", s)
+    s = re.sub(r"\[\w+\]\.\w+\.dbo\.", "", s)
+    s = re.sub(r"(?i)\bgetdate\(\)", "datetime('now','localtime')", s)
+    s = re.sub(r"(?i)INFORMATION_SCHEMA\.TABLES",
+               "(select name as TABLE_NAME, 'BASE TABLE' as TABLE_TYPE from sqlite_master where type = 'table')", s)
+    s = s.strip()
+    m = re.match(r"(?is)^begin\b(.*)\bend$", s)
+    if m:
+        s = m.group(1).strip()
+    if s.startswith("("):  # (SELECT ...) UNION SELECT ...
+        nivel = 0
+        for i, c in enumerate(s):
+            nivel += {"(": 1, ")": -1}.get(c, 0)
+            if nivel == 0:
+                if re.match(r"(?i)\s*union\b", s[i + 1:]):
+                    s = s[1:i] + s[i + 1:]
+                break
+    return s
+
+
+def executar_tsql(sql):
+    s = traduzir(sql)
+    m = re.match(r"(?is)^if\s+exists\s*\((.*)\)\s*begin(.*)\bend\s+else\s+begin(.*)\bend$", s)
+    if m:
+        s = m.group(2) if consulta(m.group(1)) else m.group(3)
+    linhas = consulta(s.strip())
+    for coluna in re.findall(r"(?i)cast\s*\(.+?\s+as\s+bit\s*\)\s+as\s+\[?(\w+)\]?", s):
+        for linha in linhas:
+            linha[coluna] = bool(linha[coluna])
+    return linhas
+
+
+@rota("POST", r"api\.(?:pelvilio|vendor)\.example", r"/(novaGen)")
+def nova_gen(req, base):
+    exigir(consulta("select 1 from apiKeys where chave = ?", (req.headers.get("x-api-key", ""),)), 401, "x-api-key inválida")
+    exigir("raw" in req.query, 400, "use ?raw")
+    try:
+        return executar_tsql(req.corpo.decode("utf-8"))
+    except sqlite3.Error as e:
+        raise Resposta(400, {"success": False, "message": "erro de SQL: %s" % e})
+
+
+# ---------------------------------------------------------------- login (Supabase)
+
+@rota("POST", r"auth\.pelvilio\.example", r"/auth/v1/token")
+def token(req):
+    exigir(consulta("select 1 from authConfig where apikey = ?", (req.headers.get("apikey", ""),)), 401, "apikey inválida")
+    exigir(req.query.get("grant_type") == "refresh_token", 400, "grant_type não suportado")
+    usuario = consulta("select * from usuarios where refresh_token = ?", (req.json().get("refresh_token") or "",))
+    exigir(usuario, 400, "Invalid Refresh Token")
+    acesso = uuid.uuid4().hex
+    consulta("insert into tokens values (?, ?, ?)", (acesso, usuario[0]["email"], time.time() + 3600))
+    return {"access_token": acesso, "token_type": "bearer", "expires_in": 3600, "refresh_token": usuario[0]["refresh_token"],
+            "user": {"id": usuario[0]["id"], "email": usuario[0]["email"]}}
+
+
+def usuario_logado(req):
+    linha = consulta("select email from tokens where token = ? and expira > ?", (req.bearer(), time.time()))
+    exigir(linha, 401, "token inválido ou expirado")
+    return linha[0]["email"]
+
+
+# ---------------------------------------------------------------- views de documentos
+
+def tipo_documento(chave):
+    return {"55": "NF-e", "57": "CT-e"}.get((chave or "")[20:22], "")
+
+
+def mesmo_valor(a, b):
+    a, b = str(a or "").strip(), str(b or "").strip()
+    return a.lstrip("0") == b.lstrip("0") if a.isdigit() and b.isdigit() else a.lower() == b.lower()
+
+
+@rota("GET", r"(?:portal\.example|api\.receipts\.example)", r"/api/v2/views/comprovantes")
+def views_comprovantes(req):
+    usuario_logado(req)
+    exigir(req.query.get("tenantIdentifier"), 400, "tenantIdentifier obrigatório")
+    filtros = json.loads(req.query.get("filters") or "[]")
+    campos = {"NF": "NF", "Serie": "Serie", "Tipo": "Tipo", "CHAVE_DE_ACESSO": "Chave"}
+    dados = []
+    for linha in consulta("select * from tbdDados where tenantIdentifier = ?", (req.query["tenantIdentifier"],)):
+        linha["Tipo"] = tipo_documento(linha["Chave"])
+        if all(f.get("operator") == "equals" and mesmo_valor(linha.get(campos.get(f.get("field"), "")), f.get("value")) for f in filtros):
+            dados.append({"CHAVE_DE_ACESSO": linha["Chave"], "NF": linha["NF"], "Serie": linha["Serie"], "Tipo": linha["Tipo"],
+                          "REMETENTE": linha["Rem"], "CNPJ_REMETENTE": linha["CNPJRem"], "DESTINATARIO": linha["Dest"],
+                          "CNPJ_DESTINATARIO": linha["CNPJDest"], "DtEmissao": linha["DtEmissao"]})
+    tamanho = int(req.query.get("pageSize") or 100)
+    return {"data": dados[:tamanho], "total": len(dados), "page": int(req.query.get("page") or 1), "pageSize": tamanho}
+
+
+# ---------------------------------------------------------------- certificados na nuvem
+
+def tenant_por(nome_ou_id):
+    linha = consulta("select * from tbdTenants where tenantIdentifier = ? or tenantName = ?", (nome_ou_id, nome_ou_id))
+    exigir(linha, 404, "tenant não encontrado: %s" % nome_ou_id)
+    return linha[0]
+
+
+@rota("GET", r"ixledex\.example", r"/api/tenants/([^/]+)/certificates")
+def certificados(req, tenant):
+    usuario_logado(req)
+    t = tenant_por(tenant)
+    lista = []
+    for c in consulta("select * from certificados where tenantIdentifier = ?", (t["tenantIdentifier"],)):
+        dias = int((time.mktime(time.strptime(c["validUntil"], "%Y-%m-%dT%H:%M:%S")) - time.time()) // 86400)
+        lista.append(dict(c, isActive=bool(c["isActive"]), isDefault=bool(c["isDefault"]), daysUntilExpiry=dias,
+                          status="valid" if dias > 0 else "expired", canSign=dias > 0 and bool(c["isActive"]), certificateExists=True,
+                          uploadedAt="2024-01-01T00:00:00"))
+    return {"success": True, "data": {"tenantIdentifier": t["tenantIdentifier"], "tenantName": t["tenantName"], "certificates": lista,
+                                      "totalCertificates": len(lista), "activeCertificates": sum(c["isActive"] for c in lista),
+                                      "validCertificates": sum(c["canSign"] for c in lista)}}
+
+
+# ---------------------------------------------------------------- ESL Cloud (<tenant>.eslcloud.com.br)
+
+def esl_autenticar(req, tenant):
+    if not consulta("select 1 from tbdConfigESLCloud where tenant = ? and Token = ?", (tenant, req.bearer())):
+        raise Resposta(401, {"errors": "Token inválido"})
+
+
+def esl_documento(chave, modelo):
+    linha = consulta("select * from tbdDados where Chave = ?", (chave or "",))
+    if not linha or tipo_documento(chave) != modelo:
+        raise Resposta(422, {"errors": "Documento não encontrado: %s" % chave})
+    return linha[0]
+
+
+def esl_frete(referencia):
+    for linha in consulta("select rowid as id, * from tbdDados where substr(Chave, 21, 2) = '57'"):
+        if referencia in (linha["Chave"], str(linha["id"])) or mesmo_valor(linha["NF"], referencia):
+            return linha
+    raise Resposta(422, {"errors": "Frete não encontrado: %s" % referencia})
+
+
+def esl_exigir_url(url):
+    if not re.match(r"https?://", url or ""):
+        raise Resposta(422, {"errors": "delivery_receipt_url inválida"})
+
+
+@rota("POST", r"([\w-]+)\.eslcloud\.com\.br", r"/api/freight_delivery_receipts")
+def esl_comprovante_cte(req, tenant):
+    esl_autenticar(req, tenant)
+    frete = (req.json().get("freight_delivery_receipt") or {}).get("freight") or {}
+    esl_exigir_url(frete.get("delivery_receipt_url"))
+    linha = esl_frete(frete.get("cte_key") or frete.get("barcode") or "")
+    return 201, {"id": uuid.uuid4().int % 100000, "freight_id": linha["id"], "message": "Comprovante registrado"}
+
+
+@rota("POST", r"([\w-]+)\.eslcloud\.com\.br", r"/api/freight_invoice_delivery_receipts")
+def esl_comprovante_nfe(req, tenant):
+    esl_autenticar(req, tenant)
+    nota = (req.json().get("freight_invoice_delivery_receipt") or {}).get("invoice") or {}
+    esl_exigir_url(nota.get("delivery_receipt_url"))
+    esl_documento(nota.get("key"), "NF-e")
+    return 201, {"id": uuid.uuid4().int % 100000, "message": "Comprovante registrado"}
+
+
+def esl_ocorrencia(corpo):
+    ocorrencia = corpo.get("invoice_occurrence") or {}
+    if not isinstance((ocorrencia.get("occurrence") or {}).get("code"), int) or not ocorrencia.get("occurrence_at"):
+        raise Resposta(422, {"errors": "occurrence.code e occurrence_at obrigatórios"})
+    return ocorrencia
+
+
+@rota("POST", r"([\w-]+)\.eslcloud\.com\.br", r"/api/invoice_occurrences")
+def esl_ocorrencia_nfe(req, tenant):
+    esl_autenticar(req, tenant)
+    ocorrencia = esl_ocorrencia(req.json())
+    esl_documento((ocorrencia.get("invoice") or {}).get("key"), "NF-e")
+    return 201, {"id": uuid.uuid4().int % 100000, "message": "Ocorrência registrada"}
+
+
+@rota("POST", r"([\w-]+)\.eslcloud\.com\.br", r"/api/v1/freights/([^/]+)/invoice_occurrences")
+def esl_ocorrencia_cte(req, tenant, frete):
+    esl_autenticar(req, tenant)
+    esl_ocorrencia(req.json())
+    esl_frete(frete)
+    return 201, {"id": uuid.uuid4().int % 100000, "message": "Ocorrência registrada"}
+
+
+@rota("POST", r"([\w-]+)\.eslcloud\.com\.br", r"/api/v1/freights/([^/]+)/delivery_receipts")
+def esl_comprovante_id_frete(req, tenant, frete):
+    esl_autenticar(req, tenant)
+    imagem = req.json().get("image_base64") or ""
+    try:
+        exigir(len(base64.b64decode(imagem, validate=True)) > 0, 422, "image_base64 vazia")
+    except ValueError:
+        raise Resposta(422, {"errors": "image_base64 inválida"})
+    esl_frete(frete)
+    return 201, {"id": uuid.uuid4().int % 100000, "message": "Comprovante registrado"}
+
+
+# ---------------------------------------------------------------- arquivos guardados
+
+@rota("GET", r"api\.docstore\.example", r"/file/([^/]+)/([^/]+)")
+def arquivo_guardado(req, tenant, nome):
+    caminho = os.path.join(RUN, "arquivos", os.path.basename(tenant), os.path.basename(nome))
+    exigir(os.path.isfile(caminho), 404, "arquivo não encontrado")
+    with open(caminho, "rb") as f:
+        return 200, f.read(), "application/pdf"
+
+
+# ---------------------------------------------------------------- início
+
+def main():
+    global DB
+    os.makedirs(RUN, exist_ok=True)
+    preparar_ca()
+    DB = banco()
+    servidor = ThreadingHTTPServer(("127.0.0.1", 0), Proxy)
+    servidor.daemon_threads = True
+    with open(os.path.join(RUN, "porta"), "w") as f:
+        f.write(str(servidor.server_address[1]))
+    servidor.serve_forever()
+
+
+if __name__ == "__main__":
+    main()

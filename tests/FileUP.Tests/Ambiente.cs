@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using FileUP.Classes;
+using Newtonsoft.Json;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FileUP.Tests
+{
+    // O ambiente de uma execução: a pasta do stand-in (FILEUP_RUN), o config.json de exemplo com pastas novas
+    internal class Ambiente
+    {
+        public static readonly string Run = Environment.GetEnvironmentVariable("FILEUP_RUN");
+        public static readonly string PastaDados = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Infordoc Gestão Documental/";
+        public const string ChaveNFe = "35240512345678000190550010000012341000012345";
+        public const string ChaveCTe = "35240598765432000110570010000005671000005672";
+
+        public string Pasta, Entrada, Saida;
+        public Configuracoes Config;
+
+        // Escreve o config.json de exemplo (stubs/dados/config.json) apontando para pastas novas e um PFX novo
+        public static Ambiente Novo(Action<Configuracoes> ajustar = null)
+        {
+            Ambiente a = new Ambiente { Pasta = Pdfs.NovaPasta() };
+            a.Entrada = a.Pasta + "entrada/";
+            a.Saida = a.Pasta + "saida/";
+            Directory.CreateDirectory(a.Entrada + "erros");
+            Directory.CreateDirectory(a.Saida);
+            string exemplo = File.ReadAllText(Environment.GetEnvironmentVariable("FILEUP_STUBS") + "/dados/config.json");
+            a.Config = JsonConvert.DeserializeObject<Configuracoes>(exemplo.Replace("@RUN@", a.Pasta.TrimEnd('/')));
+            a.Config.certificadoPFX = Pdfs.CriarCertificado(a.Pasta, "1234");
+            ajustar?.Invoke(a.Config);
+            a.Salvar();
+            File.Delete(PastaDados + "lotes2.5.json");
+            return a;
+        }
+
+        public void Salvar()
+        {
+            Directory.CreateDirectory(PastaDados);
+            File.WriteAllText(PastaDados + "config.json", JsonConvert.SerializeObject(Config));
+        }
+
+        public static List<Lote> Lotes()
+        {
+            return JsonConvert.DeserializeObject<List<Lote>>(File.ReadAllText(PastaDados + "lotes2.5.json"));
+        }
+
+        // O que o stand-in recebeu, do mais antigo ao mais novo
+        public static List<dynamic> Recebidos()
+        {
+            return File.ReadAllLines(Run + "/recebidos.jsonl").Select(l => (dynamic)JsonConvert.DeserializeObject(l)).ToList();
+        }
+
+        public static T Campo<T>(object objeto, string nome)
+        {
+            return (T)objeto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objeto);
+        }
+
+        // Processa as mensagens da interface até a condição valer
+        public static void Esperar(Func<bool> condicao, int segundos = 60)
+        {
+            DateTime limite = DateTime.Now.AddSeconds(segundos);
+            while (!condicao())
+            {
+                Assert.True(DateTime.Now < limite, "tempo esgotado esperando a interface");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+    }
+
+    // Responde as caixas de mensagem (MessageBox) que a interface abre, guardando seus textos
+    internal class Dialogos : IDisposable
+    {
+        public readonly List<string> Mensagens = new List<string>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+        public Dialogos(Func<string, DialogResult> resposta = null)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    string texto = Ambiente.Campo<string>(f, "msgbox_text");
+                    Mensagens.Add(texto);
+                    f.DialogResult = resposta?.Invoke(texto) ?? DialogResult.Yes;
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}

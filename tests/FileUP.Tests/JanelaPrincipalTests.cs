@@ -1,0 +1,57 @@
+using System.IO;
+using System.Windows.Forms;
+using FileUP2._5;
+using MetroFramework.Controls;
+using Xunit;
+
+namespace FileUP.Tests
+{
+    public class JanelaPrincipalTests
+    {
+        [Fact]
+        public void AbreComAConfiguracaoDeExemplo_ESalvaAoFechar()
+        {
+            Ambiente a = Ambiente.Novo();
+            Pdfs.Criar(a.Entrada + "scan01.pdf", Ambiente.ChaveNFe);
+            Pdfs.Criar(a.Entrada + "scan02.pdf", Ambiente.ChaveNFe);
+            Pdfs.Criar(a.Entrada + "erros/scan03.pdf", Ambiente.ChaveNFe);
+
+            using (new Dialogos())
+            {
+                FormPrincipal form = new FormPrincipal();
+                form.Show();
+                MetroLabel arquivos = Ambiente.Campo<MetroLabel>(form, "lblTotalArquivos");
+                Ambiente.Esperar(() => arquivos.Text.StartsWith("Arquivos"));
+
+                Assert.Equal("FileUP 2.5", form.Text);
+                Assert.Equal("Arquivos: 2", arquivos.Text);
+                Assert.Equal("Erros: 1", Ambiente.Campo<MetroLabel>(form, "lblTotalErros").Text);
+                Assert.True(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);
+
+                form.Close();
+            }
+
+            Assert.Equal("[]", File.ReadAllText(Ambiente.PastaDados + "lotes2.5.json").Trim());
+            Assert.Contains("\"isComprovantes\": true", File.ReadAllText(Ambiente.PastaDados + "config.json"));
+        }
+
+        [Fact]
+        public void CertificadoComSenhaErrada_BloqueiaOProcessamento()
+        {
+            Ambiente.Novo(c => c.senhaCertificado = "ZXJyYWRh");
+
+            using (Dialogos dialogos = new Dialogos())
+            {
+                FormPrincipal form = new FormPrincipal();
+                form.Show();
+                Ambiente.Esperar(() => dialogos.Mensagens.Count > 0);
+                Ambiente.Esperar(() => Ambiente.Campo<MetroLabel>(form, "lblTotalArquivos").Text.StartsWith("Arquivos"));
+
+                Assert.StartsWith("ERRO AO VALIDAR O CERTIFICADO!", dialogos.Mensagens[0]);
+                Assert.False(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);
+                Assert.False(Ambiente.Campo<MetroButton>(form, "btnCorrigeErros").Enabled);
+                form.Dispose();
+            }
+        }
+    }
+}
