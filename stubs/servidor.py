@@ -420,6 +420,222 @@ def esl_comprovante_id_frete(req, tenant, frete):
     return 201, {"id": uuid.uuid4().int % 100000, "message": "Comprovante registrado"}
 
 
+# ---------------------------------------------------------------- assinatura na nuvem (ixledex.example)
+
+def certificado_pem(id_certificado, nome):
+    chave, crt = (os.path.join(RUN, "nuvem_" + id_certificado + s) for s in (".key", ".crt"))
+    if not os.path.exists(crt):
+        openssl("req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "365", "-subj", "/CN=" + nome, "-keyout", chave, "-out", crt)
+    return chave, crt
+
+
+def assinar_pdf(pdf, chave, crt, motivo, contato):
+    """Assinatura PKCS#7 destacada, numa atualização incremental (campo de assinatura no /AcroForm do catálogo)."""
+    texto = pdf.decode("latin-1")
+    raiz = re.findall(r"/Root\s+(\d+)\s+0\s+R", texto)[-1]
+    tamanho = int(re.findall(r"/Size\s+(\d+)", texto)[-1])
+    inicio_xref = re.findall(r"startxref\s+(\d+)", texto)[-1]
+    catalogo = re.findall(r"(?s)(?:^|\n)\s*%s\s+0\s+obj\s*<<(.*?)>>\s*endobj" % raiz, texto)[-1]
+    exigir("/AcroForm" not in catalogo, 422, "documento já possui formulário/assinatura")
+    pagina = re.search(r"(\d+)\s+0\s+obj\s*<<(?:(?!endobj).)*?/Type\s*/Page\b", texto, re.S)
+    sig, campo = tamanho, tamanho + 1
+    espaco = 16384
+    objetos = {
+        sig: "<< /Type /Sig /Filter /Adobe.PPKLite /SubFilter /adbe.pkcs7.detached /ByteRange [0 0000000000 0000000000 0000000000] "
+             "/Contents <%s> /M (D:%s) /Reason (%s) /ContactInfo (%s) >>" % ("0" * espaco, time.strftime("%Y%m%d%H%M%S"), motivo, contato),
+        campo: "<< /Type /Annot /Subtype /Widget /FT /Sig /T (Assinatura1) /V %d 0 R /Rect [0 0 0 0] /F 132%s >>"
+               % (sig, " /P %s 0 R" % pagina.group(1) if pagina else ""),
+        int(raiz): "<<%s /AcroForm << /Fields [%d 0 R] /SigFlags 3 >> >>" % (catalogo, campo),
+    }
+    saida, posicoes = bytearray(pdf if pdf.endswith(b"\n") else pdf + b"\n"), {}
+    for numero, corpo in objetos.items():
+        posicoes[numero] = len(saida)
+        saida += ("%d 0 obj\n%s\nendobj\n" % (numero, corpo)).encode("latin-1")
+    xref = len(saida)
+    saida += b"xref\n"
+    for numero in sorted(posicoes):
+        saida += ("%d 1\n%010d 00000 n \n" % (numero, posicoes[numero])).encode()
+    saida += ("trailer\n<< /Size %d /Root %s 0 R /Prev %s >>\nstartxref\n%d\n%%%%EOF\n" % (campo + 1, raiz, inicio_xref, xref)).encode()
+    a = saida.index(b"/Contents <", posicoes[sig]) + len(b"/Contents ")
+    b = a + espaco + 2
+    faixa = b"[0 %010d %010d %010d]" % (a, b, len(saida) - b)
+    r = saida.index(b"[0 0000000000 0000000000 0000000000]", posicoes[sig])
+    saida[r:r + len(faixa)] = faixa
+    with tempfile.TemporaryDirectory() as pasta:
+        with open(os.path.join(pasta, "dados"), "wb") as f:
+            f.write(bytes(saida[:a]) + bytes(saida[b:]))
+        openssl("cms", "-sign", "-binary", "-md", "sha256", "-outform", "DER", "-in", os.path.join(pasta, "dados"),
+                "-signer", crt, "-inkey", chave, "-out", os.path.join(pasta, "assinatura"))
+        with open(os.path.join(pasta, "assinatura"), "rb") as f:
+            assinatura = f.read().hex().upper().encode()
+    saida[a + 1:a + 1 + len(assinatura)] = assinatura
+    return bytes(saida)
+
+
+@rota("POST", r"ixledex\.example", r"/api/pdf/sign-with-tenant-certificate")
+def assinar_com_certificado(req):
+    usuario_logado(req)
+    corpo = req.json()
+    c = consulta("select * from certificados where id = ? and tenantIdentifier = ?", (corpo.get("certificateId") or "", corpo.get("tenantIdentifier") or ""))
+    exigir(c, 404, "certificado não encontrado para o tenant")
+    exigir(c[0]["isActive"] and c[0]["validUntil"] > time.strftime("%Y-%m-%dT%H:%M:%S"), 422, "certificado inativo ou vencido")
+    pdf = decodificar(corpo.get("file"), b"%PDF")
+    opcoes = corpo.get("options") or {}
+    limpo = lambda v: re.sub(r"[()\\]", "", str(v or ""))
+    assinado = assinar_pdf(pdf, *certificado_pem(c[0]["id"], c[0]["name"]), limpo(opcoes.get("reason")), limpo(opcoes.get("contactInfo")))
+    return {"success": True, "signedPdf": {"data": base64.b64encode(assinado).decode(), "size": len(assinado)}, "certificate": c[0]["name"]}
+
+
+def decodificar(valor, assinatura):
+    try:
+        dados = base64.b64decode(valor or "", validate=True)
+    except ValueError:
+        raise Resposta(422, {"success": False, "message": "base64 inválido"})
+    exigir(dados.startswith(assinatura), 422, "arquivo inválido")
+    return dados
+
+
+# ---------------------------------------------------------------- IxleDex (ixledex.com.br)
+
+@rota("POST", r"ixledex\.com\.br", r"/api/ia/process-barcode")
+def ixledex_codigo_barras(req):
+    usuario_logado(req)
+    imagem = decodificar(req.json().get("base64"), b"\x89PNG")
+    with tempfile.NamedTemporaryFile(suffix=".png") as f:
+        f.write(imagem)
+        f.flush()
+        lidos = subprocess.run(["zbarimg", "--quiet", "--raw", f.name], capture_output=True, text=True).stdout.split()
+    chaves = [c for c in lidos if re.fullmatch(r"\d{44}", c)] or lidos
+    if not chaves:
+        return {"success": False, "message": "Nenhum código de barras encontrado"}
+    return {"success": True, "ChaveAcesso": chaves[0]}
+
+
+@rota("POST", r"ixledex\.com\.br", r"/api/v2/upload/([^/]+)/image")
+def ixledex_upload(req, tenant):
+    exigir(consulta("select 1 from ixledexTokens where tenant = ? and token = ?", (tenant, req.bearer())), 401, "token inválido para o tenant")
+    corpo = req.json()
+    exigir(re.fullmatch(r"\d{44}", corpo.get("chave") or ""), 422, "chave inválida")
+    pdf = decodificar(corpo.get("base64"), b"%PDF")
+    guardar_arquivo("ixledex_" + tenant, corpo["chave"] + ".pdf", pdf)
+    return {"success": True, "message": "Comprovante recebido"}
+
+
+def guardar_arquivo(tenant, nome, dados):
+    pasta = os.path.join(RUN, "arquivos", os.path.basename(tenant))
+    os.makedirs(pasta, exist_ok=True)
+    with open(os.path.join(pasta, os.path.basename(nome)), "wb") as f:
+        f.write(dados)
+
+
+# ---------------------------------------------------------------- GW Cloud (gwmobile.gwcloud.com.br)
+
+gw_sessoes, gw_ocorrencias = {}, {}
+
+
+@rota("POST", r"gwmobile\.gwcloud\.com\.br", r"/mobile/login")
+def gw_login(req):
+    corpo = req.json()
+    usuario = consulta("select * from gwUsuarios where cnpj = ? and login = ? and pass = ?", (corpo.get("cnpj"), corpo.get("login"), corpo.get("pass")))
+    if not usuario:
+        raise Resposta(401, {"code": 401, "message": "Usuário ou senha inválidos"})
+    token = "GW " + uuid.uuid4().hex
+    gw_sessoes[token] = corpo["cnpj"]
+    return {"code": 200, "message": "OK", "Authorization": token,
+            "user": {"name": corpo["login"], "picture": None, "companyName": "GW", "cpfcnpj": corpo["cnpj"], "changeDate": False}}
+
+
+def gw_sessao(req):
+    if req.headers.get("Authorization") not in gw_sessoes:
+        raise Resposta(401, {"code": 401, "message": "Não autorizado"})
+
+
+@rota("POST", r"gwmobile\.gwcloud\.com\.br", r"/")
+def gw_ocorrencia(req):
+    gw_sessao(req)
+    corpo = req.json()
+    exigir(corpo.get("occurrence") and corpo.get("status") == "DONE", 422, "ocorrência inválida")
+    consulta_chave = consulta("select 1 from tbdDados where Chave = ?", (corpo.get("locator") or "",))
+    if not consulta_chave:
+        raise Resposta(404, {"code": 404, "message": "Localizador não encontrado: %s" % corpo.get("locator")})
+    guid = str(uuid.uuid4())
+    gw_ocorrencias[guid] = corpo["locator"]
+    return {"code": 200, "guid": guid, "message": "Ocorrência registrada"}
+
+
+@rota("POST", r"gwmobile\.gwcloud\.com\.br", r"/mobile/tracking/item/picture")
+def gw_foto(req):
+    gw_sessao(req)
+    partes = {}
+    limite = re.search(r'boundary="?([^";]+)', req.headers.get("Content-Type", ""))
+    exigir(limite, 400, "multipart esperado")
+    for parte in req.corpo.split(b"--" + limite.group(1).encode()):
+        if b"\r\n\r\n" in parte:
+            cabecalho, dados = parte.split(b"\r\n\r\n", 1)
+            nome = re.search(rb'name="?([^";\r\n]+)', cabecalho)
+            if nome:
+                partes[nome.group(1).decode()] = dados.rstrip(b"\r\n")
+    guid = json.loads(partes.get("json") or b"{}").get("guid")
+    exigir(guid in gw_ocorrencias, 404, "ocorrência não encontrada")
+    exigir((partes.get("picture") or b"").startswith(b"\xff\xd8"), 422, "imagem JPEG esperada")
+    guardar_arquivo("gwcloud", guid + ".jpg", partes["picture"])
+    return {"code": 200, "message": "Imagem registrada"}
+
+
+# ---------------------------------------------------------------- Tranzit (api.delivery-portal.example)
+
+tranzit_tokens = set()
+
+
+@rota("POST", r"api\.delivery-portal\.example", r"/api/auth")
+def tranzit_auth(req):
+    corpo = req.json()
+    exigir(consulta("select 1 from tranzitUsuarios where usuario = ? and senha = ?", (corpo.get("usuario"), corpo.get("senha"))), 401, "credenciais inválidas")
+    token = uuid.uuid4().hex
+    tranzit_tokens.add(token)
+    return {"accessToken": token, "expiresIn": 3600}
+
+
+@rota("POST", r"api\.delivery-portal\.example", r"/api/pedidos/comprovante")
+def tranzit_comprovante(req):
+    exigir(req.bearer() in tranzit_tokens, 401, "token inválido")
+    corpo = req.json()
+    pdf = decodificar(corpo.get("arquivoComprovante"), b"%PDF")
+    pedidos = [l for l in consulta("select * from tbdDados where CNPJRem = ?", (corpo.get("cnpjEmitente") or "",))
+               if mesmo_valor(l["NF"], corpo.get("numeroPedido"))]
+    exigir(pedidos, 404, "pedido não encontrado")
+    guardar_arquivo("tranzit", pedidos[0]["Chave"] + ".pdf", pdf)
+    return 201, {"id": uuid.uuid4().int % 100000, "message": "Comprovante registrado"}
+
+
+# ---------------------------------------------------------------- serviço de IA (ia-service.example)
+
+@rota("POST", r"ia-service\.example", r"/api/ia/(process-document-paddle|process-document)")
+def ia_documento(req, endpoint):
+    usuario_logado(req)
+    corpo = req.json()
+    pdf = decodificar(corpo.get("base64"), b"%PDF")
+    with tempfile.NamedTemporaryFile(suffix=".pdf") as f:
+        f.write(pdf)
+        f.flush()
+        texto = subprocess.run(["pdftotext", "-layout", f.name, "-"], capture_output=True, text=True).stdout
+    chaves = list(dict.fromkeys(re.findall(r"(?<!\d)\d{44}(?!\d)", re.sub(r"(?<=\d)[ .](?=\d)", "", texto))))
+    nf = re.search(r"(?i)\b(?:NF-?e?|N[ºo°]\.?)\s*[:nº°.]*\s*(\d[\d.]*)", texto)
+    serie = re.search(r"(?i)S[ÉE]RIE\s*[:.]?\s*(\d{1,3})", texto)
+    if not chaves and not nf:
+        raise Resposta(422, {"success": False, "message": "Nenhuma chave ou NF encontrada no documento"})
+    resposta = {"success": True, "NumeroNotaFiscal": nf.group(1).replace(".", "") if nf else "", "SerieNF": serie.group(1) if serie else ""}
+    if chaves:
+        resposta["Chaves"] = chaves
+    elif nf:
+        linhas = [l for l in consulta("select * from tbdDados where tenantIdentifier = ?", (corpo.get("tenantIdentifier") or "",))
+                  if mesmo_valor(l["NF"], resposta["NumeroNotaFiscal"]) and (not serie or mesmo_valor(l["Serie"], resposta["SerieNF"]))]
+        if linhas:
+            resposta["Comprovantes"] = [{"ChaveIndex": l["Chave"], "NF": l["NF"], "Serie": l["Serie"], "Rem": l["Rem"], "Tomador": l["Dest"],
+                                         "CNPJRem": l["CNPJRem"], "CNPJTomador": l["CNPJDest"], "DtEmissao": l["DtEmissao"]} for l in linhas]
+    return resposta
+
+
 # ---------------------------------------------------------------- arquivos guardados
 
 @rota("GET", r"api\.docstore\.example", r"/file/([^/]+)/([^/]+)")
