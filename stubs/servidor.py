@@ -23,7 +23,7 @@ import threading
 import time
 import uuid
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, unquote, urlsplit
+from urllib.parse import parse_qs, quote, unquote, urlsplit
 
 AQUI = os.path.dirname(os.path.abspath(__file__))
 RUN = os.path.abspath(sys.argv[1] if len(sys.argv) > 1 else "run")
@@ -262,12 +262,74 @@ def executar_tsql(sql):
 
 @rota("POST", r"api\.(?:pelvilio|vendor)\.example", r"/(novaGen)")
 def nova_gen(req, base):
-    exigir(consulta("select 1 from apiKeys where chave = ?", (req.headers.get("x-api-key", ""),)), 401, "x-api-key inválida")
+    api_key(req)
     exigir("raw" in req.query, 400, "use ?raw")
     try:
         return executar_tsql(req.corpo.decode("utf-8"))
     except sqlite3.Error as e:
         raise Resposta(400, {"success": False, "message": "erro de SQL: %s" % e})
+
+
+def api_key(req):
+    exigir(consulta("select 1 from apiKeys where chave = ?", (req.headers.get("x-api-key", ""),)), 401, "x-api-key inválida")
+
+
+def registrar_imagem(tenant, upload):
+    exigir(upload.get("chave") and upload.get("nomeArquivo") and upload.get("idImagem"), 422, "chave, nomeArquivo e idImagem obrigatórios")
+    pdf = decodificar(upload.get("base64"), b"%PDF")
+    exigir(upload.get("fileSize") == len(pdf), 422, "fileSize não confere com o arquivo")
+    guardar_arquivo(tenant, upload["nomeArquivo"], pdf)
+    consulta("insert or replace into tbdImagens values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, 0, datetime('now','localtime'))",
+             (upload["idImagem"], tenant, upload["chave"], upload["nomeArquivo"], upload.get("endArquivo"), upload.get("Caixa"),
+              upload.get("loteIdentifier"), upload.get("userID"), len(pdf), upload.get("dtEntrega"), upload.get("isDevolucao")))
+    return {"success": True, "idImagem": upload["idImagem"],
+            "url": "https://api.docstore.example/file/%s/%s" % (quote(tenant), quote(upload["nomeArquivo"]))}
+
+
+@rota("POST", r"api\.(?:pelvilio|vendor)\.example", r"/uploadComprovante")
+def upload_v1(req):
+    api_key(req)
+    tenant = req.query.get("tenant") or ""
+    exigir(consulta("select 1 from sqlite_master where type = 'table' and name = ?", ("Dados" + tenant,)), 404, "tenant v1 não encontrado")
+    return registrar_imagem(tenant, req.json())
+
+
+@rota("POST", r"api\.(?:pelvilio|vendor)\.example", r"/v2/uploadComprovante")
+def upload_v2(req):
+    api_key(req)
+    if req.headers.get("Authorization"):
+        usuario_logado(req)
+    tenant = tenant_por(req.query.get("tenant") or "")["tenantName"]
+    return registrar_imagem(tenant, req.json())
+
+
+@rota("POST", r"api\.(?:pelvilio|vendor)\.example", r"/uploadOCI")
+def upload_oci(req):
+    api_key(req)
+    corpo = req.json()
+    tenant = req.query.get("tenant") or ""
+    exigir(corpo.get("bucket") and corpo.get("objeto") == "%s/baixados/%s" % (tenant, (corpo.get("upload") or {}).get("nomeArquivo")), 422, "bucket/objeto inválidos")
+    return registrar_imagem(tenant, corpo["upload"])
+
+
+@rota("POST", r"api\.(?:pelvilio|vendor)\.example", r"/sendTransactionalMail")
+def enviar_email(req):
+    api_key(req)
+    corpo = req.json()
+    exigir(re.fullmatch(r"[^@\s]+@[^@\s]+\.[^@\s]+", corpo.get("to") or ""), 422, "destinatário inválido")
+    exigir(corpo.get("subject") and corpo.get("html"), 422, "assunto e html obrigatórios")
+    consulta("insert into emails (para, assunto, html, dtEnvio) values (?, ?, ?, datetime('now','localtime'))", (corpo["to"], corpo["subject"], corpo["html"]))
+    return {"success": True, "message": "E-mail enviado para %s" % corpo["to"]}
+
+
+@rota("POST", r"api\.(?:pelvilio|vendor)\.example", r"/uploadLote")
+def upload_lote(req):
+    api_key(req)
+    corpo = req.json()
+    exigir(corpo.get("loteIdentifier") and isinstance(corpo.get("arquivos"), list), 422, "loteIdentifier e arquivos obrigatórios")
+    consulta("insert or replace into lotes values (?, ?, ?, ?, ?, datetime('now','localtime'))",
+             (corpo["loteIdentifier"], corpo.get("loteID"), corpo.get("tenant"), corpo.get("usuario"), json.dumps(corpo["arquivos"], ensure_ascii=False)))
+    return {"success": True, "message": "Lote recebido"}
 
 
 # ---------------------------------------------------------------- login (Supabase)

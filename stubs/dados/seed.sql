@@ -48,3 +48,7 @@ create table gwUsuarios (cnpj text, login text, pass text);
 insert into gwUsuarios values ('98765432000110', 'pelvilio', 'gw-senha');
 create table tranzitUsuarios (usuario text, senha text);
 insert into tranzitUsuarios values ('pelvilio', 'tranzit-senha');
+
+-- o que a API central recebe: e-mails transacionais e lotes
+create table emails (id integer primary key autoincrement, para text, assunto text, html text, dtEnvio text);
+create table lotes (loteIdentifier text primary key, loteID integer, tenant text, usuario text, arquivos text, dtCadastro text);

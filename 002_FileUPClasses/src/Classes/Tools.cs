@@ -354,20 +354,20 @@ namespace FileUP.Classes
             if (!string.IsNullOrEmpty(bearer))
                 request.Headers.Add("Authorization", "Bearer " + bearer);
             request.Content = new StringContent(corpo, Encoding.UTF8, contentType);
-            return await client.SendAsync(request);
+            return await client.SendAsync(request).ConfigureAwait(false);
         }
 
         public async Task<string> GetQueryResult(string query, string db)
         {
-            HttpResponseMessage response = await EnviarAPI(db + "?raw", query, "text/plain");
+            HttpResponseMessage response = await EnviarAPI(db + "?raw", query, "text/plain").ConfigureAwait(false);
             response.EnsureSuccessStatusCode();
-            return await response.Content.ReadAsStringAsync();
+            return await response.Content.ReadAsStringAsync().ConfigureAwait(false);
         }
 
         // Indica se o XML do documento já está na base do tenant
         public async Task<bool> validaXML(string chave, string tabela)
         {
-            string resultado = await GetQueryResult("select Chave from XML" + tabela + " where Chave = '" + chave?.Replace("'", "''") + "'", "novaGen");
+            string resultado = await GetQueryResult("select Chave from XML" + tabela + " where Chave = '" + chave?.Replace("'", "''") + "'", "novaGen").ConfigureAwait(false);
             return (JsonConvert.DeserializeObject<List<dynamic>>(resultado)?.Count ?? 0) > 0;
         }
 

@@ -61,8 +61,8 @@ namespace FileUP.Classes
                 username,
                 password,
                 cnpj_edi = cnpj
-            }), Encoding.UTF8, "application/json"));
-            JObject retornoToken = JObject.Parse(await token.Content.ReadAsStringAsync());
+            }), Encoding.UTF8, "application/json")).ConfigureAwait(false);
+            JObject retornoToken = JObject.Parse(await token.Content.ReadAsStringAsync().ConfigureAwait(false));
             if (!token.IsSuccessStatusCode || (bool?)retornoToken["success"] != true)
             {
                 return new RetornoIntegracao { sucesso = false, mensagem = "ERRO AO AUTENTICAR NO SSW: " + (string)retornoToken["message"] };
@@ -71,8 +71,8 @@ namespace FileUP.Classes
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, urlSSW + "ocorrencia");
             request.Headers.Add("Authorization", (string)retornoToken["token"]);
             request.Content = new StringContent(JsonConvert.SerializeObject(ocorrencia), Encoding.UTF8, "application/json");
-            HttpResponseMessage response = await client.SendAsync(request);
-            string resposta = await response.Content.ReadAsStringAsync();
+            HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false);
+            string resposta = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
             Console.WriteLine(resposta);
             JObject retorno = JObject.Parse(resposta);
             return new RetornoIntegracao
