@@ -82,5 +82,68 @@ namespace FileUP.Tests
             Ambiente.Esperar(() => Linhas("select * from emails where para = 'suporte@pelvilio.example' and html like '%" + lote.loteIdentifier + "%'") == 1);
             Assert.Equal(1, Linhas("select * from lotes where loteIdentifier = '" + lote.loteIdentifier + "'"));
         }
+            [Fact]
+        public void PdfJaAssinado_NaoEAssinadoDeNovo_ERenomeadoPeloNumeroDaNF_NoBucket()
+        {
+            Ambiente a = Ambiente.Novo(c => { c.nomeiaPeloDoc = true; c.uploadDiretoBucket = true; });
+            string assinado = a.Pasta + "assinado.pdf";
+            new Tools().AssinaDoc(assinado, Pdfs.Criar(a.Pasta + "original.pdf", (string)null), a.Config.certificadoPFX, "1234", "guid", "");
+            File.Copy(assinado, a.Entrada + Ambiente.ChaveNFe + "_1.pdf");
+            Pdfs.Criar(a.Entrada + Ambiente.ChaveNFe + "_2.pdf", (string)null);
+
+            using (new Dialogos())
+            {
+                FormPrincipal form = Abrir();
+                VerificarPasta(form);
+                form.Dispose();
+            }
+
+            Assert.Equal(File.ReadAllBytes(assinado), File.ReadAllBytes(a.Saida + "1234.pdf"));
+            Assert.True(new Tools().VerifyDocSign(a.Saida + "1234_001.pdf"));
+            Lote lote = Assert.Single(Ambiente.Lotes());
+            Assert.All(lote.arquivos, x => Assert.StartsWith("https://objectstorage.sa-vinhedo-1.oraclecloud.com/n/YOUR_OCI_NAMESPACE/b/Comprovantes/o/Transportes Teste/baixados/", x.URLDireta));
+            Assert.Equal(2, Linhas("select * from tbdImagens where loteIdentifier = '" + lote.loteIdentifier + "'"));
+        }
+
+        [Fact]
+        public void TenantV1_ComDataDeEntregaConfirmada()
+        {
+            const string ChaveV1 = "41240511222333000144550020000008901000008900";
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.tabela = "Legado";
+                c.tenant = new Tenant { tenantName = "Legado", DB = "novaGen", vers = "v1", tenantIdentifier = System.Guid.NewGuid().ToString() };
+                c.integraMultiCTe = true;
+            });
+            Pdfs.Criar(a.Entrada + ChaveV1 + ".pdf", (string)null);
+
+            using (Dialogos dialogos = new Dialogos())
+            {
+                FormPrincipal form = Abrir();
+                VerificarPasta(form);
+                Assert.StartsWith("Deseja prosseguir e realizar as baixas com a data", Assert.Single(dialogos.Mensagens));
+                form.Dispose();
+            }
+
+            Lote lote = Assert.Single(Ambiente.Lotes());
+            Assert.True(Assert.Single(lote.arquivos).processado);
+            Assert.Equal(1, Linhas("select * from tbdImagens where tenant = 'Legado' and chave = '" + ChaveV1 + "' and dtEntrega is not null"));
+        }
+
+        [Fact]
+        public void SemTenant_NaoProcessa()
+        {
+            Ambiente a = Ambiente.Novo(c => { c.tabela = "Inexistente"; c.tenant = null; });
+            Pdfs.Criar(a.Entrada + Ambiente.ChaveNFe + ".pdf", (string)null);
+
+            using (new Dialogos())
+            {
+                FormPrincipal form = Abrir();
+                Assert.Contains("TENANT NÃO CONFIGURADO, ENTRE EM CONTATO COM O SUPORTE PELVILIO", VerificarPasta(form));
+                form.Dispose();
+            }
+
+            Assert.Single(Directory.GetFiles(a.Entrada, "*.pdf"));
+        }
     }
 }
