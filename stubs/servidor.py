@@ -680,13 +680,16 @@ def ia_documento(req, endpoint):
     with tempfile.NamedTemporaryFile(suffix=".pdf") as f:
         f.write(pdf)
         f.flush()
-        texto = subprocess.run(["pdftotext", "-layout", f.name, "-"], capture_output=True, text=True).stdout
+        # o leitor principal (OCR "paddle") lê só a primeira página; o de reserva (LLM), o documento inteiro
+        paginas = ["-l", "1"] if endpoint == "process-document-paddle" else []
+        texto = subprocess.run(["pdftotext", "-layout", *paginas, f.name, "-"], capture_output=True, text=True).stdout
     chaves = list(dict.fromkeys(re.findall(r"(?<!\d)\d{44}(?!\d)", re.sub(r"(?<=\d)[ .](?=\d)", "", texto))))
     nf = re.search(r"(?i)\b(?:NF-?e?|N[ºo°]\.?)\s*[:nº°.]*\s*(\d[\d.]*)", texto)
     serie = re.search(r"(?i)S[ÉE]RIE\s*[:.]?\s*(\d{1,3})", texto)
     if not chaves and not nf:
         raise Resposta(422, {"success": False, "message": "Nenhuma chave ou NF encontrada no documento"})
-    resposta = {"success": True, "NumeroNotaFiscal": nf.group(1).replace(".", "") if nf else "", "SerieNF": serie.group(1) if serie else ""}
+    resposta = {"success": True, "NumeroNotaFiscal": nf.group(1).replace(".", "") if nf else chaves[0][25:34].lstrip("0"),
+                "SerieNF": serie.group(1) if serie else chaves[0][22:25].lstrip("0") if chaves and not nf else ""}
     if chaves:
         resposta["Chaves"] = chaves
     elif nf:

@@ -21,6 +21,7 @@ insert into tbdTenants values ('Transportes Teste', '5b0e8f3a-2c71-4d1e-9a57-0c6
 create table tbdDados (Chave text, NF text, Serie text, Rem text, CNPJRem text, Dest text, CNPJDest text, NFs text, DtEmissao text, tenantIdentifier text);
 insert into tbdDados values
  ('35240512345678000190550010000012341000012345', '1234', '1', 'Indústria Exemplo', '12345678000190', 'Mercado Central', '33444555000166', '', '2024-05-10', '5b0e8f3a-2c71-4d1e-9a57-0c6f1d2e3b4a'),
+ ('35240522333444000155550010000012341000012346', '1234', '1', 'Distribuidora Sul', '22333444000155', 'Loja Norte', '55666777000188', '', '2024-05-10', '5b0e8f3a-2c71-4d1e-9a57-0c6f1d2e3b4a'),
  ('35240512345678000190550010000012351000012350', '1235', '1', 'Indústria Exemplo', '12345678000190', 'Loja Norte', '55666777000188', '', '2024-05-10', '5b0e8f3a-2c71-4d1e-9a57-0c6f1d2e3b4a'),
  ('35240598765432000110570010000005671000005672', '567', '1', 'Transportes Teste', '98765432000110', 'Mercado Central', '33444555000166', '35240512345678000190550010000012341000012345', '2024-05-11', '5b0e8f3a-2c71-4d1e-9a57-0c6f1d2e3b4a');
 

@@ -76,21 +76,30 @@ namespace FileUP.Tests
         }
     }
 
-    // Responde as caixas de mensagem (MessageBox) que a interface abre, guardando seus textos
+    // Responde as caixas de mensagem (MessageBox) que a interface abre, guardando seus textos,
+    // e entrega cada outro formulário aberto (uma vez) a quem o teste indicar
     internal class Dialogos : IDisposable
     {
         public readonly List<string> Mensagens = new List<string>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly HashSet<Form> vistos = new HashSet<Form>();
 
-        public Dialogos(Func<string, DialogResult> resposta = null)
+        public Dialogos(Func<string, DialogResult> resposta = null, Action<Form> formulario = null)
         {
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is FileUP2._5.FormPrincipal) && vistos.Add(f)).ToList())
                 {
-                    string texto = Ambiente.Campo<string>(f, "msgbox_text");
-                    Mensagens.Add(texto);
-                    f.DialogResult = resposta?.Invoke(texto) ?? DialogResult.Yes;
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        string texto = Ambiente.Campo<string>(f, "msgbox_text");
+                        Mensagens.Add(texto);
+                        f.DialogResult = resposta?.Invoke(texto) ?? DialogResult.Yes;
+                    }
+                    else if (formulario != null)
+                    {
+                        f.BeginInvoke(new Action(() => formulario(f)));
+                    }
                 }
             };
             timer.Start();

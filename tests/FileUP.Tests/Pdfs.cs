@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Text;
 using System.Diagnostics;
 using System.Drawing.Imaging;
 using System.IO;
@@ -40,6 +42,34 @@ namespace FileUP.Tests
                 }
                 doc.Save(arquivo);
             }
+            return arquivo;
+        }
+
+        // PDF com texto (fonte Helvetica padrão), uma página por texto: o que o serviço de IA lê
+        public static string ComTexto(string arquivo, params string[] paginas)
+        {
+            List<string> objetos = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", null, "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            List<string> kids = new List<string>();
+            foreach (string texto in paginas)
+            {
+                string conteudo = "BT /F1 14 Tf 60 760 Td (" + texto + ") Tj ET";
+                objetos.Add("<< /Length " + conteudo.Length + " >>\nstream\n" + conteudo + "\nendstream");
+                objetos.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + objetos.Count + " 0 R >>");
+                kids.Add(objetos.Count + " 0 R");
+            }
+            objetos[1] = "<< /Type /Pages /Kids [" + string.Join(" ", kids) + "] /Count " + kids.Count + " >>";
+            StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
+            List<int> posicoes = new List<int>();
+            for (int i = 0; i < objetos.Count; i++)
+            {
+                posicoes.Add(pdf.Length);
+                pdf.Append(i + 1).Append(" 0 obj\n").Append(objetos[i]).Append("\nendobj\n");
+            }
+            int xref = pdf.Length;
+            pdf.Append("xref\n0 ").Append(objetos.Count + 1).Append("\n0000000000 65535 f \n");
+            posicoes.ForEach(p => pdf.Append(p.ToString("D10")).Append(" 00000 n \n"));
+            pdf.Append("trailer\n<< /Size ").Append(objetos.Count + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+            File.WriteAllText(arquivo, pdf.ToString(), Encoding.ASCII);
             return arquivo;
         }
 

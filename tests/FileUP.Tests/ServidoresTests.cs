@@ -22,7 +22,7 @@ namespace FileUP.Tests
         public void TrocaCod_TrocaOCodigoExternoPelaChave()
         {
             Arquivo a = new Arquivo();
-            Assert.Equal(Ambiente.ChaveNFe, a.TrocaCod("1234", "Transportes Teste", "Chave", "NF", TenantV2).Result);
+            Assert.Equal("35240512345678000190550010000012351000012350", a.TrocaCod("1235", "Transportes Teste", "Chave", "NF", TenantV2).Result);
             Assert.Equal("41240511222333000144550020000008901000008900", a.TrocaCod("L-890", "Legado", "Chave", "CodExterno", new Tenant { vers = "v1" }).Result);
             Assert.Equal("False", a.TrocaCod("999999", "Transportes Teste", "Chave", "NF", TenantV2).Result);
         }

@@ -136,7 +136,7 @@ namespace FileUP2._5
                 query = $"BEGIN use Comprovantes  select Rem, CNPJRem, Dest, CNPJDest, NF, Serie, Chave from tbdDados where (NF = {(txtNF.Text.Length > 0 ? txtNF.Text : "0")} {(!String.IsNullOrEmpty(txtSerie.Text) ? "and Serie = " + txtSerie.Text : "")} {(!String.IsNullOrEmpty(txtCNPJ.Text) ? "and CNPJRem  = '" + Escapar(txtCNPJ.Text) + "'" : "")} {(!String.IsNullOrEmpty(txtNFCte.Text) ? " or NFs like '%" + Escapar(txtNFCte.Text) + "%'" : "")}) and tenantIdentifier = (select tenantIdentifier from tbdTenants where tenantName = '{Escapar(configuracoes.tabela)}')  END ";
 
             var result = await t.GetQueryResult(query, "novaGen");
-            List<dynamic> jsonLinq = JsonConvert.DeserializeObject<List<dynamic>>(result);
+            Newtonsoft.Json.Linq.JArray jsonLinq = JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JArray>(result);
             dgDados.DataSource = jsonLinq;
         }
 
