@@ -63,6 +63,12 @@ namespace FileUP.Tests
             return (T)objeto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objeto);
         }
 
+        // Os formulários do teste continuam no contexto da interface (como no programa), não no do xunit
+        public static void ContextoDaInterface()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
         // Processa as mensagens da interface até a condição valer
         public static void Esperar(Func<bool> condicao, int segundos = 60)
         {

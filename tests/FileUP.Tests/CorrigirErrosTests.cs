@@ -83,6 +83,7 @@ namespace FileUP.Tests
             Ambiente.Novo();
             using (Dialogos dialogos = new Dialogos())
             {
+                Ambiente.ContextoDaInterface();
                 FormBuscaChave busca = new FormBuscaChave();
                 busca.Show();
                 DataGridView grade = Ambiente.Campo<DataGridView>(busca, "dgDados");

@@ -18,10 +18,8 @@ namespace FileUP.Tests
 
             using (new Dialogos())
             {
-                FormPrincipal form = new FormPrincipal();
-                form.Show();
+                FormPrincipal form = VerificarPastaTests.Abrir();
                 MetroLabel arquivos = Ambiente.Campo<MetroLabel>(form, "lblTotalArquivos");
-                Ambiente.Esperar(() => arquivos.Text.StartsWith("Arquivos"));
 
                 Assert.Equal("FileUP 2.5", form.Text);
                 Assert.Equal("Arquivos: 2", arquivos.Text);
@@ -42,10 +40,8 @@ namespace FileUP.Tests
 
             using (Dialogos dialogos = new Dialogos())
             {
-                FormPrincipal form = new FormPrincipal();
-                form.Show();
+                FormPrincipal form = VerificarPastaTests.Abrir();
                 Ambiente.Esperar(() => dialogos.Mensagens.Count > 0);
-                Ambiente.Esperar(() => Ambiente.Campo<MetroLabel>(form, "lblTotalArquivos").Text.StartsWith("Arquivos"));
 
                 Assert.StartsWith("ERRO AO VALIDAR O CERTIFICADO!", dialogos.Mensagens[0]);
                 Assert.False(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);

@@ -45,14 +45,14 @@ namespace FileUP.Tests
             return arquivo;
         }
 
-        // PDF com texto (fonte Helvetica padrão), uma página por texto: o que o serviço de IA lê
+        // PDF com texto (fonte Helvetica padrão), uma página por texto ('\n' separa as linhas): o que o serviço de IA lê
         public static string ComTexto(string arquivo, params string[] paginas)
         {
             List<string> objetos = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", null, "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
             List<string> kids = new List<string>();
             foreach (string texto in paginas)
             {
-                string conteudo = "BT /F1 14 Tf 60 760 Td (" + texto + ") Tj ET";
+                string conteudo = "BT /F1 10 Tf 14 TL 40 800 Td (" + texto.Replace("\n", ") Tj T* (") + ") Tj ET";
                 objetos.Add("<< /Length " + conteudo.Length + " >>\nstream\n" + conteudo + "\nendstream");
                 objetos.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + objetos.Count + " 0 R >>");
                 kids.Add(objetos.Count + " 0 R");

@@ -17,6 +17,7 @@ namespace FileUP.Tests
 
         internal static FormPrincipal Abrir()
         {
+            Ambiente.ContextoDaInterface();
             FormPrincipal form = new FormPrincipal();
             form.Show();
             Ambiente.Esperar(() => Ambiente.Campo<MetroLabel>(form, "lblTotalArquivos").Text.StartsWith("Arquivos"));
