@@ -69,12 +69,26 @@ namespace FileUP.Tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         }
 
+        // Uma exceção não tratada na interface faz o teste falhar com ela (em vez da janela de erro do Mono)
+        private static Exception erroDaInterface;
+
+        static Ambiente()
+        {
+            Application.ThreadException += (s, e) => erroDaInterface = e.Exception;
+        }
+
         // Processa as mensagens da interface até a condição valer
         public static void Esperar(Func<bool> condicao, int segundos = 60)
         {
             DateTime limite = DateTime.Now.AddSeconds(segundos);
             while (!condicao())
             {
+                if (erroDaInterface != null)
+                {
+                    Exception erro = erroDaInterface;
+                    erroDaInterface = null;
+                    throw new Exception("erro na interface", erro);
+                }
                 Assert.True(DateTime.Now < limite, "tempo esgotado esperando a interface");
                 Application.DoEvents();
                 Thread.Sleep(20);

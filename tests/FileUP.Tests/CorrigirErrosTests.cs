@@ -87,6 +87,7 @@ namespace FileUP.Tests
                 FormBuscaChave busca = new FormBuscaChave();
                 busca.Show();
                 DataGridView grade = Ambiente.Campo<DataGridView>(busca, "dgDados");
+                Ambiente.Esperar(() => Ambiente.Campo<Button>(busca, "btnBuscar").CanSelect);
 
                 Clicar(busca, "btnBuscar");
                 busca.txtNF.Text = "12a";
