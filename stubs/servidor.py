@@ -701,6 +701,75 @@ def ia_documento(req, endpoint):
     return resposta
 
 
+# ---------------------------------------------------------------- Brudam (<tenant>.brudam.com.br)
+
+def brudam_autenticar(req, tenant):
+    exigir(consulta("select 1 from brudamConfig where tenant = ? and token = ?", (tenant, req.bearer())), 401, "token inválido")
+
+
+def brudam_cte(chave):
+    linha = consulta("select d.*, b.toma, b.tomaCNPJ, b.tomaCPF from tbdDados d join brudamCTe b on b.chave = d.Chave where d.Chave = ?", (chave or "",))
+    return linha[0] if linha else None
+
+
+def brudam_tomador(cte):
+    """CNPJ/CPF do tomador, como o XML do CT-e o indica (toma3: 0 remetente, 1 expedidor, 2 recebedor, 3 destinatário; toma4)."""
+    return {"0": cte["CNPJRem"], "3": cte["CNPJDest"]}.get(cte["toma"]) or cte["tomaCNPJ"] or cte["tomaCPF"]
+
+
+@rota("GET", r"([\w-]+)\.brudam\.com\.br", r"/api/v1/operacional/cte/xml")
+def brudam_xml_cte(req, tenant):
+    brudam_autenticar(req, tenant)
+    cte = brudam_cte(req.query.get("chave"))
+    if not cte:
+        return {"status": 0, "message": "CT-e não encontrado", "data": []}
+    doc = lambda cnpj, cpf: "<CNPJ>%s</CNPJ>" % cnpj if cnpj else "<CPF>%s</CPF>" % cpf
+    partes = [("rem", cte["CNPJRem"], None, cte["Rem"])]
+    if cte["toma"] in ("1", "2"):
+        partes.append(("exped" if cte["toma"] == "1" else "receb", cte["tomaCNPJ"], cte["tomaCPF"], "Tomador"))
+    partes.append(("dest", cte["CNPJDest"], None, cte["Dest"]))
+    ide = "<toma4><toma>4</toma>%s</toma4>" % doc(cte["tomaCNPJ"], cte["tomaCPF"]) if cte["toma"] == "4" else "<toma3><toma>%s</toma></toma3>" % cte["toma"]
+    xml = ('<?xml version="1.0" encoding="UTF-8"?><cteProc versao="4.00"><CTe><infCte Id="CTe%s" versao="4.00"><ide><nCT>%s</nCT>%s</ide>%s</infCte></CTe></cteProc>'
+           % (cte["Chave"], cte["NF"], ide, "".join("<%s>%s<xNome>%s</xNome></%s>" % (t, doc(cnpj, cpf), nome, t) for t, cnpj, cpf, nome in partes)))
+    return {"status": 1, "message": "OK", "data": [{"xml": base64.b64encode(xml.encode("utf-8")).decode(), "message": "OK"}]}
+
+
+@rota("GET", r"([\w-]+)\.brudam\.com\.br", r"/api/v1/operacional/minuta")
+def brudam_minuta(req, tenant):
+    brudam_autenticar(req, tenant)
+    minuta = consulta("select * from brudamMinutas where codigo = ?", (req.query.get("codigo") or "",))
+    return {"status": 1 if minuta else 0, "message": "OK" if minuta else "Minuta não encontrada",
+            "data": [{"minuta": {"nDocEmit": m["nDocEmit"]}, "toma": {"nDoc": m["tomaNDoc"]}} for m in minuta]}
+
+
+@rota("POST", r"([\w-]+)\.brudam\.com\.br", r"/api/v1/tracking/ocorrencias")
+def brudam_ocorrencia(req, tenant):
+    brudam_autenticar(req, tenant)
+    retorno = []
+    for d in req.json().get("documentos") or []:
+        if d.get("tipo") == "NFE":
+            esperado = (d.get("documento") or "")[6:20] if consulta("select 1 from tbdDados where Chave = ?", (d.get("documento") or "",)) else None
+        elif d.get("tipo") == "CTE":
+            cte = brudam_cte(d.get("documento"))
+            esperado = brudam_tomador(cte) if cte else None
+        else:
+            minuta = consulta("select * from brudamMinutas where codigo = ?", (d.get("documento") or "",))
+            esperado = minuta[0]["tomaNDoc"] if minuta else None
+        comprovante = d.get("comprovante") or {}
+        if esperado is None:
+            retorno.append({"status": 0, "message": "Documento não encontrado: %s" % d.get("documento")})
+        elif d.get("cliente") != esperado:
+            retorno.append({"status": 0, "message": "Cliente %s não é o tomador do documento" % d.get("cliente")})
+        elif not isinstance((d.get("ocorrencia") or {}).get("codigo"), int) or d["ocorrencia"]["codigo"] <= 0:
+            retorno.append({"status": 0, "message": "Código de ocorrência inválido"})
+        elif not (re.match(r"https?://", comprovante.get("url") or "") or (comprovante.get("base64") and decodificar(comprovante["base64"], b"%PDF"))):
+            retorno.append({"status": 0, "message": "Comprovante inválido"})
+        else:
+            retorno.append({"status": 1, "message": "Ocorrência %s registrada para %s" % (d["ocorrencia"]["codigo"], d["documento"])})
+    exigir(retorno, 422, "documentos obrigatórios")
+    return {"status": 1 if all(r["status"] == 1 for r in retorno) else 0, "message": retorno[0]["message"], "data": retorno}
+
+
 # ---------------------------------------------------------------- arquivos guardados
 
 @rota("GET", r"api\.docstore\.example", r"/file/([^/]+)/([^/]+)")

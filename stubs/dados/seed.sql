@@ -53,3 +53,11 @@ insert into tranzitUsuarios values ('pelvilio', 'tranzit-senha');
 -- o que a API central recebe: e-mails transacionais e lotes
 create table emails (id integer primary key autoincrement, para text, assunto text, html text, dtEnvio text);
 create table lotes (loteIdentifier text primary key, loteID integer, tenant text, usuario text, arquivos text, dtCadastro text);
+
+-- Brudam (subdomínio = tenant): token fixo, CT-es com o tomador (toma 0..3 = toma3; 4 = toma4) e minutas
+create table brudamConfig (tenant text, token text);
+insert into brudamConfig values ('transportesteste', 'brudam-token-0001');
+create table brudamCTe (chave text primary key, toma text, tomaCNPJ text, tomaCPF text);
+insert into brudamCTe values ('35240598765432000110570010000005671000005672', '3', null, null);
+create table brudamMinutas (codigo text primary key, nDocEmit text, tomaNDoc text);
+insert into brudamMinutas values ('MIN123', '98765432000110', '33444555000166');

@@ -301,7 +301,7 @@ namespace FileUP2._5
                     configs.Add(config);
                 }
 
-                if (eslConfigs.Count <= 0)
+                if (configs.Count <= 0)
                 {
                     MessageBox.Show("CONFIGURAÇÃO ESL CLOUD NÃO LOCALIZADA, CADASTRE ANTES DE FINALIZAR A CONFIGURAÇÃO, TENTE NOVAMENTE!", "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;

@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using FileUP.Classes;
 using MetroFramework.Controls;
@@ -13,7 +15,7 @@ namespace FileUP2._5
         public string html;
         public DialogResult result = DialogResult.No;
 
-        private WebBrowser webRelatorio;
+        private TextBox txtRelatorio;
         private MetroLabel lblDestinatario;
         private MetroButton btnEnviar;
         private MetroButton btnFechar;
@@ -26,7 +28,15 @@ namespace FileUP2._5
         private void FormVisualizaEmail_Load(object sender, EventArgs e)
         {
             lblDestinatario.Text = "Enviar para: " + configuracoes?.usuario?.Email;
-            webRelatorio.DocumentText = html;
+            txtRelatorio.Text = TextoDoRelatorio(html);
+        }
+
+        // O relatório em texto: uma linha por linha da tabela, colunas separadas por " | "
+        private static string TextoDoRelatorio(string relatorio)
+        {
+            string texto = Regex.Replace(relatorio ?? string.Empty, @"</t[dh]>\s*<t[dh][^>]*>", " | ");
+            texto = Regex.Replace(texto, @"<br\s*/?>|</(p|h\d|tr)>", "\r\n");
+            return WebUtility.HtmlDecode(Regex.Replace(texto, "<[^>]+>", string.Empty)).Trim();
         }
 
         private void btnEnviar_Click(object sender, EventArgs e)
@@ -43,17 +53,21 @@ namespace FileUP2._5
 
         private void InitializeComponent()
         {
-            this.webRelatorio = new WebBrowser();
+            this.txtRelatorio = new TextBox();
             this.lblDestinatario = new MetroLabel();
             this.btnEnviar = new MetroButton();
             this.btnFechar = new MetroButton();
             this.SuspendLayout();
             //
-            // webRelatorio
+            // txtRelatorio
             //
-            this.webRelatorio.Location = new Point(23, 63);
-            this.webRelatorio.Name = "webRelatorio";
-            this.webRelatorio.Size = new Size(754, 330);
+            this.txtRelatorio.Location = new Point(23, 63);
+            this.txtRelatorio.Multiline = true;
+            this.txtRelatorio.Name = "txtRelatorio";
+            this.txtRelatorio.ReadOnly = true;
+            this.txtRelatorio.ScrollBars = ScrollBars.Both;
+            this.txtRelatorio.Size = new Size(754, 330);
+            this.txtRelatorio.WordWrap = false;
             //
             // lblDestinatario
             //
@@ -85,7 +99,7 @@ namespace FileUP2._5
             // FormVisualizaEmail
             //
             this.ClientSize = new Size(800, 440);
-            this.Controls.Add(this.webRelatorio);
+            this.Controls.Add(this.txtRelatorio);
             this.Controls.Add(this.lblDestinatario);
             this.Controls.Add(this.btnEnviar);
             this.Controls.Add(this.btnFechar);

@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using FileUP.Classes;
+using FileUP2._5;
+using MetroFramework.Controls;
+using Microsoft.Web.WebView2.WinForms;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace FileUP.Tests
+{
+    // "Visualiza Lotes" (relatório, e-mail, Reintegrar) e "Visualizar Manual"
+    public class VisualizaLotesTests
+    {
+        internal static int Linhas(string sql)
+        {
+            return JsonConvert.DeserializeObject<dynamic[]>(Task.Run(() => new Tools().GetQueryResult(sql, "novaGen")).Result).Length;
+        }
+
+        private static void Invocar(object form, string metodo)
+        {
+            form.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+        }
+
+        private static void SelecionarLote(Form f, int indice)
+        {
+            DataGridView grade = Ambiente.Campo<DataGridView>(f, "dgLotes");
+            grade.ClearSelection();
+            grade.Rows[indice].Cells[0].Selected = true;
+        }
+
+        [Fact]
+        public void RelatorioDoLote_EnviadoPorEmailSoParaEmailValido()
+        {
+            Ambiente a = Ambiente.Novo();
+            var lotes = new List<Lote>
+            {
+                new Lote { loteID = 1, loteIdentifier = "lote-um" },
+                new Lote { loteID = 2, loteIdentifier = "lote-dois", arquivos = { new Arquivo { originalFileName = "scan01.pdf", chave = Ambiente.ChaveNFe, processado = true, status = FileUP.Classes.Enum.Status.Erro_integracao, OBS = "SEM RESPOSTA DO TMS" } } }
+            };
+            File.WriteAllText(Ambiente.PastaDados + "lotes2.5.json", JsonConvert.SerializeObject(lotes));
+            List<string> linhasDaGrade = null;
+            string relatorio = null;
+
+            using (new Dialogos(formulario: async f =>
+            {
+                if (f is FormVisualizaLotes)
+                {
+                    linhasDaGrade = Ambiente.Campo<DataGridView>(f, "dgLotes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+                    SelecionarLote(f, 1);
+                    Invocar(f, "dgLotes_DoubleClick");
+                    while (relatorio == null || Application.OpenForms.OfType<FormVisualizaEmail>().Any())
+                        await Task.Delay(50);
+                    await Task.Delay(500);
+                    f.Close();
+                }
+                else if (f is FormVisualizaEmail)
+                {
+                    relatorio = Ambiente.Campo<TextBox>(f, "txtRelatorio").Text;
+                    Ambiente.Campo<Button>(f, "btnEnviar").PerformClick();
+                }
+            }))
+            {
+                FormPrincipal form = VerificarPastaTests.Abrir();
+                Ambiente.Campo<MetroButton>(form, "btnVisualizaLotes").PerformClick();
+                Ambiente.Esperar(() => Linhas("select * from emails where html like '%lote-dois%'") == 1);
+
+                a.Config.usuario.Email = "email-invalido";
+                a.Salvar();
+                relatorio = null;
+                Ambiente.Campo<MetroButton>(form, "btnVisualizaLotes").PerformClick();
+                Assert.Equal("email-invalido", Ambiente.Campo<Configuracoes>(form, "configuracoes").usuario.Email);
+                form.Dispose();
+            }
+
+            Assert.Equal(new[] { "Lote 1 | lote-um", "Lote 2 | lote-dois" }, linhasDaGrade);
+            Assert.Contains("scan01.pdf | " + Ambiente.ChaveNFe + " | Erro_integracao | SIM | NÃO | SEM RESPOSTA DO TMS", relatorio);
+            Assert.Equal(1, Linhas("select * from emails where html like '%lote-dois%'"));
+        }
+
+        [Fact]
+        public void Reintegrar_ReenviaAoBrudamOsArquivosNaoIntegrados()
+        {
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.integraBrudam = true;
+                c.brudamConfig = new Brudam { tenant = "transportesteste", tokenFixo = "token-errado", ocorrencia = 1, tipoEnvio = 0 };
+            });
+            Pdfs.Criar(a.Entrada + Ambiente.ChaveNFe + ".pdf", (string)null);
+            Pdfs.Criar(a.Entrada + Ambiente.ChaveCTe + ".pdf", (string)null);
+            using (new Dialogos())
+            {
+                FormPrincipal form = VerificarPastaTests.Abrir();
+                VerificarPastaTests.VerificarPasta(form);
+                form.Dispose();
+            }
+            Lote processado = Assert.Single(Ambiente.Lotes());
+            Assert.All(processado.arquivos, x => Assert.True(x.processado && !x.integrado));
+
+            a.Config.brudamConfig.tokenFixo = "brudam-token-0001";
+            a.Salvar();
+            using (Dialogos dialogos = new Dialogos())
+            {
+                Ambiente.ContextoDaInterface();
+                FormVisualizaLotes lotes = new FormVisualizaLotes { lotes = Ambiente.Lotes() };
+                lotes.Show();
+                SelecionarLote(lotes, 0);
+                Invocar(lotes, "toolReintegrar_ClickAsync");
+                Ambiente.Esperar(() => dialogos.Mensagens.Contains("REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!"));
+                lotes.Dispose();
+            }
+
+            List<Lote> depois = Ambiente.Lotes();
+            Assert.Equal(2, depois.Count);
+            Assert.Equal(2, depois[1].arquivos.Count(x => x.integrado && x.OBS.StartsWith("Ocorrência 1 registrada para")));
+        }
+
+        [Fact]
+        public void Reintegrar_SemBrudamNemESLCloud_Avisa()
+        {
+            Ambiente.Novo();
+            Lote lote = new Lote { loteID = 1, loteIdentifier = "lote-um", arquivos = { new Arquivo { chave = Ambiente.ChaveNFe, processado = true } } };
+            using (Dialogos dialogos = new Dialogos())
+            {
+                Ambiente.ContextoDaInterface();
+                FormVisualizaLotes lotes = new FormVisualizaLotes { lotes = new List<Lote> { lote } };
+                lotes.Show();
+                SelecionarLote(lotes, 0);
+                Invocar(lotes, "toolReintegrar_ClickAsync");
+                Ambiente.Esperar(() => dialogos.Mensagens.Count == 3);
+                lotes.Dispose();
+
+                Assert.StartsWith("NENHUM ARQUIVO VÁLIDO PARA REINTEGRAÇÃO", dialogos.Mensagens[0]);
+                Assert.StartsWith("OPERAÇÃO DISPONÍVEL APENAS PARA INTEGRAÇÃO BRUDAM OU ESLCLOUD", dialogos.Mensagens[1]);
+            }
+        }
+
+        [Fact]
+        public void VisualizarManual_MostraOEnderecoDoManual()
+        {
+            Ambiente.Novo();
+            string endereco = null;
+            using (new Dialogos(formulario: f =>
+            {
+                endereco = Ambiente.Campo<WebView2>(f, "webView21").Controls[0].Text;
+                f.Close();
+            }))
+            {
+                FormPrincipal form = VerificarPastaTests.Abrir();
+                Ambiente.Campo<MetroButton>(form, "btnManual").PerformClick();
+                form.Dispose();
+            }
+            Assert.Equal("https://manuais.example/interno/manuais/manual_fileup.pdf", endereco);
+        }
+    }
+}
