@@ -1,0 +1,203 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using FileUP.Classes;
+using FileUP2._5;
+using MetroFramework.Controls;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace FileUP.Tests
+{
+    // "Configurações": FormConfig (carga, salvar, exportar/importar, certificados, integrações) e o F7 da janela principal
+    public class ConfiguracoesTests
+    {
+        private static void Invocar(object form, string metodo, object evento = null)
+        {
+            form.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { null, evento });
+        }
+
+        private static T Campo<T>(Form f, string nome)
+        {
+            return Ambiente.Campo<T>(f, nome);
+        }
+
+        private static async Task Carregado(Form f)
+        {
+            while (Campo<ComboBox>(f, "cmbTabela").Items.Count == 0 || Campo<TextBox>(f, "txtPastaEntrada").Text == "")
+                await Task.Delay(50);
+        }
+
+        private static Configuracoes Salva()
+        {
+            return JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(Ambiente.PastaDados + "config.json"));
+        }
+
+        // Responde a janela de arquivo do Mono (Salvar/Abrir) com o caminho dado
+        private static void EscolherArquivo(Form dialogo, string caminho)
+        {
+            dialogo.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = caminho;
+            dialogo.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        }
+
+        [Fact]
+        public void SalvaAConfiguracao_QueAJanelaPrincipalPassaAUsar()
+        {
+            Ambiente a = Ambiente.Novo();
+            string novaSaida = a.Pasta + "saida2/";
+            string[] tenants = null;
+            string entradaMostrada = null;
+            Configuracoes comSenhaErrada = null;
+
+            using (Dialogos dialogos = new Dialogos(formulario: async f =>
+            {
+                if (!(f is FormConfig))
+                    return;
+                await Carregado(f);
+                tenants = Campo<ComboBox>(f, "cmbTabela").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                entradaMostrada = Campo<TextBox>(f, "txtPastaEntrada").Text;
+                Invocar(f, "btnDetectarScanners_Click");
+
+                Campo<TextBox>(f, "txtPastaSaida").Text = novaSaida;
+                Campo<CheckBox>(f, "chkSalvaNomeNF").Checked = true;
+                Campo<TextBox>(f, "txtSenhaCertificado").Text = "errada";
+                Invocar(f, "picSalvar_Click");
+                comSenhaErrada = Salva();
+                Campo<TextBox>(f, "txtSenhaCertificado").Text = "1234";
+                Invocar(f, "picSalvar_Click");
+                f.Close();
+            }))
+            {
+                FormPrincipal form = VerificarPastaTests.Abrir();
+                MetroButton btnConfig = Ambiente.Campo<MetroButton>(form, "btnConfig");
+                Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
+                Assert.False(btnConfig.Visible);
+                Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
+                Assert.True(btnConfig.Visible);
+
+                btnConfig.PerformClick();
+
+                Configuracoes usada = Ambiente.Campo<Configuracoes>(form, "configuracoes");
+                Assert.Equal(novaSaida, usada.pastaSaida);
+                Assert.True(usada.nomeiaPeloDoc);
+                Assert.Equal("Transportes Teste", usada.tenant.tenantName);
+                form.Dispose();
+
+                Assert.Equal(new[] { "NENHUM SCANNER ENCONTRADO!", "ERRO AO VALIDAR O CERTIFICADO!", "CONFIGURAÇÕES SALVAS COM SUCESSO!", "CONFIGURAÇÕES SALVAS COM SUCESSO!" },
+                    dialogos.Mensagens.Select(m => m.Split('\r')[0]));
+            }
+            Assert.Equal(new[] { "Legado", "Transportes Teste", "Renvetor" }, tenants);
+            Assert.Equal(a.Entrada, entradaMostrada);
+            Assert.Equal(a.Saida, comSenhaErrada.pastaSaida);
+        }
+
+        [Fact]
+        public void ExportaEImportaAConfiguracao()
+        {
+            Ambiente a = Ambiente.Novo();
+            string arquivo = a.Pasta + "exportada.json";
+            string importada = a.Pasta + "outra-entrada/";
+            string entradaDepois = null;
+
+            using (Dialogos dialogos = new Dialogos(formulario: async f =>
+            {
+                if (f is FormConfig)
+                {
+                    await Carregado(f);
+                    Invocar(f, "picExportConfig_Click");
+                    Configuracoes exportada = JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(arquivo));
+                    exportada.pastaEntrada = importada;
+                    File.WriteAllText(arquivo, JsonConvert.SerializeObject(exportada));
+                    Invocar(f, "picImportConfig_Click");
+                    while (Campo<TextBox>(f, "txtPastaEntrada").Text != importada)
+                        await Task.Delay(50);
+                    entradaDepois = Campo<TextBox>(f, "txtPastaEntrada").Text;
+                    Invocar(f, "picSalvar_Click");
+                    f.Close();
+                }
+                else if (f.GetType().Name == "DialogForm")
+                {
+                    EscolherArquivo(f, arquivo);
+                }
+            }))
+            {
+                Ambiente.ContextoDaInterface();
+                FormConfig config = new FormConfig();
+                config.ShowDialog();
+                Assert.Contains("CONFIGURAÇÕES IMPORTADAS COM SUCESSO, SALVE PARA FINALIZAR", dialogos.Mensagens);
+            }
+
+            Assert.Equal(importada, entradaDepois);
+            Assert.Equal(importada, Salva().pastaEntrada);
+        }
+
+        [Fact]
+        public void IntegracoesECertificados()
+        {
+            Ambiente a = Ambiente.Novo();
+            string outroPfx = Pdfs.CriarCertificado(Pdfs.NovaPasta(), "4321");
+            string[] linhasSSW = null;
+
+            using (Dialogos dialogos = new Dialogos(formulario: async f =>
+            {
+                if (!(f is FormConfig))
+                    return;
+                await Carregado(f);
+                ComboBox tabela = Campo<ComboBox>(f, "cmbTabela");
+                tabela.SelectedIndex = tabela.FindStringExact("Legado");
+                Campo<CheckBox>(f, "chkESLCloud").Checked = true;
+                Invocar(f, "picSalvar_Click");
+                Campo<CheckBox>(f, "chkESLCloud").Checked = false;
+                Campo<CheckBox>(f, "chkSSW").Checked = true;
+                Invocar(f, "picSalvar_Click");
+                Campo<CheckBox>(f, "chkSSW").Checked = false;
+
+                tabela.SelectedIndex = tabela.FindStringExact("Transportes Teste");
+                DataGridView ssw = Campo<DataGridView>(f, "dgSSWMulti");
+                Invocar(f, "btnAtualizarSSWMulti_Click");
+                while (ssw.Rows.Count == 0)
+                    await Task.Delay(50);
+                linhasSSW = ssw.Rows.Cast<DataGridViewRow>().Select(r => string.Join(";", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+
+                Campo<CheckBox>(f, "chkMultCert").Checked = true;
+                DataGridView certificados = Campo<DataGridView>(f, "dgCertificados");
+                certificados.Rows.Add(a.Config.certificadoPFX, "1234", "12345678");
+                certificados.Rows.Add(outroPfx, "4321", "98765432");
+                Invocar(f, "picSalvar_Click");
+                f.Close();
+            }))
+            {
+                Ambiente.ContextoDaInterface();
+                new FormConfig().ShowDialog();
+
+                Assert.StartsWith("CONFIGURAÇÃO ESL CLOUD NÃO LOCALIZADA", dialogos.Mensagens[0]);
+                Assert.StartsWith("CONFIGURAÇÃO SSW NÃO LOCALIZADA", dialogos.Mensagens[2]);
+            }
+
+            Assert.Equal(new[] { "*;TST;98765432000110;1;pelvilio" }, linhasSSW);
+            Configuracoes salva = Salva();
+            Assert.True(salva.multiplosCertificados);
+            Assert.Equal(new[] { "12345678", "98765432" }, salva.certificados.Select(c => c.cnpjRaiz));
+            Assert.Equal(outroPfx, salva.certificados[1].certificado);
+            Assert.Equal("NDMyMQ==", salva.certificados[1].senha);
+
+            a.Config = salva;
+            a.Config.multiplosCertificados = false;
+            a.Config.certificados = null;
+            a.Salvar();
+            using (new Dialogos(formulario: async f =>
+            {
+                await Carregado(f);
+                Campo<CheckBox>(f, "chkCertificadoNuvem").Checked = true;
+                f.Close();
+            }))
+            {
+                new FormConfig().ShowDialog();
+                Ambiente.Esperar(() => Salva().assinaCertificadoNuvem);
+            }
+            Assert.Equal("TRANSPORTES TESTE LTDA", Assert.Single(Salva().certificadosNuvem).name);
+        }
+    }
+}
