@@ -8,8 +8,10 @@ using System.Windows.Forms;
 using FileUP.Classes;
 using Newtonsoft.Json;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("FileUP.Tests.Ordem", "FileUP.Tests")]
 
 namespace FileUP.Tests
 {
@@ -93,6 +95,17 @@ namespace FileUP.Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+        }
+    }
+
+    // Ordem das coleções de testes: a coleção "Ultima" depois de todas
+    public class Ordem : ITestCollectionOrderer
+    {
+        public const string Ultima = "Ultima";
+
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(c => c.DisplayName == Ultima);
         }
     }
 

@@ -9,6 +9,29 @@ namespace FileUP.Tests
     public class JanelaPrincipalTests
     {
         [Fact]
+        public void CertificadoComSenhaErrada_BloqueiaOProcessamento()
+        {
+            Ambiente.Novo(c => c.senhaCertificado = "ZXJyYWRh");
+
+            using (Dialogos dialogos = new Dialogos())
+            {
+                FormPrincipal form = VerificarPastaTests.Abrir();
+                Ambiente.Esperar(() => dialogos.Mensagens.Count > 0);
+
+                Assert.StartsWith("ERRO AO VALIDAR O CERTIFICADO!", dialogos.Mensagens[0]);
+                Assert.False(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);
+                Assert.False(Ambiente.Campo<MetroButton>(form, "btnCorrigeErros").Enabled);
+                form.Dispose();
+            }
+        }
+    }
+
+    // Fechar a janela principal chama Application.Exit, que o Mono deixa na fila da thread:
+    // esta coleção roda por último (Ordem)
+    [Collection(Ordem.Ultima)]
+    public class FechamentoTests
+    {
+        [Fact]
         public void AbreComAConfiguracaoDeExemplo_ESalvaAoFechar()
         {
             Ambiente a = Ambiente.Novo();
@@ -31,23 +54,6 @@ namespace FileUP.Tests
 
             Assert.Equal("[]", File.ReadAllText(Ambiente.PastaDados + "lotes2.5.json").Trim());
             Assert.Contains("\"isComprovantes\": true", File.ReadAllText(Ambiente.PastaDados + "config.json"));
-        }
-
-        [Fact]
-        public void CertificadoComSenhaErrada_BloqueiaOProcessamento()
-        {
-            Ambiente.Novo(c => c.senhaCertificado = "ZXJyYWRh");
-
-            using (Dialogos dialogos = new Dialogos())
-            {
-                FormPrincipal form = VerificarPastaTests.Abrir();
-                Ambiente.Esperar(() => dialogos.Mensagens.Count > 0);
-
-                Assert.StartsWith("ERRO AO VALIDAR O CERTIFICADO!", dialogos.Mensagens[0]);
-                Assert.False(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);
-                Assert.False(Ambiente.Campo<MetroButton>(form, "btnCorrigeErros").Enabled);
-                form.Dispose();
-            }
         }
     }
 }
