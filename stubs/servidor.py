@@ -417,9 +417,9 @@ def esl_documento(chave, modelo):
     return linha[0]
 
 
-def esl_frete(referencia):
-    for linha in consulta("select rowid as id, * from tbdDados where substr(Chave, 21, 2) = '57'"):
-        if referencia in (linha["Chave"], str(linha["id"])) or mesmo_valor(linha["NF"], referencia):
+def esl_frete(tenant, referencia):
+    for linha in consulta("select * from eslFretes where tenant = ?", (tenant,)):
+        if referencia in (linha["cte_key"], str(linha["id"]), linha["barcode"]):
             return linha
     raise Resposta(422, {"errors": "Frete não encontrado: %s" % referencia})
 
@@ -434,7 +434,7 @@ def esl_comprovante_cte(req, tenant):
     esl_autenticar(req, tenant)
     frete = (req.json().get("freight_delivery_receipt") or {}).get("freight") or {}
     esl_exigir_url(frete.get("delivery_receipt_url"))
-    linha = esl_frete(frete.get("cte_key") or frete.get("barcode") or "")
+    linha = esl_frete(tenant, frete.get("cte_key") or frete.get("barcode") or "")
     return 201, {"id": uuid.uuid4().int % 100000, "freight_id": linha["id"], "message": "Comprovante registrado"}
 
 
@@ -466,7 +466,7 @@ def esl_ocorrencia_nfe(req, tenant):
 def esl_ocorrencia_cte(req, tenant, frete):
     esl_autenticar(req, tenant)
     esl_ocorrencia(req.json())
-    esl_frete(frete)
+    esl_frete(tenant, frete)
     return 201, {"id": uuid.uuid4().int % 100000, "message": "Ocorrência registrada"}
 
 
@@ -478,7 +478,7 @@ def esl_comprovante_id_frete(req, tenant, frete):
         exigir(len(base64.b64decode(imagem, validate=True)) > 0, 422, "image_base64 vazia")
     except ValueError:
         raise Resposta(422, {"errors": "image_base64 inválida"})
-    esl_frete(frete)
+    esl_frete(tenant, frete)
     return 201, {"id": uuid.uuid4().int % 100000, "message": "Comprovante registrado"}
 
 
@@ -768,6 +768,109 @@ def brudam_ocorrencia(req, tenant):
             retorno.append({"status": 1, "message": "Ocorrência %s registrada para %s" % (d["ocorrencia"]["codigo"], d["documento"])})
     exigir(retorno, 422, "documentos obrigatórios")
     return {"status": 1 if all(r["status"] == 1 for r in retorno) else 0, "message": retorno[0]["message"], "data": retorno}
+
+
+# ---------------------------------------------------------------- SSW (ssw.inf.br)
+
+ssw_tokens = {}
+
+
+@rota("POST", r"ssw\.inf\.br", r"/api/generateToken")
+def ssw_token(req):
+    c = req.json()
+    config = consulta("select * from tbdConfigSSW where domain = ? and username = ? and password = ? and cnpj = ?",
+                      (c.get("domain"), c.get("username"), c.get("password"), c.get("cnpj_edi")))
+    if not config:
+        raise Resposta(401, {"success": False, "message": "Domínio, usuário ou senha inválidos"})
+    token = uuid.uuid4().hex
+    ssw_tokens[token] = c["domain"]
+    return {"success": True, "token": token}
+
+
+@rota("POST", r"ssw\.inf\.br", r"/api/ocorrencia")
+def ssw_ocorrencia(req):
+    if req.headers.get("Authorization") not in ssw_tokens:
+        raise Resposta(401, {"success": False, "message": "Token inválido"})
+    c = req.json()
+    exigir(c.get("ocorrencia") and c.get("data_hora"), 422, "ocorrência e data/hora obrigatórias")
+    if c.get("comprovante") is not None:
+        exigir(decodificar(c["comprovante"], b"\xff\xd8") and c.get("extensao") == "jpg", 422, "imagem JPEG esperada")
+    else:
+        exigir(re.match(r"https?://", c.get("link_comprovante") or ""), 422, "link do comprovante inválido")
+    documento = consulta("select * from tbdDados where Chave = ?", (c.get("chave_nfe") or "",))
+    if not documento:
+        raise Resposta(404, {"success": False, "message": "Documento não localizado no SSW (%s)" % ssw_tokens[req.headers["Authorization"]]})
+    return {"success": True, "message": "Ocorrência %s registrada para a NF %s" % (c["ocorrencia"], documento[0]["NF"])}
+
+
+# ---------------------------------------------------------------- MultiCTe (<tenant>.multicte.com.br, SOAP)
+
+multicte_imagens = {}
+
+
+def soap(metodo, status, objeto, mensagem):
+    return 200, ('<s:Envelope xmlns:s="http://schemas.xmlsoap.org/soap/envelope/"><s:Body><{0}Response xmlns="http://tempuri.org/">'
+                 '<{0}Result xmlns:a="http://schemas.datacontract.org/2004/07/Dominio" xmlns:i="http://www.w3.org/2001/XMLSchema-instance">'
+                 '<a:Mensagem>{3}</a:Mensagem><a:Objeto>{2}</a:Objeto><a:Status>{1}</a:Status></{0}Result></{0}Response></s:Body></s:Envelope>'
+                 ).format(metodo, "true" if status else "false", objeto or "", mensagem), "text/xml; charset=utf-8"
+
+
+@rota("POST", r"([\w-]+)\.multicte\.com\.br", r"/SGT\.WebService/NFe\.svc")
+def multicte(req, tenant):
+    import xml.etree.ElementTree as ET
+    corpo = ET.fromstring(req.corpo)
+    valor = lambda nome: next((e.text or "" for e in corpo.iter() if e.tag.endswith("}" + nome)), None)
+    metodo = (req.headers.get("SOAPAction") or "").strip('"').rsplit("/", 1)[-1]
+    if not consulta("select 1 from multicteTokens where tenant = ? and token = ?", (tenant, valor("Token"))):
+        return soap(metodo, False, None, "Token inválido")
+    if metodo == "EnviarStreamImagemCanhoto":
+        try:
+            imagem = base64.b64decode(valor("imagem") or "", validate=True)
+        except ValueError:
+            imagem = b""
+        if not imagem.startswith(b"\xff\xd8"):
+            return soap(metodo, False, None, "Imagem inválida")
+        identificador = uuid.uuid4().hex
+        multicte_imagens[identificador] = imagem
+        return soap(metodo, True, identificador, "Imagem recebida")
+    if metodo == "EnviarImagemCanhoto":
+        if valor("tokenImagem") not in multicte_imagens:
+            return soap(metodo, False, None, "Imagem não encontrada")
+        if not consulta("select 1 from tbdDados where Chave = ?", (valor("chaveNFe") or "",)):
+            return soap(metodo, False, None, "NF-e não encontrada")
+        if not re.fullmatch(r"\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d", valor("dataEntrega") or ""):
+            return soap(metodo, False, None, "Data de entrega inválida")
+        guardar_arquivo("multicte", valor("chaveNFe") + ".jpg", multicte_imagens.pop(valor("tokenImagem")))
+        return soap(metodo, True, None, "Canhoto vinculado à NF-e")
+    return soap(metodo, False, None, "Método desconhecido")
+
+
+# ---------------------------------------------------------------- M.O. TMS e Runtec
+
+@rota("POST", r"api\.motms\.com\.br", r"/v1/canhotos")
+def mo_canhoto(req):
+    c = req.json()
+    chave = c.get("chaveCte") or c.get("chave") or ""
+    exigir(consulta("select 1 from moConfig where apikey = ? and cnpjRaiz = ?", (req.headers.get("x-api-key", ""), chave[6:14])), 401, "x-api-key inválida para o CNPJ")
+    exigir(consulta("select 1 from tbdDados where Chave = ?", (chave,)), 404, "documento não encontrado")
+    exigir(c.get("imagens") and all(decodificar(i.get("base64"), b"\xff\xd8") and i.get("nomeImagem") for i in c["imagens"]), 422, "imagens inválidas")
+    return 201, {"success": True, "message": "Canhoto registrado para %s" % chave}
+
+
+@rota("POST", r"api\.runtec\.com\.br", r"/v1/comprovantes")
+def runtec_comprovante(req):
+    try:
+        usuario, senha = base64.b64decode(req.headers.get("Authorization", "")[6:]).decode().split(":", 1)
+    except ValueError:
+        usuario = senha = ""
+    config = consulta("select * from runtecUsuarios where usuario = ? and senha = ?", (usuario, senha))
+    exigir(config, 401, "credenciais inválidas")
+    c = req.json()
+    chave = c.get("chave") or ""
+    exigir(c.get("cnpjTransportadora") == config[0]["cnpjTransportadora"], 422, "transportadora não confere")
+    exigir(c.get("cnpjEmissor") == chave[6:20] and c.get("nf") == int(chave[25:34] or 0) and c.get("serie") == int(chave[22:25] or 0), 422, "NF, série ou emissor não conferem com a chave")
+    guardar_arquivo("runtec", c.get("nomeArquivo") or chave + ".pdf", decodificar(c.get("arquivo"), b"%PDF"))
+    return 201, {"success": True, "message": "Comprovante recebido"}
 
 
 # ---------------------------------------------------------------- arquivos guardados

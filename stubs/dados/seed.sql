@@ -61,3 +61,17 @@ create table brudamCTe (chave text primary key, toma text, tomaCNPJ text, tomaCP
 insert into brudamCTe values ('35240598765432000110570010000005671000005672', '3', null, null);
 create table brudamMinutas (codigo text primary key, nDocEmit text, tomaNDoc text);
 insert into brudamMinutas values ('MIN123', '98765432000110', '33444555000166');
+
+-- ESL Cloud: fretes com id e código de barras; XML dos CT-es do tenant (validaXML)
+create table eslFretes (tenant text, id integer, cte_key text, barcode text);
+insert into eslFretes values ('transportesteste', 9001, '35240598765432000110570010000005671000005672', 'BC567');
+create table [XMLTransportes Teste] (Chave text);
+
+-- MultiCTe, M.O. TMS, Runtec e Galneto
+create table multicteTokens (tenant text, token text);
+insert into multicteTokens values ('transportesteste', 'multi-token-0001');
+create table moConfig (apikey text, cnpjRaiz text);
+insert into moConfig values ('mo-key-0001', '12345678'), ('mo-key-0001', '98765432');
+create table runtecUsuarios (usuario text, senha text, cnpjTransportadora text);
+insert into runtecUsuarios values ('runtec', 'runtec-senha', '98765432000110');
+create table tbdDocumentosGalneto (ChaveCTe text, ChaveNFe text, nomeArquivo text, dtCadastro text);

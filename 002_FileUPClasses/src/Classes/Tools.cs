@@ -367,7 +367,7 @@ namespace FileUP.Classes
         // Indica se o XML do documento já está na base do tenant
         public async Task<bool> validaXML(string chave, string tabela)
         {
-            string resultado = await GetQueryResult("select Chave from XML" + tabela + " where Chave = '" + chave?.Replace("'", "''") + "'", "novaGen").ConfigureAwait(false);
+            string resultado = await GetQueryResult("select Chave from [XML" + tabela + "] where Chave = '" + chave?.Replace("'", "''") + "'", "novaGen").ConfigureAwait(false);
             return (JsonConvert.DeserializeObject<List<dynamic>>(resultado)?.Count ?? 0) > 0;
         }
 

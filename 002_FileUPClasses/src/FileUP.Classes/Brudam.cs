@@ -45,7 +45,7 @@ namespace FileUP.Classes
 
         public Task<(bool, string)> registraOcorrenciaComprovanteEntrega(string chave, string cnpjCliente, string nomeArquivo, Uri url, string usuario)
         {
-            return RegistraOcorrencia(chave, cnpjCliente, usuario, new { nome = nomeArquivo, url = url.ToString() });
+            return RegistraOcorrencia(chave, cnpjCliente, usuario, new { nome = nomeArquivo, url = url.AbsoluteUri });
         }
 
         private async Task<(bool, string)> RegistraOcorrencia(string chave, string cnpjCliente, string usuario, object comprovante)
