@@ -758,7 +758,7 @@ def brudam_ocorrencia(req, tenant):
         comprovante = d.get("comprovante") or {}
         if esperado is None:
             retorno.append({"status": 0, "message": "Documento não encontrado: %s" % d.get("documento")})
-        elif d.get("cliente") != esperado:
+        elif (d.get("cliente") or "").lstrip("0") != esperado.lstrip("0"):
             retorno.append({"status": 0, "message": "Cliente %s não é o tomador do documento" % d.get("cliente")})
         elif not isinstance((d.get("ocorrencia") or {}).get("codigo"), int) or d["ocorrencia"]["codigo"] <= 0:
             retorno.append({"status": 0, "message": "Código de ocorrência inválido"})

@@ -4,6 +4,7 @@ using System.Linq;
 using FileUP.Classes;
 using FileUP2._5;
 using Xunit;
+using ZXing;
 
 namespace FileUP.Tests
 {
@@ -170,6 +171,80 @@ namespace FileUP.Tests
             Assert.Equal(2, Chamadas(recebidos, "api.runtec.com.br", "/v1/comprovantes", 201));
             Assert.Equal(2, Chamadas(recebidos, "transportesteste.multicte.com.br", "/SGT.WebService/NFe.svc", 200));
             Assert.Equal(1, VisualizaLotesTests.Linhas("select * from tbdDocumentosGalneto where ChaveCTe = '" + Ambiente.ChaveCTe + "' and ChaveNFe = '" + Ambiente.ChaveNFe + "'"));
+        }
+            [Fact]
+        public void Brudam_TomadorDoCTe()
+        {
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.integraBrudam = true;
+                c.brudamConfig = new Brudam { tenant = "transportesteste", tokenFixo = "brudam-token-0001", ocorrencia = 1, tipoEnvio = 0 };
+            });
+            string[] clientes = new (string, string, string)[] { ("0", null, null), ("2", "11222333000144", null), ("4", null, "1234567890") }.Select(t =>
+            {
+                VisualizaLotesTests.Linhas("update brudamCTe set toma = '" + t.Item1 + "', tomaCNPJ = " + (t.Item2 == null ? "null" : "'" + t.Item2 + "'")
+                    + ", tomaCPF = " + (t.Item3 == null ? "null" : "'" + t.Item3 + "'") + " where chave = '" + Ambiente.ChaveCTe + "'");
+                var (lote, _, recebidos) = Processar(a, Ambiente.ChaveCTe + ".pdf");
+                Assert.True(Do(lote, Ambiente.ChaveCTe).integrado);
+                return (string)recebidos.Last(r => (string)r.caminho == "/api/v1/tracking/ocorrencias").corpo.documentos[0].cliente;
+            }).ToArray();
+            VisualizaLotesTests.Linhas("update brudamCTe set toma = '3', tomaCNPJ = null, tomaCPF = null");
+
+            Assert.Equal(new[] { "98765432000110", "11222333000144", "01234567890" }, clientes);
+        }
+
+        [Fact]
+        public void TrocaCodEAssinaturaNaNuvem()
+        {
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.usaTrocaCod = true;
+                c.campoChave = "Chave";
+                c.campoExterno = "NF";
+                c.assinaCertificadoNuvem = true;
+            });
+
+            var (lote, log, _) = Processar(a, "1235.pdf", "77777.pdf");
+
+            Arquivo trocado = Do(lote, "35240512345678000190550010000012351000012350");
+            Assert.True(trocado.processado && trocado.assinado);
+            Assert.True(new Tools().VerifyDocSign(a.Saida + trocado.fileName));
+            Assert.Contains("ERRO AO LOCALIZAR O CÓDIGO VIA TROCA COD: False", log);
+            Assert.False(Do(lote, "77777").processado);
+            Assert.Single(Directory.GetFiles(a.Entrada + "erros"));
+        }
+
+        [Fact]
+        public void NFServicoDocumentosDiversosCaixaECertificadoPorCNPJRaiz()
+        {
+            string guid = "0f8fad5b-d9cb-469f-a165-70867728950e";
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.integraNFServico = true;
+                c.documentosDiversos = true;
+                c.importaCaixa = true;
+                c.posicaoCaixa = "1";
+                c.multiplosCertificados = true;
+                c.certificados = new List<Certificado> { new Certificado { cnpjRaiz = "12345678", certificado = Pdfs.CriarCertificado(Pdfs.NovaPasta(), "4321", "EMISSOR 12345678"), senha = "NDMyMQ==" } };
+            });
+            Pdfs.Criar(BarcodeFormat.QR_CODE, a.Entrada + "jaboatao_CX02_1.pdf", "http://nfse.jaboatao.pe.gov.br/csp/jaboatao/portal/nfsepdfqr.csp?wparam=ABC-12345-XYZ");
+            Pdfs.Criar(BarcodeFormat.QR_CODE, a.Entrada + "diverso_CX03_1.pdf", guid);
+
+            var (lote, _, _) = Processar(a, Ambiente.ChaveNFe + "_CX01_1.pdf");
+
+            Assert.True(Do(lote, "JABOATAO_12345").processado);
+            Assert.True(Do(lote, guid).processado);
+            Arquivo nfe = Do(lote, Ambiente.ChaveNFe);
+            Assert.Contains("EMISSOR 12345678", System.Text.Encoding.ASCII.GetString(Assinatura(a.Saida + nfe.fileName)));
+            Assert.Equal(1, VisualizaLotesTests.Linhas("select * from tbdImagens where idImagem = '" + nfe.guid + "' and caixa = 'CX01'"));
+        }
+
+        // Os bytes da assinatura PKCS#7 gravada no /Contents do PDF
+        private static byte[] Assinatura(string pdf)
+        {
+            string texto = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf));
+            string hex = System.Text.RegularExpressions.Regex.Match(texto, @"/Contents\s*<([0-9A-Fa-f]+)>").Groups[1].Value;
+            return Enumerable.Range(0, hex.Length / 2).Select(i => System.Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
         }
     }
 }

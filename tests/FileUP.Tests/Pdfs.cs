@@ -23,6 +23,11 @@ namespace FileUP.Tests
         // Uma página por código; null deixa a página sem código de barras
         public static string Criar(string arquivo, params string[] codigos)
         {
+            return Criar(BarcodeFormat.CODE_128, arquivo, codigos);
+        }
+
+        public static string Criar(BarcodeFormat formato, string arquivo, params string[] codigos)
+        {
             using (PdfDocument doc = new PdfDocument())
             {
                 foreach (string codigo in codigos)
@@ -30,14 +35,15 @@ namespace FileUP.Tests
                     PdfPage pagina = doc.AddPage();
                     if (codigo == null)
                         continue;
-                    BarcodeWriter writer = new BarcodeWriter { Format = BarcodeFormat.CODE_128, Options = { Width = 1200, Height = 200, Margin = 20, PureBarcode = true } };
+                    bool qr = formato == BarcodeFormat.QR_CODE;
+                    BarcodeWriter writer = new BarcodeWriter { Format = formato, Options = { Width = qr ? 400 : 1200, Height = qr ? 400 : 200, Margin = 20, PureBarcode = true } };
                     MemoryStream png = new MemoryStream();
                     writer.Write(codigo).Save(png, ImageFormat.Png);
                     png.Position = 0;
                     using (XGraphics g = XGraphics.FromPdfPage(pagina))
                     using (XImage imagem = XImage.FromStream(png))
                     {
-                        g.DrawImage(imagem, 30, 60, 540, 90);
+                        g.DrawImage(imagem, 30, 60, qr ? 200 : 540, qr ? 200 : 90);
                     }
                 }
                 doc.Save(arquivo);
@@ -73,10 +79,10 @@ namespace FileUP.Tests
             return arquivo;
         }
 
-        public static string CriarCertificado(string pasta, string senha)
+        public static string CriarCertificado(string pasta, string senha, string nome = "FileUP Teste")
         {
             string chave = pasta + "chave.pem", cert = pasta + "cert.pem", pfx = pasta + "certificado.pfx";
-            Executar("openssl", $"req -x509 -newkey rsa:2048 -nodes -days 365 -subj \"/CN=FileUP Teste\" -keyout \"{chave}\" -out \"{cert}\"");
+            Executar("openssl", $"req -x509 -newkey rsa:2048 -nodes -days 365 -subj \"/CN={nome}\" -keyout \"{chave}\" -out \"{cert}\"");
             Executar("openssl", $"pkcs12 -export -inkey \"{chave}\" -in \"{cert}\" -out \"{pfx}\" -passout pass:{senha} -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
             return pfx;
         }

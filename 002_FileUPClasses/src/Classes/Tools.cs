@@ -259,7 +259,7 @@ namespace FileUP.Classes
         {
             try
             {
-                using (PdfDocument doc = PdfReader.Open(file, PdfDocumentOpenMode.ReadOnly))
+                using (PdfDocument doc = PdfReader.Open(file, PdfDocumentOpenMode.Import))
                 {
                     if (doc.AcroForm == null)
                         return false;
