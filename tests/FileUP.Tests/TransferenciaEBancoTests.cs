@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using FileUP.Classes;
+using FileUP2._5;
+using MetroFramework.Controls;
+using Xunit;
+
+namespace FileUP.Tests
+{
+    // Integrações que não falam HTTP (FTP, SFTP, SQL Server) e a verificação do scanner
+    public class TransferenciaEBancoTests
+    {
+        private static (Lote lote, string log) Processar(Ambiente a, string arquivo)
+        {
+            Pdfs.Criar(a.Entrada + arquivo, (string)null);
+            string log;
+            using (new Dialogos())
+            {
+                FormPrincipal form = VerificarPastaTests.Abrir();
+                log = VerificarPastaTests.VerificarPasta(form);
+                form.Dispose();
+            }
+            return (Ambiente.Lotes().Last(), log);
+        }
+
+        [Fact]
+        public void FTPExterno_EnviaOArquivoERecusaLoginInvalido()
+        {
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.pastaSaida = "";
+                c.uploadFTPExterno = true;
+                c.ftpExterno = new FTP { Servidor = Environment.GetEnvironmentVariable("FILEUP_FTP"), Usuario = "fileup", Senha = "ftp-senha" };
+            });
+
+            var (lote, _) = Processar(a, Ambiente.ChaveNFe + ".pdf");
+            string enviado = Ambiente.Run + "/ftp/" + lote.arquivos[0].fileName;
+            Assert.True(new Tools().VerifyDocSign(enviado));
+
+            a.Config.ftpExterno.Senha = "senha-errada";
+            a.Salvar();
+            var (_, log) = Processar(a, Ambiente.ChaveNFe + ".pdf");
+            Assert.Contains("ERRO AO REALIZAR UPLOAD PARA O FTP:", log);
+        }
+
+        [Fact]
+        public void EasyDoc_NomeDoArquivoEFalhaNoOBS()
+        {
+            Assert.Equal("IDX_" + Ambiente.ChaveNFe + "_002", new EasyDoc { indexador = "IDX", chaveAcesso = Ambiente.ChaveNFe, nPaginas = 2, protocolo = "" }.getFileNameWithoutExtension());
+            Assert.Equal("IDX_" + Ambiente.ChaveNFe + "_002_P9", new EasyDoc { indexador = "IDX", chaveAcesso = Ambiente.ChaveNFe, nPaginas = 2, protocolo = "P9" }.getFileNameWithoutExtension());
+
+            const string chaveCRM = "35240521426387000100550010000001111000001110";
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.integraCRM = true;
+                c.configCRM = new EasyDoc { usuarioFTP = "crm", senhaFTP = "crm-senha", indexador = "IDX" };
+            });
+
+            var (lote, _) = Processar(a, chaveCRM + ".pdf");
+
+            Arquivo arquivo = Assert.Single(lote.arquivos);
+            Assert.True(arquivo.processado);
+            Assert.False(arquivo.integrado);
+            Assert.StartsWith("\r\nERRO AO ENVIAR O ARQUIVO PARA O EASYDOC:", arquivo.OBS);
+        }
+
+        [Fact]
+        public void WayOutEESLDesktop_SemSQLServer()
+        {
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.integraWayOut = true;
+                c.configWayOut = new Wayout { dbAdress = "127.0.0.1", dbName = "wayout", dbUser = "sa", dbPassword = "senha" };
+            });
+            var (lote, _) = Processar(a, Ambiente.ChaveNFe + ".pdf");
+            Arquivo wayout = Assert.Single(lote.arquivos);
+            Assert.True(wayout.processado && !wayout.integrado);
+            Assert.Equal("\r\nERRO AO INTEGRAR COM WAYOUT", wayout.OBS);
+
+            a.Config.integraWayOut = false;
+            a.Config.integraESLDesk = true;
+            a.Config.configuracoesESLDesk = new ESLDesk { IP = "127.0.0.1", BD = "esl", usuarioBD = "sa", senhaBD = "senha" };
+            a.Salvar();
+            var (eslDesk, log) = Processar(a, Ambiente.ChaveCTe + ".pdf");
+            Assert.False(Assert.Single(eslDesk.arquivos).processado);
+            Assert.Single(Directory.GetFiles(a.Entrada + "erros"));
+        }
+
+        [Fact]
+        public void ScannerNaoAutorizado_BloqueiaOProcessamento()
+        {
+            Ambiente.Novo(c => { c.validaSerialScanner = true; c.serialNumberScanner = "ABC123"; });
+
+            using (Dialogos dialogos = new Dialogos())
+            {
+                FormPrincipal form = VerificarPastaTests.Abrir();
+                MetroTextBox log = Ambiente.Campo<MetroTextBox>(form, "DebugBox");
+                Assert.Contains("SCANNER NÃO AUTORIZADO! Serial esperado: ABC123", log.Text);
+                Assert.False(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);
+                Assert.False(Ambiente.Campo<MetroButton>(form, "btnCorrigeErros").Enabled);
+
+                typeof(FormPrincipal).GetMethod("btnVerificaPasta_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+                Ambiente.Esperar(() => log.Text.Contains("Processamento bloqueado."));
+                Assert.StartsWith("SCANNER NÃO AUTORIZADO!", Assert.Single(dialogos.Mensagens));
+                form.Dispose();
+            }
+        }
+    }
+}
