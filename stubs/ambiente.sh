@@ -1,7 +1,8 @@
 # Sourced by stubs/fileup.sh and stubs/testar.sh: starts the stand-in of the servers (stubs/servidor.py) for the
 # run folder given, gives the run its own HOME (so %APPDATA% is the run's), imports the stand-in's CA for Mono
 # and points FileUP at the stand-in through the proxies; it also starts the FTP stand-in (stubs/ftp.py, user fileup,
-# password ftp-senha) at FILEUP_FTP. The stand-ins stop when the sourcing shell exits.
+# password ftp-senha) at FILEUP_FTP and, as root, Debian's sshd as the SFTP server (stubs/sftp.sh) at FILEUP_SFTP.
+# The stand-ins stop when the sourcing shell exits.
 run=$(mkdir -p "$1" && cd "$1" && pwd)
 stubs=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)
 rm -f "$run/porta" "$run/porta_ftp"
@@ -12,6 +13,7 @@ ftp_pid=$!
 trap 'kill $servidor_pid $ftp_pid 2>/dev/null' EXIT
 for _ in $(seq 100); do [ -s "$run/porta" ] && [ -s "$run/porta_ftp" ] && break; sleep 0.1; done
 [ -s "$run/porta" ] && [ -s "$run/porta_ftp" ] || { echo "o stand-in não iniciou: $run/servidor.log" >&2; exit 1; }
+source "$stubs/sftp.sh"
 export FILEUP_RUN=$run FILEUP_STUBS=$stubs FILEUP_FTP=127.0.0.1:$(cat "$run/porta_ftp")
 export NUGET_PACKAGES=${NUGET_PACKAGES:-$HOME/.nuget/packages} DOTNET_CLI_HOME=${DOTNET_CLI_HOME:-$HOME}
 export HOME=$run/home

@@ -89,6 +89,28 @@ namespace FileUP.Tests
         }
 
         [Fact]
+        public void RuntecSFTP_EnviaParaProdECredencialErradaNaoIntegra()
+        {
+            string recebido = "/srv/fileup-sftp/prod/98765432000110_12345678000190_1234_1.pdf";
+            File.Delete(recebido);
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.integraRuntec = true;
+                c.configRuntec = new Runtec { usarAPI = false, enderecoFTP = Environment.GetEnvironmentVariable("FILEUP_SFTP"), usuarioFTP = "runtec", senhaFTP = "runtec-senha",
+                    cnpjTransportadora = "98765432000110", cnpjCliente = "12345678" };
+            });
+
+            var (lote, _) = Processar(a, Ambiente.ChaveNFe + ".pdf");
+            Assert.True(Assert.Single(lote.arquivos).integrado);
+            Assert.True(new Tools().VerifyDocSign(recebido));
+
+            a.Config.configRuntec.senhaFTP = "senha-errada";
+            a.Salvar();
+            var (recusado, _) = Processar(a, Ambiente.ChaveNFe + ".pdf");
+            Assert.False(Assert.Single(recusado.arquivos).integrado);
+        }
+
+        [Fact]
         public void ScannerNaoAutorizado_BloqueiaOProcessamento()
         {
             Ambiente.Novo(c => { c.validaSerialScanner = true; c.serialNumberScanner = "ABC123"; });
