@@ -60,6 +60,12 @@ namespace FileUP.Tests
             return File.ReadAllLines(Run + "/recebidos.jsonl").Select(l => (dynamic)JsonConvert.DeserializeObject(l)).ToList();
         }
 
+        // Quantas linhas a consulta traz da API central (novaGen) do stand-in
+        public static int Linhas(string sql)
+        {
+            return JsonConvert.DeserializeObject<dynamic[]>(System.Threading.Tasks.Task.Run(() => new Tools().GetQueryResult(sql, "novaGen")).Result).Length;
+        }
+
         public static T Campo<T>(object objeto, string nome)
         {
             return (T)objeto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objeto);

@@ -14,7 +14,7 @@ namespace FileUP.Tests
         private const string ChaveCTeDesconhecida = "35240598765432000110570010000009991000009990";
 
         // Roda "Verificar Pasta" com os arquivos dados e devolve o lote e o que o stand-in recebeu nesse meio tempo
-        private static (Lote lote, string log, List<dynamic> recebidos) Processar(Ambiente a, params string[] arquivos)
+        internal static (Lote lote, string log, List<dynamic> recebidos) Processar(Ambiente a, params string[] arquivos)
         {
             foreach (string arquivo in arquivos)
                 Pdfs.Criar(a.Entrada + arquivo, (string)null);
@@ -53,6 +53,7 @@ namespace FileUP.Tests
             var (lote, _, recebidos) = Processar(a, Ambiente.ChaveNFe + ".pdf", Ambiente.ChaveCTe + ".pdf", "9001.pdf", "BC567.pdf");
 
             Assert.All(lote.arquivos, x => Assert.True(x.processado && x.integrado, x.chave + x.OBS));
+            Assert.All(lote.arquivos, x => Assert.Equal(1, Ambiente.Linhas("use comprovantes select * from tbdImagens where idImagem = '" + x.guid + "' and integrado = 1")));
             const string host = "transportesteste.eslcloud.com.br";
             Assert.Equal(1, Chamadas(recebidos, host, "/api/freight_invoice_delivery_receipts", 201));
             Assert.Equal(2, Chamadas(recebidos, host, "/api/invoice_occurrences", 201));
@@ -170,7 +171,7 @@ namespace FileUP.Tests
             Assert.Equal(2, Chamadas(recebidos, "api.motms.com.br", "/v1/canhotos", 201));
             Assert.Equal(2, Chamadas(recebidos, "api.runtec.com.br", "/v1/comprovantes", 201));
             Assert.Equal(2, Chamadas(recebidos, "transportesteste.multicte.com.br", "/SGT.WebService/NFe.svc", 200));
-            Assert.Equal(1, VisualizaLotesTests.Linhas("select * from tbdDocumentosGalneto where ChaveCTe = '" + Ambiente.ChaveCTe + "' and ChaveNFe = '" + Ambiente.ChaveNFe + "'"));
+            Assert.Equal(1, Ambiente.Linhas("select * from tbdDocumentosGalneto where ChaveCTe = '" + Ambiente.ChaveCTe + "' and ChaveNFe = '" + Ambiente.ChaveNFe + "'"));
         }
             [Fact]
         public void Brudam_TomadorDoCTe()
@@ -182,13 +183,13 @@ namespace FileUP.Tests
             });
             string[] clientes = new (string, string, string)[] { ("0", null, null), ("2", "11222333000144", null), ("4", null, "1234567890") }.Select(t =>
             {
-                VisualizaLotesTests.Linhas("update brudamCTe set toma = '" + t.Item1 + "', tomaCNPJ = " + (t.Item2 == null ? "null" : "'" + t.Item2 + "'")
+                Ambiente.Linhas("update brudamCTe set toma = '" + t.Item1 + "', tomaCNPJ = " + (t.Item2 == null ? "null" : "'" + t.Item2 + "'")
                     + ", tomaCPF = " + (t.Item3 == null ? "null" : "'" + t.Item3 + "'") + " where chave = '" + Ambiente.ChaveCTe + "'");
                 var (lote, _, recebidos) = Processar(a, Ambiente.ChaveCTe + ".pdf");
                 Assert.True(Do(lote, Ambiente.ChaveCTe).integrado);
                 return (string)recebidos.Last(r => (string)r.caminho == "/api/v1/tracking/ocorrencias").corpo.documentos[0].cliente;
             }).ToArray();
-            VisualizaLotesTests.Linhas("update brudamCTe set toma = '3', tomaCNPJ = null, tomaCPF = null");
+            Ambiente.Linhas("update brudamCTe set toma = '3', tomaCNPJ = null, tomaCPF = null");
 
             Assert.Equal(new[] { "98765432000110", "11222333000144", "01234567890" }, clientes);
         }
@@ -236,7 +237,7 @@ namespace FileUP.Tests
             Assert.True(Do(lote, guid).processado);
             Arquivo nfe = Do(lote, Ambiente.ChaveNFe);
             Assert.Contains("EMISSOR 12345678", System.Text.Encoding.ASCII.GetString(Assinatura(a.Saida + nfe.fileName)));
-            Assert.Equal(1, VisualizaLotesTests.Linhas("select * from tbdImagens where idImagem = '" + nfe.guid + "' and caixa = 'CX01'"));
+            Assert.Equal(1, Ambiente.Linhas("select * from tbdImagens where idImagem = '" + nfe.guid + "' and caixa = 'CX01'"));
         }
 
         // Os bytes da assinatura PKCS#7 gravada no /Contents do PDF

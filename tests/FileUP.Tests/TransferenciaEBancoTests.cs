@@ -14,15 +14,8 @@ namespace FileUP.Tests
     {
         private static (Lote lote, string log) Processar(Ambiente a, string arquivo)
         {
-            Pdfs.Criar(a.Entrada + arquivo, (string)null);
-            string log;
-            using (new Dialogos())
-            {
-                FormPrincipal form = VerificarPastaTests.Abrir();
-                log = VerificarPastaTests.VerificarPasta(form);
-                form.Dispose();
-            }
-            return (Ambiente.Lotes().Last(), log);
+            var (lote, log, _) = IntegracoesTests.Processar(a, arquivo);
+            return (lote, log);
         }
 
         [Fact]

@@ -32,11 +32,6 @@ namespace FileUP.Tests
             return log.Text;
         }
 
-        private static int Linhas(string sql)
-        {
-            return JsonConvert.DeserializeObject<dynamic[]>(Task.Run(() => new Tools().GetQueryResult(sql, "novaGen")).Result).Length;
-        }
-
         [Fact]
         public void ProcessaAPastaDeEntrada()
         {
@@ -74,14 +69,14 @@ namespace FileUP.Tests
                 Assert.Matches("^" + chave + @"_\d{4}-\d\d-\d\d_[\d-]+_" + arquivo.guid + @"\.pdf$", arquivo.fileName);
                 Assert.Contains(arquivo.fileName, saida);
                 Assert.True(new Tools().VerifyDocSign(a.Saida + arquivo.fileName));
-                Assert.Equal(1, Linhas("use Comprovantes select * from tbdImagens where idImagem = '" + arquivo.guid + "' and chave = '" + chave + "'"));
+                Assert.Equal(1, Ambiente.Linhas("use Comprovantes select * from tbdImagens where idImagem = '" + arquivo.guid + "' and chave = '" + chave + "'"));
                 HttpResponseMessage servido = new HttpClient().GetAsync("https://api.docstore.example/file/Transportes Teste/" + arquivo.fileName).Result;
                 Assert.Equal(File.ReadAllBytes(a.Saida + arquivo.fileName), servido.Content.ReadAsByteArrayAsync().Result);
             }
             Assert.Equal(3, lote.arquivos.Count(x => !x.processado && x.status == FileUP.Classes.Enum.Status.Erro_leitura));
 
-            Ambiente.Esperar(() => Linhas("select * from emails where para = 'suporte@pelvilio.example' and html like '%" + lote.loteIdentifier + "%'") == 1);
-            Assert.Equal(1, Linhas("select * from lotes where loteIdentifier = '" + lote.loteIdentifier + "'"));
+            Ambiente.Esperar(() => Ambiente.Linhas("select * from emails where para = 'suporte@pelvilio.example' and html like '%" + lote.loteIdentifier + "%'") == 1);
+            Assert.Equal(1, Ambiente.Linhas("select * from lotes where loteIdentifier = '" + lote.loteIdentifier + "'"));
         }
             [Fact]
         public void PdfJaAssinado_NaoEAssinadoDeNovo_ERenomeadoPeloNumeroDaNF_NoBucket()
@@ -103,7 +98,7 @@ namespace FileUP.Tests
             Assert.True(new Tools().VerifyDocSign(a.Saida + "1234_001.pdf"));
             Lote lote = Assert.Single(Ambiente.Lotes());
             Assert.All(lote.arquivos, x => Assert.StartsWith("https://objectstorage.sa-vinhedo-1.oraclecloud.com/n/YOUR_OCI_NAMESPACE/b/Comprovantes/o/Transportes Teste/baixados/", x.URLDireta));
-            Assert.Equal(2, Linhas("select * from tbdImagens where loteIdentifier = '" + lote.loteIdentifier + "'"));
+            Assert.Equal(2, Ambiente.Linhas("select * from tbdImagens where loteIdentifier = '" + lote.loteIdentifier + "'"));
         }
 
         [Fact]
@@ -128,7 +123,7 @@ namespace FileUP.Tests
 
             Lote lote = Assert.Single(Ambiente.Lotes());
             Assert.True(Assert.Single(lote.arquivos).processado);
-            Assert.Equal(1, Linhas("select * from tbdImagens where tenant = 'Legado' and chave = '" + ChaveV1 + "' and dtEntrega is not null"));
+            Assert.Equal(1, Ambiente.Linhas("select * from tbdImagens where tenant = 'Legado' and chave = '" + ChaveV1 + "' and dtEntrega is not null"));
         }
 
         [Fact]

@@ -16,11 +16,6 @@ namespace FileUP.Tests
     // "Visualiza Lotes" (relatório, e-mail, Reintegrar) e "Visualizar Manual"
     public class VisualizaLotesTests
     {
-        internal static int Linhas(string sql)
-        {
-            return JsonConvert.DeserializeObject<dynamic[]>(Task.Run(() => new Tools().GetQueryResult(sql, "novaGen")).Result).Length;
-        }
-
         private static void Invocar(object form, string metodo)
         {
             form.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
@@ -67,7 +62,7 @@ namespace FileUP.Tests
             {
                 FormPrincipal form = VerificarPastaTests.Abrir();
                 Ambiente.Campo<MetroButton>(form, "btnVisualizaLotes").PerformClick();
-                Ambiente.Esperar(() => Linhas("select * from emails where html like '%lote-dois%'") == 1);
+                Ambiente.Esperar(() => Ambiente.Linhas("select * from emails where html like '%lote-dois%'") == 1);
 
                 a.Config.usuario.Email = "email-invalido";
                 a.Salvar();
@@ -79,7 +74,7 @@ namespace FileUP.Tests
 
             Assert.Equal(new[] { "Lote 1 | lote-um", "Lote 2 | lote-dois" }, linhasDaGrade);
             Assert.Contains("scan01.pdf | " + Ambiente.ChaveNFe + " | Erro_integracao | SIM | NÃO | SEM RESPOSTA DO TMS", relatorio);
-            Assert.Equal(1, Linhas("select * from emails where html like '%lote-dois%'"));
+            Assert.Equal(1, Ambiente.Linhas("select * from emails where html like '%lote-dois%'"));
         }
 
         [Fact]
@@ -117,6 +112,28 @@ namespace FileUP.Tests
             List<Lote> depois = Ambiente.Lotes();
             Assert.Equal(2, depois.Count);
             Assert.Equal(2, depois[1].arquivos.Count(x => x.integrado && x.OBS.StartsWith("Ocorrência 1 registrada para")));
+        }
+
+        [Fact]
+        public void Reintegrar_ReenviaAoESLCloud()
+        {
+            Ambiente.Novo(c =>
+            {
+                c.integraESLCloud = true;
+                c.configESL = new List<ESLCloud> { new ESLCloud { tenant = "transportesteste", Token = "esl-token-0001", identificador = "Transportes Teste", Ativo = true } };
+            });
+            Lote lote = new Lote { loteID = 1, loteIdentifier = "lote-esl", arquivos = { new Arquivo { chave = Ambiente.ChaveNFe, processado = true, fileName = "nfe.pdf", URLDireta = "https://api.docstore.example/file/Transportes%20Teste/nfe.pdf" } } };
+            using (Dialogos dialogos = new Dialogos())
+            {
+                Ambiente.ContextoDaInterface();
+                FormVisualizaLotes lotes = new FormVisualizaLotes { lotes = new List<Lote> { lote } };
+                lotes.Show();
+                SelecionarLote(lotes, 0);
+                Invocar(lotes, "toolReintegrar_ClickAsync");
+                Ambiente.Esperar(() => dialogos.Mensagens.Contains("REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!"));
+                lotes.Dispose();
+            }
+            Assert.True(Ambiente.Lotes().Last().arquivos.Single().integrado);
         }
 
         [Fact]
