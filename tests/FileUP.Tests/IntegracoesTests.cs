@@ -172,6 +172,14 @@ namespace FileUP.Tests
             Assert.Equal(2, Chamadas(recebidos, "api.runtec.com.br", "/v1/comprovantes", 201));
             Assert.Equal(2, Chamadas(recebidos, "transportesteste.multicte.com.br", "/SGT.WebService/NFe.svc", 200));
             Assert.Equal(1, Ambiente.Linhas("select * from tbdDocumentosGalneto where ChaveCTe = '" + Ambiente.ChaveCTe + "' and ChaveNFe = '" + Ambiente.ChaveNFe + "'"));
+
+            a.Config.configuracoesMO.cnpjRaiz = "12345678";
+            a.Config.integraMultiCTe = a.Config.integraRuntec = a.Config.integraGalneto = false;
+            a.Salvar();
+            var (umaRaiz, _, recebidosUmaRaiz) = Processar(a, Ambiente.ChaveNFe + ".pdf", Ambiente.ChaveCTe + ".pdf");
+            Assert.True(Do(umaRaiz, Ambiente.ChaveNFe).integrado);
+            Assert.False(Do(umaRaiz, Ambiente.ChaveCTe).integrado);
+            Assert.Equal(1, Chamadas(recebidosUmaRaiz, "api.motms.com.br", "/v1/canhotos", 201));
         }
             [Fact]
         public void Brudam_TomadorDoCTe()
