@@ -13,7 +13,6 @@ import base64
 import json
 import os
 import re
-import socket
 import sqlite3
 import ssl
 import subprocess
@@ -22,6 +21,7 @@ import tempfile
 import threading
 import time
 import uuid
+import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, quote, unquote, urlsplit
 
@@ -817,7 +817,6 @@ def soap(metodo, status, objeto, mensagem):
 
 @rota("POST", r"([\w-]+)\.multicte\.com\.br", r"/SGT\.WebService/NFe\.svc")
 def multicte(req, tenant):
-    import xml.etree.ElementTree as ET
     corpo = ET.fromstring(req.corpo)
     valor = lambda nome: next((e.text or "" for e in corpo.iter() if e.tag.endswith("}" + nome)), None)
     metodo = (req.headers.get("SOAPAction") or "").strip('"').rsplit("/", 1)[-1]
