@@ -76,9 +76,15 @@ namespace FileUP.Tests
             a.Config.integraESLDesk = true;
             a.Config.configuracoesESLDesk = new ESLDesk { IP = "127.0.0.1", BD = "esl", usuarioBD = "sa", senhaBD = "senha" };
             a.Salvar();
-            var (eslDesk, log) = Processar(a, Ambiente.ChaveCTe + ".pdf");
+            var (eslDesk, _) = Processar(a, Ambiente.ChaveCTe + ".pdf");
             Assert.False(Assert.Single(eslDesk.arquivos).processado);
             Assert.Single(Directory.GetFiles(a.Entrada + "erros"));
+
+            var (movimento, _) = Processar(a, "123.pdf");
+            Arquivo renomeado = Assert.Single(movimento.arquivos);
+            Assert.True(renomeado.processado && !renomeado.integrado);
+            Assert.Equal("123A.pdf", renomeado.fileName);
+            Assert.True(File.Exists(a.Saida + "123A.pdf"));
         }
 
         [Fact]
