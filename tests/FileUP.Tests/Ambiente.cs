@@ -66,6 +66,12 @@ namespace FileUP.Tests
             return JsonConvert.DeserializeObject<dynamic[]>(System.Threading.Tasks.Task.Run(() => new Tools().GetQueryResult(sql, "novaGen")).Result).Length;
         }
 
+        // Chama o tratador de evento (privado) de um formulário, como a interface o chamaria
+        public static void Invocar(object form, string metodo, object evento = null)
+        {
+            form.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { null, evento });
+        }
+
         public static T Campo<T>(object objeto, string nome)
         {
             return (T)objeto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objeto);

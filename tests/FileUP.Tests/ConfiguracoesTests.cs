@@ -14,11 +14,6 @@ namespace FileUP.Tests
     // "Configurações": FormConfig (carga, salvar, exportar/importar, certificados, integrações) e o F7 da janela principal
     public class ConfiguracoesTests
     {
-        private static void Invocar(object form, string metodo, object evento = null)
-        {
-            form.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { null, evento });
-        }
-
         private static T Campo<T>(Form f, string nome)
         {
             return Ambiente.Campo<T>(f, nome);
@@ -58,23 +53,23 @@ namespace FileUP.Tests
                 await Carregado(f);
                 tenants = Campo<ComboBox>(f, "cmbTabela").Items.Cast<object>().Select(o => o.ToString()).ToArray();
                 entradaMostrada = Campo<TextBox>(f, "txtPastaEntrada").Text;
-                Invocar(f, "btnDetectarScanners_Click");
+                Ambiente.Invocar(f, "btnDetectarScanners_Click");
 
                 Campo<TextBox>(f, "txtPastaSaida").Text = novaSaida;
                 Campo<CheckBox>(f, "chkSalvaNomeNF").Checked = true;
                 Campo<TextBox>(f, "txtSenhaCertificado").Text = "errada";
-                Invocar(f, "picSalvar_Click");
+                Ambiente.Invocar(f, "picSalvar_Click");
                 comSenhaErrada = Salva();
                 Campo<TextBox>(f, "txtSenhaCertificado").Text = "1234";
-                Invocar(f, "picSalvar_Click");
+                Ambiente.Invocar(f, "picSalvar_Click");
                 f.Close();
             }))
             {
                 FormPrincipal form = VerificarPastaTests.Abrir();
                 MetroButton btnConfig = Ambiente.Campo<MetroButton>(form, "btnConfig");
-                Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
+                Ambiente.Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
                 Assert.False(btnConfig.Visible);
-                Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
+                Ambiente.Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
                 Assert.True(btnConfig.Visible);
 
                 btnConfig.PerformClick();
@@ -106,15 +101,15 @@ namespace FileUP.Tests
                 if (f is FormConfig)
                 {
                     await Carregado(f);
-                    Invocar(f, "picExportConfig_Click");
+                    Ambiente.Invocar(f, "picExportConfig_Click");
                     Configuracoes exportada = JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(arquivo));
                     exportada.pastaEntrada = importada;
                     File.WriteAllText(arquivo, JsonConvert.SerializeObject(exportada));
-                    Invocar(f, "picImportConfig_Click");
+                    Ambiente.Invocar(f, "picImportConfig_Click");
                     while (Campo<TextBox>(f, "txtPastaEntrada").Text != importada)
                         await Task.Delay(50);
                     entradaDepois = Campo<TextBox>(f, "txtPastaEntrada").Text;
-                    Invocar(f, "picSalvar_Click");
+                    Ambiente.Invocar(f, "picSalvar_Click");
                     f.Close();
                 }
                 else if (f.GetType().Name == "DialogForm")
@@ -148,15 +143,15 @@ namespace FileUP.Tests
                 ComboBox tabela = Campo<ComboBox>(f, "cmbTabela");
                 tabela.SelectedIndex = tabela.FindStringExact("Legado");
                 Campo<CheckBox>(f, "chkESLCloud").Checked = true;
-                Invocar(f, "picSalvar_Click");
+                Ambiente.Invocar(f, "picSalvar_Click");
                 Campo<CheckBox>(f, "chkESLCloud").Checked = false;
                 Campo<CheckBox>(f, "chkSSW").Checked = true;
-                Invocar(f, "picSalvar_Click");
+                Ambiente.Invocar(f, "picSalvar_Click");
                 Campo<CheckBox>(f, "chkSSW").Checked = false;
 
                 tabela.SelectedIndex = tabela.FindStringExact("Transportes Teste");
                 DataGridView ssw = Campo<DataGridView>(f, "dgSSWMulti");
-                Invocar(f, "btnAtualizarSSWMulti_Click");
+                Ambiente.Invocar(f, "btnAtualizarSSWMulti_Click");
                 while (ssw.Rows.Count == 0)
                     await Task.Delay(50);
                 linhasSSW = ssw.Rows.Cast<DataGridViewRow>().Select(r => string.Join(";", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
@@ -165,7 +160,7 @@ namespace FileUP.Tests
                 DataGridView certificados = Campo<DataGridView>(f, "dgCertificados");
                 certificados.Rows.Add(a.Config.certificadoPFX, "1234", "12345678");
                 certificados.Rows.Add(outroPfx, "4321", "98765432");
-                Invocar(f, "picSalvar_Click");
+                Ambiente.Invocar(f, "picSalvar_Click");
                 f.Close();
             }))
             {

@@ -102,7 +102,7 @@ namespace FileUP.Tests
                     grade.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[6].Value.ToString()).OrderBy(c => c));
                 DataGridViewRow linha = grade.Rows.Cast<DataGridViewRow>().First(r => r.Cells[6].Value.ToString() == Ambiente.ChaveNFe);
                 linha.Selected = true;
-                typeof(FormBuscaChave).GetMethod("dgDados_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(busca, new object[] { grade, null });
+                Ambiente.Invocar(busca, "dgDados_DoubleClick");
 
                 Assert.Equal(Ambiente.ChaveNFe, busca.chave);
                 Ambiente.Esperar(() => !busca.Visible);

@@ -46,7 +46,7 @@ namespace FileUP.Tests
                 while (grade.Rows.Count == 0)
                     await Task.Delay(50);
                 Selecionar(grade, 6, ChaveDistribuidora);
-                typeof(FormBuscaChave).GetMethod("dgDados_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(busca, new object[] { grade, null });
+                Ambiente.Invocar(busca, "dgDados_DoubleClick");
             }
         }
 

@@ -122,7 +122,7 @@ namespace FileUP.Tests
                 Assert.False(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);
                 Assert.False(Ambiente.Campo<MetroButton>(form, "btnCorrigeErros").Enabled);
 
-                typeof(FormPrincipal).GetMethod("btnVerificaPasta_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+                Ambiente.Invocar(form, "btnVerificaPasta_Click");
                 Ambiente.Esperar(() => log.Text.Contains("Processamento bloqueado."));
                 Assert.StartsWith("SCANNER NÃO AUTORIZADO!", Assert.Single(dialogos.Mensagens));
                 form.Dispose();

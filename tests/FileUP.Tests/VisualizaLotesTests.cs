@@ -16,11 +16,6 @@ namespace FileUP.Tests
     // "Visualiza Lotes" (relatório, e-mail, Reintegrar) e "Visualizar Manual"
     public class VisualizaLotesTests
     {
-        private static void Invocar(object form, string metodo)
-        {
-            form.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
-        }
-
         private static void SelecionarLote(Form f, int indice)
         {
             DataGridView grade = Ambiente.Campo<DataGridView>(f, "dgLotes");
@@ -47,7 +42,7 @@ namespace FileUP.Tests
                 {
                     linhasDaGrade = Ambiente.Campo<DataGridView>(f, "dgLotes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
                     SelecionarLote(f, 1);
-                    Invocar(f, "dgLotes_DoubleClick");
+                    Ambiente.Invocar(f, "dgLotes_DoubleClick");
                     while (relatorio == null || Application.OpenForms.OfType<FormVisualizaEmail>().Any())
                         await Task.Delay(50);
                     await Task.Delay(500);
@@ -104,7 +99,7 @@ namespace FileUP.Tests
                 FormVisualizaLotes lotes = new FormVisualizaLotes { lotes = Ambiente.Lotes() };
                 lotes.Show();
                 SelecionarLote(lotes, 0);
-                Invocar(lotes, "toolReintegrar_ClickAsync");
+                Ambiente.Invocar(lotes, "toolReintegrar_ClickAsync");
                 Ambiente.Esperar(() => dialogos.Mensagens.Contains("REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!"));
                 lotes.Dispose();
             }
@@ -129,7 +124,7 @@ namespace FileUP.Tests
                 FormVisualizaLotes lotes = new FormVisualizaLotes { lotes = new List<Lote> { lote } };
                 lotes.Show();
                 SelecionarLote(lotes, 0);
-                Invocar(lotes, "toolReintegrar_ClickAsync");
+                Ambiente.Invocar(lotes, "toolReintegrar_ClickAsync");
                 Ambiente.Esperar(() => dialogos.Mensagens.Contains("REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!"));
                 lotes.Dispose();
             }
@@ -147,7 +142,7 @@ namespace FileUP.Tests
                 FormVisualizaLotes lotes = new FormVisualizaLotes { lotes = new List<Lote> { lote } };
                 lotes.Show();
                 SelecionarLote(lotes, 0);
-                Invocar(lotes, "toolReintegrar_ClickAsync");
+                Ambiente.Invocar(lotes, "toolReintegrar_ClickAsync");
                 Ambiente.Esperar(() => dialogos.Mensagens.Count == 3);
                 lotes.Dispose();
 
