@@ -329,13 +329,13 @@ namespace FileUP2._5
                 }
                 catch(Exception ex)
                 {
-                    frm.Close();
+                    frm.Dispose();
                     this.Enabled = true;
                     MessageBox.Show($"ERRO AO REINTEGRAR O LOTE:\r\n{ex.Message}", "ERRO NA REINTEGRAÇÃO", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 
-                frm.Close();
+                frm.Dispose();
                 this.Enabled = true;
                 MessageBox.Show($"REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!", $"SUCESSO", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
