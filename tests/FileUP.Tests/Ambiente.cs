@@ -1,17 +1,21 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using FileUP.Classes;
 using Newtonsoft.Json;
 using Xunit;
 using Xunit.Abstractions;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 [assembly: TestCollectionOrderer("FileUP.Tests.Ordem", "FileUP.Tests")]
+[assembly: TestFramework("FileUP.Tests.UmaThread", "FileUP.Tests")]
 
 namespace FileUP.Tests
 {
@@ -77,9 +81,13 @@ namespace FileUP.Tests
             return (T)objeto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objeto);
         }
 
-        // Os formulários do teste continuam no contexto da interface (como no programa), não no do xunit
+        // Os formulários do teste continuam no contexto da interface (como no programa), não no do xunit;
+        // o teste começa sem os formulários e o erro que um teste anterior tenha deixado
         public static void ContextoDaInterface()
         {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                f.Dispose();
+            erroDaInterface = null;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         }
 
@@ -106,6 +114,65 @@ namespace FileUP.Tests
                 Assert.True(DateTime.Now < limite, "tempo esgotado esperando a interface");
                 Application.DoEvents();
                 Thread.Sleep(20);
+            }
+        }
+    }
+
+    // Todos os testes rodam numa só thread, como o programa roda seus formulários: o WindowsFormsSynchronizationContext
+    // do Mono entrega o que é postado à thread que o usou primeiro, e o Application.DoEvents de outra thread não o
+    // processa (sem isto, o xunit passa de uma thread a outra entre os testes). Como na thread da interface do
+    // programa, um teste que espera uma Task (.Result) a roda fora dela, com Task.Run
+    public class UmaThread : XunitTestFramework
+    {
+        public UmaThread(IMessageSink diagnosticMessageSink) : base(diagnosticMessageSink) { }
+
+        protected override ITestFrameworkExecutor CreateExecutor(AssemblyName assemblyName)
+        {
+            return new Executor(assemblyName, SourceInformationProvider, DiagnosticMessageSink);
+        }
+
+        private class Executor : XunitTestFrameworkExecutor
+        {
+            public Executor(AssemblyName assemblyName, ISourceInformationProvider sourceInformationProvider, IMessageSink diagnosticMessageSink)
+                : base(assemblyName, sourceInformationProvider, diagnosticMessageSink) { }
+
+            protected override void RunTestCases(IEnumerable<IXunitTestCase> testCases, IMessageSink executionMessageSink, ITestFrameworkExecutionOptions executionOptions)
+            {
+                Thread thread = new Thread(() =>
+                {
+                    Fila fila = new Fila();
+                    SynchronizationContext.SetSynchronizationContext(fila);
+                    using (XunitTestAssemblyRunner runner = new XunitTestAssemblyRunner(TestAssembly, testCases, DiagnosticMessageSink, executionMessageSink, executionOptions))
+                        fila.Executar(runner.RunAsync());
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+            }
+        }
+
+        // O contexto da thread dos testes: executa, em ordem, o que o xunit posta, até o fim da execução
+        private class Fila : SynchronizationContext
+        {
+            private readonly BlockingCollection<Action> acoes = new BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                acoes.Add(() => d(state));
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+
+            public void Executar(Task fim)
+            {
+                while (!fim.IsCompleted)
+                    if (acoes.TryTake(out Action acao, 100))
+                    {
+                        SetSynchronizationContext(this);
+                        acao();
+                    }
             }
         }
     }

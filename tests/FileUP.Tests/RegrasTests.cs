@@ -38,7 +38,7 @@ namespace FileUP.Tests
             lote.arquivos.Add(new Arquivo { originalFileName = "scan01.pdf", chave = ChaveNFe, processado = true, integrado = true, status = FileUP.Classes.Enum.Status.Concluido });
             lote.arquivos.Add(new Arquivo { originalFileName = "scan02.pdf", chave = "False", status = FileUP.Classes.Enum.Status.Erro_leitura, OBS = "ARQUIVO CORROMPIDO" });
 
-            string html = lote.toHTML(new Configuracoes { tabela = "Tenant", usuario = new Usuario { Nome = "Operador" } }).Result;
+            string html = System.Threading.Tasks.Task.Run(() => lote.toHTML(new Configuracoes { tabela = "Tenant", usuario = new Usuario { Nome = "Operador" } })).Result;
 
             Assert.Contains("<td>scan01.pdf</td><td>" + ChaveNFe + "</td><td>Integrado</td>", html);
             Assert.Contains("<td>scan02.pdf</td><td>False</td><td>Erro_leitura</td>", html);

@@ -45,7 +45,7 @@ namespace FileUP.Tests
             string origem = Pdfs.Criar(pasta + "lote.pdf", ChaveNFe, null);
             Directory.CreateDirectory(pasta + "entrada");
 
-            Assert.True(t.splitPDF(origem, pasta + "entrada" + Path.DirectorySeparatorChar, "IA").Result);
+            Assert.True(System.Threading.Tasks.Task.Run(() => t.splitPDF(origem, pasta + "entrada" + Path.DirectorySeparatorChar, "IA")).Result);
 
             Assert.Equal(new[] { "IA_lote_1.pdf", "IA_lote_2.pdf" }, Directory.GetFiles(pasta + "entrada").Select(Path.GetFileName).OrderBy(n => n));
             Assert.False(t.IsPdfCorrupted(pasta + "entrada" + Path.DirectorySeparatorChar + "IA_lote_1.pdf"));
