@@ -19,13 +19,13 @@ namespace FileUP.Tests
             return Ambiente.Campo<T>(f, nome);
         }
 
-        private static async Task Carregado(Form f)
+        internal static async Task Carregado(Form f)
         {
             while (Campo<ComboBox>(f, "cmbTabela").Items.Count == 0 || Campo<TextBox>(f, "txtPastaEntrada").Text == "")
                 await Task.Delay(50);
         }
 
-        private static Configuracoes Salva()
+        internal static Configuracoes Salva()
         {
             return JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(Ambiente.PastaDados + "config.json"));
         }
@@ -45,11 +45,13 @@ namespace FileUP.Tests
             string[] tenants = null;
             string entradaMostrada = null;
             Configuracoes comSenhaErrada = null;
+            Form mostrada = null;
 
             using (Dialogos dialogos = new Dialogos(formulario: async f =>
             {
                 if (!(f is FormConfig))
                     return;
+                mostrada = f;
                 await Carregado(f);
                 tenants = Campo<ComboBox>(f, "cmbTabela").Items.Cast<object>().Select(o => o.ToString()).ToArray();
                 entradaMostrada = Campo<TextBox>(f, "txtPastaEntrada").Text;
@@ -73,6 +75,7 @@ namespace FileUP.Tests
                 Assert.True(btnConfig.Visible);
 
                 btnConfig.PerformClick();
+                Assert.True(mostrada.IsDisposed);
 
                 Configuracoes usada = Ambiente.Campo<Configuracoes>(form, "configuracoes");
                 Assert.Equal(novaSaida, usada.pastaSaida);

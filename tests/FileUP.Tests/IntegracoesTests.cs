@@ -45,7 +45,6 @@ namespace FileUP.Tests
             Ambiente a = Ambiente.Novo(c =>
             {
                 c.pastaSaida = "";
-                c.integraESLCloud = true;
                 c.configESL = new List<ESLCloud> { new ESLCloud { idCliente = 1, tenant = "transportesteste", Token = "esl-token-0001", identificador = "Transportes Teste",
                     Ativo = true, integraIDFrete = true, CodOcorrencia = "1,2", aplicaOcorrencia = true, downloadXML = true } };
             });

@@ -112,11 +112,20 @@ namespace FileUP.Tests
         [Fact]
         public void Reintegrar_ReenviaAoESLCloud()
         {
-            Ambiente.Novo(c =>
+            Ambiente.Novo();
+            // Configurações com "Integra ESL Cloud?" marcado: a janela salva ao fechar, com a configuração ESL do tenant
+            using (new Dialogos(formulario: async f =>
             {
-                c.integraESLCloud = true;
-                c.configESL = new List<ESLCloud> { new ESLCloud { tenant = "transportesteste", Token = "esl-token-0001", identificador = "Transportes Teste", Ativo = true } };
-            });
+                await ConfiguracoesTests.Carregado(f);
+                Ambiente.Campo<CheckBox>(f, "chkESLCloud").Checked = true;
+                f.Close();
+            }))
+            {
+                Ambiente.ContextoDaInterface();
+                new FormConfig().ShowDialog();
+                Ambiente.Esperar(() => ConfiguracoesTests.Salva().configESL.Count > 0);
+            }
+            int antes = Ambiente.Recebidos().Count;
             Lote lote = new Lote { loteID = 1, loteIdentifier = "lote-esl", arquivos = { new Arquivo { chave = Ambiente.ChaveNFe, processado = true, fileName = "nfe.pdf", URLDireta = "https://api.docstore.example/file/Transportes%20Teste/nfe.pdf" } } };
             using (Dialogos dialogos = new Dialogos())
             {
@@ -125,10 +134,12 @@ namespace FileUP.Tests
                 lotes.Show();
                 SelecionarLote(lotes, 0);
                 Ambiente.Invocar(lotes, "toolReintegrar_ClickAsync");
-                Ambiente.Esperar(() => dialogos.Mensagens.Contains("REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!"));
+                Ambiente.Esperar(() => dialogos.Mensagens.Count > 0);
                 lotes.Dispose();
+                Assert.Equal("REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!", dialogos.Mensagens[0]);
             }
             Assert.True(Ambiente.Lotes().Last().arquivos.Single().integrado);
+            Assert.Contains(Ambiente.Recebidos().Skip(antes), r => (string)r.host == "transportesteste.eslcloud.com.br" && (string)r.caminho == "/api/freight_invoice_delivery_receipts");
         }
 
         [Fact]

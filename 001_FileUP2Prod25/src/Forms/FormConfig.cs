@@ -529,6 +529,7 @@ namespace FileUP2._5
 
                 //CONFIG ESL CLOUD
                 configESL = configs,
+                integraESLCloud = chkESLCloud.Checked,
                 certificados = certs,
                 certificadosNuvem = certsNuvem,
                 assinaCertificadoNuvem = chkCertificadoNuvem.Checked,

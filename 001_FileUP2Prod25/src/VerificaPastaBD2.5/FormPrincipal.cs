@@ -281,9 +281,10 @@ namespace FileUP2._5
 
         private void btnConfig_Click(object sender, EventArgs e)
         {
-            FormConfig formConfig = new FormConfig();
-
-            formConfig.ShowDialog();
+            using (FormConfig formConfig = new FormConfig())
+            {
+                formConfig.ShowDialog();
+            }
 
             configuracoes =
             JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(folder + "config.json"));
