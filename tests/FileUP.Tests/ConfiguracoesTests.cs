@@ -122,8 +122,8 @@ namespace FileUP.Tests
             }))
             {
                 Ambiente.ContextoDaInterface();
-                FormConfig config = new FormConfig();
-                config.ShowDialog();
+                using (FormConfig config = new FormConfig())
+                    config.ShowDialog();
                 Assert.Contains("CONFIGURAÇÕES IMPORTADAS COM SUCESSO, SALVE PARA FINALIZAR", dialogos.Mensagens);
             }
 
@@ -168,7 +168,8 @@ namespace FileUP.Tests
             }))
             {
                 Ambiente.ContextoDaInterface();
-                new FormConfig().ShowDialog();
+                using (FormConfig config = new FormConfig())
+                    config.ShowDialog();
 
                 Assert.StartsWith("CONFIGURAÇÃO ESL CLOUD NÃO LOCALIZADA", dialogos.Mensagens[0]);
                 Assert.StartsWith("CONFIGURAÇÃO SSW NÃO LOCALIZADA", dialogos.Mensagens[2]);
@@ -192,8 +193,11 @@ namespace FileUP.Tests
                 f.Close();
             }))
             {
-                new FormConfig().ShowDialog();
-                Ambiente.Esperar(() => Salva().assinaCertificadoNuvem);
+                using (FormConfig config = new FormConfig())
+                {
+                    config.ShowDialog();
+                    Ambiente.Esperar(() => Salva().assinaCertificadoNuvem);
+                }
             }
             Assert.Equal("TRANSPORTES TESTE LTDA", Assert.Single(Salva().certificadosNuvem).name);
         }

@@ -122,8 +122,11 @@ namespace FileUP.Tests
             }))
             {
                 Ambiente.ContextoDaInterface();
-                new FormConfig().ShowDialog();
-                Ambiente.Esperar(() => ConfiguracoesTests.Salva().configESL.Count > 0);
+                using (FormConfig config = new FormConfig())
+                {
+                    config.ShowDialog();
+                    Ambiente.Esperar(() => ConfiguracoesTests.Salva().configESL.Count > 0);
+                }
             }
             int antes = Ambiente.Recebidos().Count;
             Lote lote = new Lote { loteID = 1, loteIdentifier = "lote-esl", arquivos = { new Arquivo { chave = Ambiente.ChaveNFe, processado = true, fileName = "nfe.pdf", URLDireta = "https://api.docstore.example/file/Transportes%20Teste/nfe.pdf" } } };
