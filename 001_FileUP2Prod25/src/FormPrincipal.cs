@@ -93,7 +93,7 @@ namespace FileUP2._5
             await processaLote(true);
         }
 
-        private void btnVisualizaLotes_Click(object sender, EventArgs e)
+        private async void btnVisualizaLotes_Click(object sender, EventArgs e)
         {
             try
             {
@@ -102,6 +102,7 @@ namespace FileUP2._5
                 formVisualizaLotes.ShowDialog();
                 lotes = JsonConvert.DeserializeObject<List<Lote>>(File.ReadAllText(folder + "lotes2.5.json"));
                 configuracoes = JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(folder + "config.json"));
+                configuracoes.isComprovantes = (await checkTenantComprovantes(configuracoes.tabela)).exists;
             }
             catch
             {

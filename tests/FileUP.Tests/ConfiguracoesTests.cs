@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,7 +41,11 @@ namespace FileUP.Tests
         [Fact]
         public void SalvaAConfiguracao_QueAJanelaPrincipalPassaAUsar()
         {
-            Ambiente a = Ambiente.Novo();
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.integraBrudam = true;
+                c.brudamConfig = new Brudam { tenant = "transportesteste", tokenFixo = "brudam-token-0001", ocorrencia = 1 };
+            });
             string novaSaida = a.Pasta + "saida2/";
             string[] tenants = null;
             string entradaMostrada = null;
@@ -81,6 +86,10 @@ namespace FileUP.Tests
                 Assert.Equal(novaSaida, usada.pastaSaida);
                 Assert.True(usada.nomeiaPeloDoc);
                 Assert.Equal("Transportes Teste", usada.tenant.tenantName);
+                // a execução depois das Configurações ainda marca tbdImagens (isComprovantes do tenant configurado)
+                Directory.CreateDirectory(novaSaida);
+                Pdfs.Criar(a.Entrada + Ambiente.ChaveNFe + ".pdf", (string)null);
+                VerificarPastaTests.VerificarPasta(form);
                 form.Dispose();
 
                 Assert.Equal(new[] { "NENHUM SCANNER ENCONTRADO!", "ERRO AO VALIDAR O CERTIFICADO!", "CONFIGURAÇÕES SALVAS COM SUCESSO!", "CONFIGURAÇÕES SALVAS COM SUCESSO!" },
@@ -89,6 +98,9 @@ namespace FileUP.Tests
             Assert.Equal(new[] { "Legado", "Transportes Teste", "Renvetor" }, tenants);
             Assert.Equal(a.Entrada, entradaMostrada);
             Assert.Equal(a.Saida, comSenhaErrada.pastaSaida);
+            Arquivo integrado = Assert.Single(Ambiente.Lotes().Single().arquivos);
+            Assert.True(integrado.integrado);
+            Assert.Equal(1, Ambiente.Linhas("use comprovantes select * from tbdImagens where idImagem = '" + integrado.guid + "' and integrado = 1"));
         }
 
         [Fact]
@@ -185,6 +197,9 @@ namespace FileUP.Tests
             a.Config = salva;
             a.Config.multiplosCertificados = false;
             a.Config.certificados = null;
+            a.Config.configESL = new List<ESLCloud> { new ESLCloud { tenant = "transportesteste", Token = "esl-token-0001", identificador = "Transportes Teste", alteraDataEntrega = true } };
+            a.Config.integraWayOut = true;
+            a.Config.configWayOut = new Wayout { dbAdress = "127.0.0.1,1433", dbName = "wayout", dbUser = "fileup", dbPassword = "senha" };
             a.Salvar();
             using (new Dialogos(formulario: async f =>
             {
@@ -199,7 +214,12 @@ namespace FileUP.Tests
                     Ambiente.Esperar(() => Salva().assinaCertificadoNuvem);
                 }
             }
-            Assert.Equal("TRANSPORTES TESTE LTDA", Assert.Single(Salva().certificadosNuvem).name);
+            salva = Salva();
+            Assert.Equal("TRANSPORTES TESTE LTDA", Assert.Single(salva.certificadosNuvem).name);
+            // configurações que a janela não mudou continuam as mesmas depois de aberta e fechada
+            Assert.True(Assert.Single(salva.configESL).alteraDataEntrega);
+            Assert.True(salva.integraWayOut);
+            Assert.Equal(JsonConvert.SerializeObject(a.Config.configWayOut), JsonConvert.SerializeObject(salva.configWayOut));
         }
     }
 }

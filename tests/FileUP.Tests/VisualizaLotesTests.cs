@@ -26,7 +26,7 @@ namespace FileUP.Tests
         [Fact]
         public void RelatorioDoLote_EnviadoPorEmailSoParaEmailValido()
         {
-            Ambiente a = Ambiente.Novo();
+            Ambiente a = Ambiente.Novo(c => c.configESL.Add(new ESLCloud { tenant = "transportesteste", Token = "esl-token-0001", identificador = "Transportes Teste", Ativo = true }));
             var lotes = new List<Lote>
             {
                 new Lote { loteID = 1, loteIdentifier = "lote-um" },
@@ -64,12 +64,17 @@ namespace FileUP.Tests
                 relatorio = null;
                 Ambiente.Campo<MetroButton>(form, "btnVisualizaLotes").PerformClick();
                 Assert.Equal("email-invalido", Ambiente.Campo<Configuracoes>(form, "configuracoes").usuario.Email);
+                // a execução depois de Visualiza Lotes ainda marca tbdImagens
+                Pdfs.Criar(a.Entrada + Ambiente.ChaveNFe + ".pdf", (string)null);
+                VerificarPastaTests.VerificarPasta(form);
                 form.Dispose();
             }
 
             Assert.Equal(new[] { "Lote 1 | lote-um", "Lote 2 | lote-dois" }, linhasDaGrade);
             Assert.Contains("scan01.pdf | " + Ambiente.ChaveNFe + " | Erro_integracao | SIM | NÃO | SEM RESPOSTA DO TMS", relatorio);
             Assert.Equal(1, Ambiente.Linhas("select * from emails where html like '%lote-dois%'"));
+            Arquivo integrado = Ambiente.Lotes().Last().arquivos.Single();
+            Assert.Equal(1, Ambiente.Linhas("use comprovantes select * from tbdImagens where idImagem = '" + integrado.guid + "' and integrado = 1"));
         }
 
         [Fact]
@@ -91,7 +96,10 @@ namespace FileUP.Tests
             Lote processado = Assert.Single(Ambiente.Lotes());
             Assert.All(processado.arquivos, x => Assert.True(x.processado && !x.integrado));
 
+            a.Config = ConfiguracoesTests.Salva();
             a.Config.brudamConfig.tokenFixo = "brudam-token-0001";
+            a.Config.validaSerialScanner = true;
+            a.Config.serialNumberScanner = "SN-0001";
             a.Salvar();
             using (Dialogos dialogos = new Dialogos())
             {
@@ -105,7 +113,11 @@ namespace FileUP.Tests
             }
 
             List<Lote> depois = Ambiente.Lotes();
-            Assert.Equal(2, depois.Count);
+            Assert.Equal(new[] { 1, 2 }, depois.Select(l => l.loteID));
+            Configuracoes salva = ConfiguracoesTests.Salva();
+            Assert.Equal(2, salva.lotes);
+            Assert.True(salva.validaSerialScanner);
+            Assert.Equal("SN-0001", salva.serialNumberScanner);
             Assert.Equal(2, depois[1].arquivos.Count(x => x.integrado && x.OBS.StartsWith("Ocorrência 1 registrada para")));
         }
 

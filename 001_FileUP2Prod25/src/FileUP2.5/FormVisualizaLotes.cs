@@ -298,7 +298,7 @@ namespace FileUP2._5
                     if (novoLote.arquivos.Count > 0)
                     {
                         configuracoes.lotes++;
-                        novoLote.loteID = configuracoes.lotes + 1;
+                        novoLote.loteID = configuracoes.lotes;
                         lotes.Add(novoLote);
                         salvarLotes();
                         salvarConfiguracoes();
@@ -432,7 +432,9 @@ namespace FileUP2._5
                 verificaDigitos = configuracoes.verificaDigitos,
                 splitPrefix = configuracoes.splitPrefix,
                 posicaoCaixa = configuracoes.posicaoCaixa,
-                importaCaixa = configuracoes.importaCaixa
+                importaCaixa = configuracoes.importaCaixa,
+                validaSerialScanner = configuracoes.validaSerialScanner,
+                serialNumberScanner = configuracoes.serialNumberScanner
             };
 
             configuracoes = c;

@@ -279,7 +279,7 @@ namespace FileUP2._5
             }
         }
 
-        private void btnConfig_Click(object sender, EventArgs e)
+        private async void btnConfig_Click(object sender, EventArgs e)
         {
             using (FormConfig formConfig = new FormConfig())
             {
@@ -288,6 +288,7 @@ namespace FileUP2._5
 
             configuracoes =
             JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(folder + "config.json"));
+            configuracoes.isComprovantes = (await checkTenantComprovantes(configuracoes.tabela)).exists;
         }
 
         private async void btnVerificaPasta_Click(object sender, EventArgs e)

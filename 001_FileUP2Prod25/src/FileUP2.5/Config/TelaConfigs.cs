@@ -88,6 +88,7 @@ namespace FileUP2._5
                         this.txtCodOcorrencia.Text = configuracoes.configESL[0].CodOcorrencia;
                         this.chkAplicaOcorrencia.Checked = configuracoes.configESL[0].aplicaOcorrencia;
                         this.chkDownloadXMLESL.Checked = configuracoes.configESL[0].downloadXML;
+                        this.chkAlteraDataOcorrencia.Checked = configuracoes.configESL[0].alteraDataEntrega;
                         this.chkESLCloud.Checked = true;
                     }
                 }
@@ -201,6 +202,14 @@ namespace FileUP2._5
                 {
                     this.chkValidaSerialScanner.Checked = configuracoes.validaSerialScanner;
                     this.txtSerialScanner.Text = configuracoes.serialNumberScanner;
+                }
+                if (configuracoes.integraWayOut)
+                {
+                    this.chkIntegraWayOut.Checked = configuracoes.integraWayOut;
+                    this.txtIPDBWayOut.Text = configuracoes.configWayOut.dbAdress;
+                    this.txtNomeBDWayOut.Text = configuracoes.configWayOut.dbName;
+                    this.txtUsuarioWayOut.Text = configuracoes.configWayOut.dbUser;
+                    this.txtSenhaWayOut.Text = configuracoes.configWayOut.dbPassword;
                 }
                 // Integração GW Cloud
                 if (configuracoes.integraGWCloud)
