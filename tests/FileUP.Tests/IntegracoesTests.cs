@@ -131,7 +131,6 @@ namespace FileUP.Tests
         {
             Ambiente a = Ambiente.Novo(c =>
             {
-                c.pastaSaida = "";
                 c.integraGWCloud = true;
                 c.configGWCloud = new GWCloud { Usuario = "pelvilio", Senha = "gw-senha", CNPJ = "98765432000110", codigoOcorrencia = "1" };
                 c.integraIxleDex = true;
@@ -168,17 +167,20 @@ namespace FileUP.Tests
 
             Assert.All(lote.arquivos, x => Assert.True(x.integrado, x.chave));
             Assert.Equal(2, Chamadas(recebidos, "api.motms.com.br", "/v1/canhotos", 201));
+            Assert.Equal(new[] { Ambiente.ChaveCTe + ":", ":" + Ambiente.ChaveNFe }, recebidos.Where(r => (string)r.host == "api.motms.com.br").Select(r => (string)r.corpo.chaveCte + ":" + (string)r.corpo.chave).OrderBy(k => k, System.StringComparer.Ordinal));
             Assert.Equal(2, Chamadas(recebidos, "api.runtec.com.br", "/v1/comprovantes", 201));
             Assert.Equal(2, Chamadas(recebidos, "transportesteste.multicte.com.br", "/SGT.WebService/NFe.svc", 200));
             Assert.Equal(1, Ambiente.Linhas("select * from tbdDocumentosGalneto where ChaveCTe = '" + Ambiente.ChaveCTe + "' and ChaveNFe = '" + Ambiente.ChaveNFe + "'"));
 
+            // M.O. com uma raiz só (a da NF-e); o CT-e vai só ao Runtec por API, que dá o status
             a.Config.configuracoesMO.cnpjRaiz = "12345678";
-            a.Config.integraMultiCTe = a.Config.integraRuntec = a.Config.integraGalneto = false;
+            a.Config.configRuntec.cnpjCliente = "98765432";
+            a.Config.integraMultiCTe = a.Config.integraGalneto = false;
             a.Salvar();
             var (umaRaiz, _, recebidosUmaRaiz) = Processar(a, Ambiente.ChaveNFe + ".pdf", Ambiente.ChaveCTe + ".pdf");
             Assert.True(Do(umaRaiz, Ambiente.ChaveNFe).integrado);
-            Assert.False(Do(umaRaiz, Ambiente.ChaveCTe).integrado);
-            Assert.Equal(1, Chamadas(recebidosUmaRaiz, "api.motms.com.br", "/v1/canhotos", 201));
+            Assert.Equal(FileUP.Classes.Enum.Status.Concluido, Do(umaRaiz, Ambiente.ChaveCTe).status);
+            Assert.Equal(1, recebidosUmaRaiz.Count(r => (string)r.host == "api.motms.com.br"));
         }
             [Fact]
         public void Brudam_TomadorDoCTe()
@@ -238,12 +240,14 @@ namespace FileUP.Tests
             Pdfs.Criar(BarcodeFormat.QR_CODE, a.Entrada + "jaboatao_CX02_1.pdf", "http://nfse.jaboatao.pe.gov.br/csp/jaboatao/portal/nfsepdfqr.csp?wparam=ABC-12345-XYZ");
             Pdfs.Criar(BarcodeFormat.QR_CODE, a.Entrada + "diverso_CX03_1.pdf", guid);
 
-            var (lote, _, _) = Processar(a, Ambiente.ChaveNFe + "_CX01_1.pdf");
+            var (lote, _, _) = Processar(a, Ambiente.ChaveNFe + "_CX01_1.pdf", Ambiente.ChaveCTe + "_CX04_1.pdf");
 
             Assert.True(Do(lote, "JABOATAO_12345").processado);
             Assert.True(Do(lote, guid).processado);
             Arquivo nfe = Do(lote, Ambiente.ChaveNFe);
             Assert.Contains("EMISSOR 12345678", System.Text.Encoding.ASCII.GetString(Assinatura(a.Saida + nfe.fileName)));
+            Assert.Contains("FileUP Teste", System.Text.Encoding.ASCII.GetString(Assinatura(a.Saida + Do(lote, Ambiente.ChaveCTe).fileName)));
+            Assert.Equal(a.Config.certificadoPFX, ConfiguracoesTests.Salva().certificadoPFX);
             Assert.Equal(1, Ambiente.Linhas("select * from tbdImagens where idImagem = '" + nfe.guid + "' and caixa = 'CX01'"));
         }
 

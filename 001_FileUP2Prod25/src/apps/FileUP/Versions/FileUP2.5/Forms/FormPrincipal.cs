@@ -217,6 +217,7 @@ namespace FileUP2._5
                         a.fileName = Path.GetFileName(fileName);
                     }
 
+                    string certificadoPFX = configuracoes.certificadoPFX, senhaCertificado = configuracoes.senhaCertificado;
                     if (configuracoes.multiplosCertificados && a.chave.Length == 44)
                     {
                         try
@@ -224,8 +225,8 @@ namespace FileUP2._5
                             Certificado? c = configuracoes.certificados.Find(e => e.cnpjRaiz == a.chave.Substring(6, 8).ToString());
                             if (c?.certificado != null)
                             {
-                                configuracoes.certificadoPFX = c.certificado;
-                                configuracoes.senhaCertificado = c.senha;
+                                certificadoPFX = c.certificado;
+                                senhaCertificado = c.senha;
                             }
                             else
                             {
@@ -245,8 +246,8 @@ namespace FileUP2._5
                             Certificado? c = configuracoes.certificados.Find(e => e.cnpjRaiz == minuta.data[0].minuta.nDocEmit.Substring(0, 8).ToString());
                             if (c?.certificado != null)
                             {
-                                configuracoes.certificadoPFX = c.certificado;
-                                configuracoes.senhaCertificado = c.senha;
+                                certificadoPFX = c.certificado;
+                                senhaCertificado = c.senha;
                             }
                             else
                             {
@@ -271,7 +272,7 @@ namespace FileUP2._5
                     {
                         if (!a.assinado && !configuracoes.assinaCertificadoNuvem)
                         {
-                            t.AssinaDoc((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName, a.originalPath + "\\" + a.originalFileName, configuracoes.certificadoPFX, Encoding.UTF8.GetString(Convert.FromBase64String(configuracoes.senhaCertificado)), a.guid, "");
+                            t.AssinaDoc((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName, a.originalPath + "\\" + a.originalFileName, certificadoPFX, Encoding.UTF8.GetString(Convert.FromBase64String(senhaCertificado)), a.guid, "");
                             a.assinado = true;
                         }
                         else if (!a.assinado && configuracoes.assinaCertificadoNuvem)
@@ -498,6 +499,7 @@ namespace FileUP2._5
                             else
                             {
                                 a.integrado = await configuracoes.configRuntec.UploadFileToAPI(a.chave, a.fileName, Convert.ToBase64String(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName)));
+                                a.status = a.integrado ? Status.Concluido : Status.Erro_integracao;
                             }
                         }
                     }
@@ -609,6 +611,7 @@ namespace FileUP2._5
                             {
                                 MO_TMS moConfig = configuracoes.configuracoesMO;
                                 moConfig.imagens = new List<Imagen>();
+                                moConfig.chave = moConfig.chaveCte = null;
                                 if (int.Parse(a.chave.Substring(20, 2)) == 57)
                                 {
                                     moConfig.chaveCte = a.chave;
@@ -631,6 +634,7 @@ namespace FileUP2._5
                     {
                         MO_TMS moConfig = configuracoes.configuracoesMO;
                         moConfig.imagens = new List<Imagen>();
+                        moConfig.chave = moConfig.chaveCte = null;
                         if (int.Parse(a.chave.Substring(20, 2)) == 57)
                         {
                             moConfig.chaveCte = a.chave;
@@ -761,7 +765,7 @@ namespace FileUP2._5
                     if (configuracoes.integraGWCloud)
                     {
                         GWCloud gWCloud = configuracoes.configGWCloud;
-                        bool integracaoGWCloud = await gWCloud.cadastraOcorrencia(a.chave, configuracoes.usuario.Nome, t.convertPdftoJpgBase64(File.ReadAllBytes(a.originalPath + "\\" + a.fileName), true));
+                        bool integracaoGWCloud = await gWCloud.cadastraOcorrencia(a.chave, configuracoes.usuario.Nome, t.convertPdftoJpgBase64(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName), true));
                         a.integrado = integracaoGWCloud;
                         a.status = a.integrado ? Status.Concluido : Status.Erro_integracao;
                         a.OBS += a.integrado ? "" : "\r\nERRO AO INTEGRAR NA API GWCLOUD";
