@@ -1,7 +1,8 @@
 # Sourced by stubs/fileup.sh and stubs/testar.sh: starts the stand-in of the servers (stubs/servidor.py) for the
 # run folder given, gives the run its own HOME (so %APPDATA% is the run's), imports the stand-in's CA for Mono
 # and points FileUP at the stand-in through the proxies; it also starts the FTP stand-in (stubs/ftp.py, user fileup,
-# password ftp-senha) at FILEUP_FTP and, as root, Debian's sshd as the SFTP server (stubs/sftp.sh) at FILEUP_SFTP.
+# password ftp-senha) at FILEUP_FTP and, as root, Debian's sshd as the SFTP server (stubs/sftp.sh) at FILEUP_SFTP,
+# also the EasyDoc server (FILEUP_EASYDOC_SFTP).
 # The stand-ins stop when the sourcing shell exits.
 run=$(mkdir -p "$1" && cd "$1" && pwd)
 stubs=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)

@@ -39,12 +39,13 @@ namespace FileUP.Tests
         }
 
         [Fact]
-        public void EasyDoc_NomeDoArquivoEFalhaNoOBS()
+        public void EasyDoc_ChegaComONomeDoEasyDocESenhaErradaFicaNoOBS()
         {
-            Assert.Equal("IDX_" + Ambiente.ChaveNFe + "_002", new EasyDoc { indexador = "IDX", chaveAcesso = Ambiente.ChaveNFe, nPaginas = 2, protocolo = "" }.getFileNameWithoutExtension());
             Assert.Equal("IDX_" + Ambiente.ChaveNFe + "_002_P9", new EasyDoc { indexador = "IDX", chaveAcesso = Ambiente.ChaveNFe, nPaginas = 2, protocolo = "P9" }.getFileNameWithoutExtension());
 
             const string chaveCRM = "35240521426387000100550010000001111000001110";
+            string recebido = "/srv/fileup-sftp/home/sftp-user/IDX_" + chaveCRM + "_002.pdf";
+            File.Delete(recebido);
             Ambiente a = Ambiente.Novo(c =>
             {
                 c.integraCRM = true;
@@ -52,11 +53,18 @@ namespace FileUP.Tests
             });
 
             var (lote, _) = Processar(a, chaveCRM + ".pdf");
-
             Arquivo arquivo = Assert.Single(lote.arquivos);
+            Assert.True(arquivo.integrado);
+            Assert.Equal("\r\nINTEGRADO COM EASYDOC CRM (IDX_" + chaveCRM + "_002)", arquivo.OBS);
+            Assert.True(new Tools().VerifyDocSign(recebido));
+
+            a.Config.configCRM.senhaFTP = "senha-errada";
+            a.Salvar();
+            var (recusado, _) = Processar(a, chaveCRM + ".pdf");
+            arquivo = Assert.Single(recusado.arquivos);
             Assert.True(arquivo.processado);
             Assert.False(arquivo.integrado);
-            Assert.StartsWith("\r\nERRO AO ENVIAR O ARQUIVO PARA O EASYDOC:", arquivo.OBS);
+            Assert.StartsWith("\r\nERRO AO ENVIAR O ARQUIVO PARA O EASYDOC: Permission denied", arquivo.OBS);
         }
 
         [Fact]

@@ -6,7 +6,8 @@ namespace FileUP.Classes
 {
     public class EasyDoc
     {
-        private const string servidorSFTP = "sftp.easydoc.example";
+        // servidor:porta do SFTP do EasyDoc; a variável FILEUP_EASYDOC_SFTP, quando dada, aponta para outro servidor
+        private static readonly string servidorSFTP = Environment.GetEnvironmentVariable("FILEUP_EASYDOC_SFTP") ?? "sftp.easydoc.example";
 
         public string chaveAcesso { get; set; }
         public string indexador { get; set; }
@@ -25,7 +26,8 @@ namespace FileUP.Classes
         {
             try
             {
-                using (SftpClient sftp = new SftpClient(servidorSFTP, 22, usuarioFTP, senhaFTP))
+                string[] endereco = servidorSFTP.Split(':');
+                using (SftpClient sftp = new SftpClient(endereco[0], endereco.Length > 1 ? int.Parse(endereco[1]) : 22, usuarioFTP, senhaFTP))
                 {
                     sftp.Connect();
                     using (FileStream fs = File.OpenRead(arquivo))
