@@ -29,6 +29,6 @@ ChrootDirectory /srv/fileup-sftp
 AllowTcpForwarding no
 FIM
   /usr/sbin/sshd -f "$run/sshd_config" -E "$run/sshd.log"
-  trap 'kill $servidor_pid $ftp_pid $(cat "$run/sshd.pid" 2> /dev/null) 2> /dev/null' EXIT
+  trap 'kill $servidor_pid $ftp_pid $sql_pid $(cat "$run/sshd.pid" 2> /dev/null) 2> /dev/null' EXIT
   export FILEUP_SFTP=127.0.0.1:$sftp_porta FILEUP_EASYDOC_SFTP=127.0.0.1:$sftp_porta
 fi

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -67,32 +68,60 @@ namespace FileUP.Tests
             Assert.StartsWith("\r\nERRO AO ENVIAR O ARQUIVO PARA O EASYDOC: Permission denied", arquivo.OBS);
         }
 
+        // Quantas linhas a consulta traz do stand-in do SQL Server
+        private static int LinhasSQL(string sql)
+        {
+            using (SqlConnection con = new SqlConnection("Data Source=" + SQLServer + ";Initial Catalog=fileup;User ID=fileup;Password=sql-senha"))
+            {
+                con.Open();
+                using (SqlDataReader leitor = new SqlCommand(sql, con).ExecuteReader())
+                {
+                    int linhas = 0;
+                    while (leitor.Read())
+                        linhas++;
+                    return linhas;
+                }
+            }
+        }
+
+        private static readonly string SQLServer = Environment.GetEnvironmentVariable("FILEUP_SQLSERVER");
+
         [Fact]
-        public void WayOutEESLDesktop_SemSQLServer()
+        public void WayOutEESLDesktop_GravamNoSQLServer()
         {
             Ambiente a = Ambiente.Novo(c =>
             {
                 c.integraWayOut = true;
-                c.configWayOut = new Wayout { dbAdress = "127.0.0.1", dbName = "wayout", dbUser = "sa", dbPassword = "senha" };
+                c.configWayOut = new Wayout { dbAdress = SQLServer, dbName = "wayout", dbUser = "fileup", dbPassword = "sql-senha" };
             });
             var (lote, _) = Processar(a, Ambiente.ChaveNFe + ".pdf");
             Arquivo wayout = Assert.Single(lote.arquivos);
-            Assert.True(wayout.processado && !wayout.integrado);
-            Assert.Equal("\r\nERRO AO INTEGRAR COM WAYOUT", wayout.OBS);
+            Assert.True(wayout.integrado);
+            Assert.Equal("\r\nINTEGRADO COM WAYOUT", wayout.OBS);
+            Assert.Equal(1, LinhasSQL("select * from PelviLioumentos where ChaveAcesso = '" + Ambiente.ChaveNFe + "' and TipoDocumento = 1 and nomeArquivo = '" + wayout.fileName
+                + "' and URL = 'https://api.docfiles.example/file/Transportes Teste/" + wayout.fileName + "'"));
 
+            // ESL Desktop: a chave do CT-e vira o movimento da view, o arquivo é renomeado e gravado em tbdMovimentoComprovante
             a.Config.integraWayOut = false;
             a.Config.integraESLDesk = true;
-            a.Config.configuracoesESLDesk = new ESLDesk { IP = "127.0.0.1", BD = "esl", usuarioBD = "sa", senhaBD = "senha" };
+            a.Config.configuracoesESLDesk = new ESLDesk { IP = SQLServer, BD = "esl", usuarioBD = "fileup", senhaBD = "sql-senha" };
             a.Salvar();
             var (eslDesk, _) = Processar(a, Ambiente.ChaveCTe + ".pdf");
-            Assert.False(Assert.Single(eslDesk.arquivos).processado);
-            Assert.Single(Directory.GetFiles(a.Entrada + "erros"));
+            Arquivo movimento = Assert.Single(eslDesk.arquivos);
+            Assert.True(movimento.integrado);
+            Assert.Equal("9071A.pdf", movimento.fileName);
+            Assert.True(File.Exists(a.Saida + "9071A.pdf"));
+            Assert.Equal(1, LinhasSQL("select * from tbdMovimentoComprovante where id_Movimento = 9071 and ds_Arquivo = '9071A.pdf' and ds_NomeArquivo = '9071A'"));
 
-            var (movimento, _) = Processar(a, "123.pdf");
-            Arquivo renomeado = Assert.Single(movimento.arquivos);
-            Assert.True(renomeado.processado && !renomeado.integrado);
-            Assert.Equal("123A.pdf", renomeado.fileName);
-            Assert.True(File.Exists(a.Saida + "123A.pdf"));
+            // senha do banco errada: nem WayOut nem ESL Desktop integram
+            a.Config.integraWayOut = true;
+            a.Config.configWayOut.dbPassword = a.Config.configuracoesESLDesk.senhaBD = "senha-errada";
+            a.Salvar();
+            var (recusado, _) = Processar(a, "9063.pdf");
+            Arquivo naoIntegrado = Assert.Single(recusado.arquivos);
+            Assert.True(naoIntegrado.processado && !naoIntegrado.integrado);
+            Assert.Equal("\r\nERRO AO INTEGRAR COM WAYOUT", naoIntegrado.OBS);
+            Assert.Equal(0, LinhasSQL("select * from tbdMovimentoComprovante where id_Movimento = 9063"));
         }
 
         [Fact]

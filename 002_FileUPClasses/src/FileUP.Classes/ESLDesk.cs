@@ -16,7 +16,7 @@ namespace FileUP.Classes
         {
             try
             {
-                using (SqlConnection con = new SqlConnection($@"Data Source={this.IP};Network Library=DBMSSOCN;Initial Catalog={this.BD};User ID={usuarioBD};Password={senhaBD};"))
+                using (SqlConnection con = new SqlConnection($@"Data Source=tcp:{this.IP};Initial Catalog={this.BD};User ID={usuarioBD};Password={senhaBD};"))
                 {
                     string sql = @"INSERT INTO tbdMovimentoComprovante (id_MovimentoComprovante, id_Movimento, ds_Arquivo, ds_NomeArquivo, ds_ExtensaoArquivo, dt_Criacao, ds_UsuarioCadastro, tp_Documento)
 VALUES
@@ -85,7 +85,7 @@ VALUES
         public string trocaCod(string chave)
         {
 
-            using (SqlConnection con = new SqlConnection($@"Data Source={this.IP};Network Library=DBMSSOCN;Initial Catalog={this.BD};User ID={usuarioBD};Password={senhaBD};"))
+            using (SqlConnection con = new SqlConnection($@"Data Source=tcp:{this.IP};Initial Catalog={this.BD};User ID={usuarioBD};Password={senhaBD};"))
             {
                 con.Open();
                 SqlCommand cmd = new SqlCommand($@"SELECT id_Movimento FROM vw_pelvilio_fileup WHERE {(57 == int.Parse(chave.Substring(20, 2)) ? "ChaveCTe" : "ChaveNFe")} = @chave", con);
