@@ -59,7 +59,7 @@ def erro(numero, mensagem, classe=16):
 
 def executar(sql, parametros):
     """Roda a instrução no SQLite e devolve os tokens do resultado (colunas e linhas), ou None, e as linhas afetadas"""
-    sql = re.sub(r"(?i)\bgetdate\(\)", "CURRENT_TIMESTAMP", sql)
+    sql = re.sub(r"(?i)\bgetdate\(\)", "datetime('now', 'localtime')", sql)
     with trava:
         cursor = DB.execute(sql, parametros)
         linhas = cursor.fetchall() if cursor.description else None
