@@ -38,6 +38,15 @@ namespace FileUP.Tests
             dialogo.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         }
 
+        // Os controles dados que a janela mostra; nas caixas de texto entre eles escreve "<nome>-valor"
+        private static string[] Visiveis(Form f, string[] nomes)
+        {
+            string[] visiveis = nomes.Where(n => Campo<Control>(f, n).Visible).ToArray();
+            foreach (string n in visiveis.Where(n => n.StartsWith("txt")))
+                Campo<TextBox>(f, n).Text = n + "-valor";
+            return visiveis;
+        }
+
         [Fact]
         public void SalvaAConfiguracao_QueAJanelaPrincipalPassaAUsar()
         {
@@ -149,6 +158,9 @@ namespace FileUP.Tests
             Ambiente a = Ambiente.Novo();
             string outroPfx = Pdfs.CriarCertificado(Pdfs.NovaPasta(), "4321");
             string[] linhasSSW = null;
+            string[] camposWayOut = { "txtIPDBWayOut", "txtNomeBDWayOut", "txtUsuarioWayOut", "txtSenhaWayOut", "lblIPWayOut", "lblNomeBD", "lblUsuarioWayOut", "lblSenhaWayOut" };
+            string[] camposRuntec = { "txtRuntecCNPJTransportadora", "txtRuntecCNPJCliente", "lblRuntecCNPJTransportadora", "lblRuntecCNPJCliente" };
+            string[] vistosWayOut = null, vistosRuntec = null;
 
             using (Dialogos dialogos = new Dialogos(formulario: async f =>
             {
@@ -176,6 +188,15 @@ namespace FileUP.Tests
                 certificados.Rows.Add(a.Config.certificadoPFX, "1234", "12345678");
                 certificados.Rows.Add(outroPfx, "4321", "98765432");
                 Ambiente.Invocar(f, "picSalvar_Click");
+
+                // WayOut e Runtec: os campos aparecem ao marcar a integração, como o usuário os vê na aba
+                TabControl integracoes = Campo<TabControl>(f, "tabIntegracoes");
+                integracoes.SelectedTab = Campo<TabPage>(f, "tabWayOut");
+                Campo<CheckBox>(f, "chkIntegraWayOut").Checked = true;
+                vistosWayOut = Visiveis(f, camposWayOut);
+                integracoes.SelectedTab = Campo<TabPage>(f, "tabRuntec");
+                Campo<CheckBox>(f, "chkIntegraRuntec").Checked = true;
+                vistosRuntec = Visiveis(f, camposRuntec);
                 f.Close();
             }))
             {
@@ -193,13 +214,15 @@ namespace FileUP.Tests
             Assert.Equal(new[] { "12345678", "98765432" }, salva.certificados.Select(c => c.cnpjRaiz));
             Assert.Equal(outroPfx, salva.certificados[1].certificado);
             Assert.Equal("NDMyMQ==", salva.certificados[1].senha);
+            Assert.Equal(camposWayOut, vistosWayOut);
+            Assert.Equal(camposRuntec, vistosRuntec);
+            Assert.Equal(camposWayOut.Take(4).Select(n => n + "-valor"), new[] { salva.configWayOut.dbAdress, salva.configWayOut.dbName, salva.configWayOut.dbUser, salva.configWayOut.dbPassword });
+            Assert.Equal(camposRuntec.Take(2).Select(n => n + "-valor"), new[] { salva.configRuntec.cnpjTransportadora, salva.configRuntec.cnpjCliente });
 
             a.Config = salva;
             a.Config.multiplosCertificados = false;
             a.Config.certificados = null;
             a.Config.configESL = new List<ESLCloud> { new ESLCloud { tenant = "transportesteste", Token = "esl-token-0001", identificador = "Transportes Teste", alteraDataEntrega = true } };
-            a.Config.integraWayOut = true;
-            a.Config.configWayOut = new Wayout { dbAdress = "127.0.0.1,1433", dbName = "wayout", dbUser = "fileup", dbPassword = "senha" };
             a.Salvar();
             using (new Dialogos(formulario: async f =>
             {

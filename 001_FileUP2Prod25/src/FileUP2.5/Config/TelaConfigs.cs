@@ -416,6 +416,19 @@ namespace FileUP2._5
             this.gpESLDesktop.Refresh();
         }
 
+        private void chkIntegraWayOut_CheckedChanged(object sender, EventArgs e)
+        {
+            this.lblUsuarioWayOut.Visible = chkIntegraWayOut.Checked;
+            this.lblSenhaWayOut.Visible = chkIntegraWayOut.Checked;
+            this.lblIPWayOut.Visible = chkIntegraWayOut.Checked;
+            this.lblNomeBD.Visible = chkIntegraWayOut.Checked;
+            this.txtUsuarioWayOut.Visible = chkIntegraWayOut.Checked;
+            this.txtSenhaWayOut.Visible = chkIntegraWayOut.Checked;
+            this.txtIPDBWayOut.Visible = chkIntegraWayOut.Checked;
+            this.txtNomeBDWayOut.Visible = chkIntegraWayOut.Checked;
+            this.groupBox1.Refresh();
+        }
+
         private void chkFTPExterno_CheckedChanged(object sender, EventArgs e)
         {
             this.lblUsuFTPExterno.Visible = chkFTPExterno.Checked;
@@ -458,7 +471,12 @@ namespace FileUP2._5
             this.lblSenhaFTPRuntec.Visible = chkIntegraRuntec.Checked;
             this.txtSenhaFTPRuntec.Visible = chkIntegraRuntec.Checked;
             
-            
+            this.lblRuntecCNPJTransportadora.Visible = chkIntegraRuntec.Checked;
+            this.txtRuntecCNPJTransportadora.Visible = chkIntegraRuntec.Checked;
+
+            this.lblRuntecCNPJCliente.Visible = chkIntegraRuntec.Checked;
+            this.txtRuntecCNPJCliente.Visible = chkIntegraRuntec.Checked;
+
 
             this.gpRuntec.Refresh();
         }

@@ -2144,6 +2144,7 @@ namespace FileUP2._5
             this.chkIntegraWayOut.TabIndex = 23;
             this.chkIntegraWayOut.Text = "Integra WayOut?";
             this.chkIntegraWayOut.UseVisualStyleBackColor = true;
+            this.chkIntegraWayOut.CheckedChanged += new System.EventHandler(this.chkIntegraWayOut_CheckedChanged);
             // 
             // gpGeral
             // 
