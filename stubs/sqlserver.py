@@ -60,6 +60,8 @@ def erro(numero, mensagem, classe=16):
 def executar(sql, parametros):
     """Roda a instrução no SQLite e devolve os tokens do resultado (colunas e linhas), ou None, e as linhas afetadas"""
     sql = re.sub(r"(?i)\bgetdate\(\)", "datetime('now', 'localtime')", sql)
+    # dicas de tabela (WITH (UPDLOCK, HOLDLOCK)): o SQLite já serializa as escritas
+    sql = re.sub(r"(?i)\bwith\s*\(\s*(?:updlock|holdlock)(?:\s*,\s*(?:updlock|holdlock))*\s*\)", "", sql)
     with trava:
         cursor = DB.execute(sql, parametros)
         linhas = cursor.fetchall() if cursor.description else None

@@ -38,6 +38,15 @@ namespace FileUP.Tests
             dialogo.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         }
 
+        // Clica em Salvar e espera a mensagem que o salvamento mostra (sucesso ou erro)
+        private static async Task Salvar(Form f, Dialogos dialogos)
+        {
+            int antes = dialogos.Mensagens.Count;
+            Ambiente.Invocar(f, "picSalvar_Click");
+            while (dialogos.Mensagens.Count == antes)
+                await Task.Delay(50);
+        }
+
         // Os controles dados que a janela mostra; nas caixas de texto entre eles escreve "<nome>-valor"
         private static string[] Visiveis(Form f, string[] nomes)
         {
@@ -101,7 +110,7 @@ namespace FileUP.Tests
                 VerificarPastaTests.VerificarPasta(form);
                 form.Dispose();
 
-                Assert.Equal(new[] { "NENHUM SCANNER ENCONTRADO!", "ERRO AO VALIDAR O CERTIFICADO!", "CONFIGURAÇÕES SALVAS COM SUCESSO!", "CONFIGURAÇÕES SALVAS COM SUCESSO!" },
+                Assert.Equal(new[] { "NENHUM SCANNER ENCONTRADO!", "ERRO AO VALIDAR O CERTIFICADO!", "CONFIGURAÇÕES SALVAS COM SUCESSO!" },
                     dialogos.Mensagens.Select(m => m.Split('\r')[0]));
             }
             Assert.Equal(new[] { "Legado", "Transportes Teste", "Renvetor" }, tenants);
@@ -115,24 +124,39 @@ namespace FileUP.Tests
         [Fact]
         public void ExportaEImportaAConfiguracao()
         {
-            Ambiente a = Ambiente.Novo();
+            Ambiente a = Ambiente.Novo(c =>
+            {
+                c.multiplosCertificados = true;
+                c.certificados = new List<Certificado> { new Certificado { cnpjRaiz = "12345678", certificado = Pdfs.CriarCertificado(Pdfs.NovaPasta(), "4321"), senha = "NDMyMQ==" } };
+            });
             string arquivo = a.Pasta + "exportada.json";
             string importada = a.Pasta + "outra-entrada/";
             string entradaDepois = null;
+            int certificadosDepois = 0;
 
-            using (Dialogos dialogos = new Dialogos(formulario: async f =>
+            Dialogos dialogos = null;
+            using (dialogos = new Dialogos(formulario: async f =>
             {
                 if (f is FormConfig)
                 {
                     await Carregado(f);
                     Ambiente.Invocar(f, "picExportConfig_Click");
                     Configuracoes exportada = JsonConvert.DeserializeObject<Configuracoes>(File.ReadAllText(arquivo));
+                    // um arquivo que a carga não aceita (senha fora de base64) mostra o erro, não o sucesso
+                    string senha = exportada.senhaCertificado;
+                    exportada.senhaCertificado = "não é base64";
+                    File.WriteAllText(arquivo, JsonConvert.SerializeObject(exportada));
+                    Ambiente.Invocar(f, "picImportConfig_Click");
+                    while (!dialogos.Mensagens.Any(m => m.StartsWith("CONFIGURAÇÕES IMPORTADAS") || m.StartsWith("ERRO AO IMPORTAR")))
+                        await Task.Delay(50);
+                    exportada.senhaCertificado = senha;
                     exportada.pastaEntrada = importada;
                     File.WriteAllText(arquivo, JsonConvert.SerializeObject(exportada));
                     Ambiente.Invocar(f, "picImportConfig_Click");
                     while (Campo<TextBox>(f, "txtPastaEntrada").Text != importada)
                         await Task.Delay(50);
                     entradaDepois = Campo<TextBox>(f, "txtPastaEntrada").Text;
+                    certificadosDepois = Campo<DataGridView>(f, "dgCertificados").Rows.Count;
                     Ambiente.Invocar(f, "picSalvar_Click");
                     f.Close();
                 }
@@ -145,9 +169,12 @@ namespace FileUP.Tests
                 Ambiente.ContextoDaInterface();
                 using (FormConfig config = new FormConfig())
                     config.ShowDialog();
-                Assert.Contains("CONFIGURAÇÕES IMPORTADAS COM SUCESSO, SALVE PARA FINALIZAR", dialogos.Mensagens);
+                Assert.Single(dialogos.Mensagens, "CONFIGURAÇÕES IMPORTADAS COM SUCESSO, SALVE PARA FINALIZAR");
+                Assert.Single(dialogos.Mensagens, m => m.StartsWith("ERRO AO IMPORTAR CONFIGURAÇÕES"));
             }
 
+            Assert.Equal(1, certificadosDepois);
+            Assert.Single(Salva().certificados);
             Assert.Equal(importada, entradaDepois);
             Assert.Equal(importada, Salva().pastaEntrada);
         }
@@ -155,25 +182,28 @@ namespace FileUP.Tests
         [Fact]
         public void IntegracoesECertificados()
         {
-            Ambiente a = Ambiente.Novo();
+            Ambiente a = Ambiente.Novo(c => { c.importaCaixa = true; c.posicaoCaixa = "2"; });
+            bool caixaCarregada = false;
             string outroPfx = Pdfs.CriarCertificado(Pdfs.NovaPasta(), "4321");
             string[] linhasSSW = null;
             string[] camposWayOut = { "txtIPDBWayOut", "txtNomeBDWayOut", "txtUsuarioWayOut", "txtSenhaWayOut", "lblIPWayOut", "lblNomeBD", "lblUsuarioWayOut", "lblSenhaWayOut" };
             string[] camposRuntec = { "txtRuntecCNPJTransportadora", "txtRuntecCNPJCliente", "lblRuntecCNPJTransportadora", "lblRuntecCNPJCliente" };
             string[] vistosWayOut = null, vistosRuntec = null;
 
-            using (Dialogos dialogos = new Dialogos(formulario: async f =>
+            Dialogos dialogos = null;
+            using (dialogos = new Dialogos(formulario: async f =>
             {
                 if (!(f is FormConfig))
                     return;
                 await Carregado(f);
+                caixaCarregada = Campo<CheckBox>(f, "chkImportaCaixa").Checked && Campo<TextBox>(f, "txtPosicaoCaixa").Text == "2";
                 ComboBox tabela = Campo<ComboBox>(f, "cmbTabela");
                 tabela.SelectedIndex = tabela.FindStringExact("Legado");
                 Campo<CheckBox>(f, "chkESLCloud").Checked = true;
-                Ambiente.Invocar(f, "picSalvar_Click");
+                await Salvar(f, dialogos);
                 Campo<CheckBox>(f, "chkESLCloud").Checked = false;
                 Campo<CheckBox>(f, "chkSSW").Checked = true;
-                Ambiente.Invocar(f, "picSalvar_Click");
+                await Salvar(f, dialogos);
                 Campo<CheckBox>(f, "chkSSW").Checked = false;
 
                 tabela.SelectedIndex = tabela.FindStringExact("Transportes Teste");
@@ -187,7 +217,9 @@ namespace FileUP.Tests
                 DataGridView certificados = Campo<DataGridView>(f, "dgCertificados");
                 certificados.Rows.Add(a.Config.certificadoPFX, "1234", "12345678");
                 certificados.Rows.Add(outroPfx, "4321", "98765432");
-                Ambiente.Invocar(f, "picSalvar_Click");
+                Campo<CheckBox>(f, "chkImportaCaixa").Checked = false;
+                Campo<TextBox>(f, "txtOcorrenciaBrudam").Text = "abc";
+                await Salvar(f, dialogos);
 
                 // WayOut e Runtec: os campos aparecem ao marcar a integração, como o usuário os vê na aba
                 TabControl integracoes = Campo<TabControl>(f, "tabIntegracoes");
@@ -205,12 +237,16 @@ namespace FileUP.Tests
                     config.ShowDialog();
 
                 Assert.StartsWith("CONFIGURAÇÃO ESL CLOUD NÃO LOCALIZADA", dialogos.Mensagens[0]);
-                Assert.StartsWith("CONFIGURAÇÃO SSW NÃO LOCALIZADA", dialogos.Mensagens[2]);
+                Assert.StartsWith("CONFIGURAÇÃO SSW NÃO LOCALIZADA", dialogos.Mensagens[1]);
+                Assert.Equal("CONFIGURAÇÕES SALVAS COM SUCESSO!", dialogos.Mensagens[2]);
             }
 
             Assert.Equal(new[] { "*;TST;98765432000110;1;pelvilio" }, linhasSSW);
             Configuracoes salva = Salva();
             Assert.True(salva.multiplosCertificados);
+            Assert.True(caixaCarregada);
+            Assert.False(salva.importaCaixa);
+            Assert.Equal(0, salva.brudamConfig.ocorrencia);
             Assert.Equal(new[] { "12345678", "98765432" }, salva.certificados.Select(c => c.cnpjRaiz));
             Assert.Equal(outroPfx, salva.certificados[1].certificado);
             Assert.Equal("NDMyMQ==", salva.certificados[1].senha);

@@ -44,7 +44,6 @@ namespace FileUP.Tests
         {
             Ambiente a = Ambiente.Novo(c =>
             {
-                c.pastaSaida = "";
                 c.configESL = new List<ESLCloud> { new ESLCloud { idCliente = 1, tenant = "transportesteste", Token = "esl-token-0001", identificador = "Transportes Teste",
                     Ativo = true, integraIDFrete = true, CodOcorrencia = "1,2", aplicaOcorrencia = true, downloadXML = true } };
             });
@@ -84,7 +83,6 @@ namespace FileUP.Tests
         {
             Ambiente a = Ambiente.Novo(c =>
             {
-                c.pastaSaida = "";
                 c.integraSSW = true;
                 SSW ssw(string raiz, int metodo) => new SSW { cnpjRaizChave = raiz, domain = "TST", username = "pelvilio", password = "ssw-senha", cnpj = "98765432000110", codOcorrencia = "1", metodo = metodo };
                 c.configSSW = new List<SSW> { ssw("*", 1), ssw("12345678", 2) };

@@ -24,6 +24,24 @@ namespace FileUP.Tests
                 form.Dispose();
             }
         }
+
+        [Fact]
+        public void LotesCorrompidos_GuardaUmaCopiaACadaAbertura()
+        {
+            Ambiente.Novo();
+            int copias = Directory.GetFiles(Ambiente.PastaDados, "lotes2.5_old*.json").Length;
+
+            using (new Dialogos())
+                for (int i = 0; i < 2; i++)
+                {
+                    File.WriteAllText(Ambiente.PastaDados + "lotes2.5.json", "[{");
+                    FormPrincipal form = VerificarPastaTests.Abrir();
+                    Assert.Contains("Erro ao pegar arquivo de lotes atual", Ambiente.Campo<MetroTextBox>(form, "DebugBox").Text);
+                    form.Dispose();
+                }
+
+            Assert.Equal(copias + 2, Directory.GetFiles(Ambiente.PastaDados, "lotes2.5_old*.json").Length);
+        }
     }
 
     // Fechar a janela principal chama Application.Exit, que o Mono deixa na fila da thread:

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using FileUP.Classes;
@@ -68,6 +69,11 @@ namespace FileUP.Tests
             {
                 FormPrincipal form = VerificarPastaTests.Abrir();
                 log = VerificarPastaTests.VerificarPasta(form);
+                // a busca pelo número e série da NF (BuscarDocumentoNaAPI) acha a chave
+                Task busca = (Task)typeof(FormPrincipal).GetMethod("BuscarDocumentoNaAPI", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "1235", "1" });
+                Ambiente.Esperar(() => busca.IsCompleted);
+                object achado = busca.GetType().GetProperty("Result").GetValue(busca);
+                Assert.Equal(ChaveNFe2, achado.GetType().GetProperty("ChaveAcesso").GetValue(achado));
                 form.Dispose();
             }
 
@@ -99,6 +105,8 @@ namespace FileUP.Tests
                 MetroTextBox log = Ambiente.Campo<MetroTextBox>(form, "DebugBox");
                 Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").PerformClick();
                 Ambiente.Esperar(() => log.Text.Contains("PROCESSO CANCELADO!"));
+                Ambiente.Esperar(() => log.Text.Contains("PROCESSO FINALIZADO!"));
+                Assert.True(Ambiente.Campo<MetroButton>(form, "btnVerificaPasta").Enabled);
                 form.Dispose();
             }
 

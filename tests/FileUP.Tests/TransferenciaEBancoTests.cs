@@ -24,7 +24,6 @@ namespace FileUP.Tests
         {
             Ambiente a = Ambiente.Novo(c =>
             {
-                c.pastaSaida = "";
                 c.uploadFTPExterno = true;
                 c.ftpExterno = new FTP { Servidor = Environment.GetEnvironmentVariable("FILEUP_FTP"), Usuario = "fileup", Senha = "ftp-senha" };
             });

@@ -119,6 +119,7 @@ namespace FileUP.Tests
             Assert.True(salva.validaSerialScanner);
             Assert.Equal("SN-0001", salva.serialNumberScanner);
             Assert.Equal(2, depois[1].arquivos.Count(x => x.integrado && x.OBS.StartsWith("Ocorrência 1 registrada para")));
+            Assert.True(depois[1].integrado);
         }
 
         [Fact]

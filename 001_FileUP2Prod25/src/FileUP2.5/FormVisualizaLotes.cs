@@ -56,7 +56,7 @@ namespace FileUP2._5
                 {
                     Tools t = new Tools();
                     var htmlout = await obj.toHTML(configuracoes);
-                    FormVisualizaEmail formVisualiza = new FormVisualizaEmail();
+                    using FormVisualizaEmail formVisualiza = new FormVisualizaEmail();
                     formVisualiza.configuracoes = configuracoes;
                     formVisualiza.html = htmlout;
                     formVisualiza.ShowDialog();
@@ -97,7 +97,7 @@ namespace FileUP2._5
                                 try
                                 {
                                     string CNPJCliente = string.Empty;
-                                    a.URLDireta = @"https://api.docstore.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
+                                    a.URLDireta = @"https://api.docstore.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
                                     if (a.chave.Length == 44)
                                     {
                                         if (a.chave.Substring(20, 2) == "55")
@@ -183,7 +183,7 @@ namespace FileUP2._5
                                                 novoArquivo.status = novoArquivo.integrado ? FileUP.Classes.Enum.Status.Integrado : FileUP.Classes.Enum.Status.Erro;
                                                 break;
                                             case 1:
-                                                var newBrudamResponse = await brudam.registraOcorrenciaComprovanteEntrega(a.chave, CNPJCliente, a.fileName, new Uri(a.URLDireta), "PELVILIO");
+                                                var newBrudamResponse = await brudam.registraOcorrenciaComprovanteEntrega(a.chave, CNPJCliente, a.fileName, new Uri(a.URLDireta), configuracoes.usuario.Nome);
                                                 novoArquivo.integrado = newBrudamResponse.Item1;
                                                 novoArquivo.OBS = newBrudamResponse.Item2;
                                                 novoArquivo.status = novoArquivo.integrado ? FileUP.Classes.Enum.Status.Integrado : FileUP.Classes.Enum.Status.Erro;
@@ -312,13 +312,13 @@ namespace FileUP2._5
                             }
 
                             FileUP.Classes.Lote.integraLote integraLote = new Lote.integraLote { lote = novoLote, configuracoes = configuracoes };
-                            lotes[lotes.IndexOf(novoLote)].integrado = await integraLote.uploadLote();
+                            lotes.Find(l => l.loteIdentifier == novoLote.loteIdentifier).integrado = await integraLote.uploadLote();
 
                             salvarLotes();
                         }
                         catch (Exception ex)
                         {
-
+                            throw;
                         }
                     }
                     else

@@ -269,11 +269,11 @@ namespace FileUP2._5
             }
         }
 
-        private void picSalvar_Click(object sender, EventArgs e)
+        private async void picSalvar_Click(object sender, EventArgs e)
         {
             try
             {
-                salvarConfiguracoes(true);
+                if (await salvarConfiguracoes(true))
                 MessageBox.Show("CONFIGURAÇÕES SALVAS COM SUCESSO!", "SUCESSO", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
@@ -281,7 +281,7 @@ namespace FileUP2._5
                 MessageBox.Show($"ERRO AO SALVAR CONFIGURAÇÕES!\r\n{ex.Message}", "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
-        private async void salvarConfiguracoes(bool buttonClick)
+        private async System.Threading.Tasks.Task<bool> salvarConfiguracoes(bool buttonClick)
         {
             List<ESLCloud> configs = new List<ESLCloud>();
             List<Certificado> certs = new List<Certificado>();
@@ -304,14 +304,8 @@ namespace FileUP2._5
                 if (configs.Count <= 0)
                 {
                     MessageBox.Show("CONFIGURAÇÃO ESL CLOUD NÃO LOCALIZADA, CADASTRE ANTES DE FINALIZAR A CONFIGURAÇÃO, TENTE NOVAMENTE!", "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return;
+                    return false;
                 }
-            }
-
-            if (configuracoes.importaCaixa)
-            {
-                chkImportaCaixa.Checked = configuracoes.importaCaixa;
-                txtPosicaoCaixa.Text = configuracoes.posicaoCaixa.ToString();
             }
 
             if (chkMultCert.Checked)
@@ -326,7 +320,7 @@ namespace FileUP2._5
                     };
 
                     if (cert.validarCertificado()) certs.Add(cert);
-                    else return;
+                    else return false;
                 }
             }
             else if(chkCertificadoNuvem.Checked)
@@ -338,7 +332,7 @@ namespace FileUP2._5
                     if(!cert.validarCertificado())
                     {
                         MessageBox.Show("CERTIFICADO NA NUVEM INVÁLIDO OU EXPIRADO, VERIFIQUE!", "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
+                        return false;
                     }
                 }
 
@@ -352,7 +346,7 @@ namespace FileUP2._5
                     senha = Convert.ToBase64String(Encoding.UTF8.GetBytes(txtSenhaCertificado.Text))
                 };
 
-                if (!cert.validarCertificado()) return;
+                if (!cert.validarCertificado()) return false;
             }
 
             List<MultiCTe_NFe> configsMultiCTe_NFE = new List<MultiCTe_NFe>();
@@ -443,7 +437,7 @@ namespace FileUP2._5
                 if (configsSSW.Count <= 0)
                 {
                     MessageBox.Show("CONFIGURAÇÃO SSW NÃO LOCALIZADA, CADASTRE ANTES DE FINALIZAR A CONFIGURAÇÃO, TENTE NOVAMENTE!", "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return;
+                    return false;
                 }
             }
 
@@ -504,7 +498,7 @@ namespace FileUP2._5
             Brudam brudamConfig = new Brudam()
             {
                 tenant = txtTenantBrudam.Text,
-                ocorrencia = int.Parse(string.IsNullOrEmpty(txtOcorrenciaBrudam.Text) ? "0" : txtOcorrenciaBrudam.Text),
+                ocorrencia = int.TryParse(txtOcorrenciaBrudam.Text, out int ocorrenciaBrudam) ? ocorrenciaBrudam : 0,
                 tokenFixo = txtTokenBrudam.Text,
                 tipoAutenticacao = 1,
                 tipoEnvio = radioBrudamEnvioBase64.Checked ? 0 : radioBrudamEnvioURL.Checked ? 1 : 0
@@ -643,6 +637,7 @@ namespace FileUP2._5
             {
                 File.WriteAllText(configFile, jsonConfig);
             }
+            return true;
         }
     }
 }

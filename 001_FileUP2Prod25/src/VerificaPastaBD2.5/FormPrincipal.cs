@@ -142,7 +142,7 @@ namespace FileUP2._5
                 lotes = new List<Lote>();
                 if (File.Exists(folder + "lotes2.5.json"))
                 {
-                    File.Move(folder + "lotes2.5.json", folder + "lotes2.5_old" + NtpClient.GetBrasiliaTime().ToString("dd-MM-yyyy") + ".json");
+                    File.Move(folder + "lotes2.5.json", folder + "lotes2.5_old" + NtpClient.GetBrasiliaTime().ToString("dd-MM-yyyy_HH-mm-ss-fff") + ".json");
                 }
                 atualizaTextBox(DebugBox, "Erro ao pegar arquivo de lotes atual, arquivo novo gerado");
             }

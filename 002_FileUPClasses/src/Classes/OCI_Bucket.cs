@@ -32,11 +32,11 @@ namespace FileUP.Classes
                         dtEntrega = usaDataEntrega ? dtEntrega : (DateTime?)null
                     }
                 };
-                HttpClient client = new HttpClient();
-                HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "https://api.pelvilio.example/uploadOCI?tenant=" + Uri.EscapeDataString(tabela));
+                using HttpClient client = new HttpClient();
+                using HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "https://api.pelvilio.example/uploadOCI?tenant=" + Uri.EscapeDataString(tabela));
                 request.Headers.Add("x-api-key", "API_KEY_PLACEHOLDER");
                 request.Content = new StringContent(JsonConvert.SerializeObject(corpo), Encoding.UTF8, "application/json");
-                HttpResponseMessage response = await client.SendAsync(request);
+                using HttpResponseMessage response = await client.SendAsync(request);
                 Console.WriteLine(await response.Content.ReadAsStringAsync());
                 return response.IsSuccessStatusCode;
             }

@@ -71,7 +71,7 @@ namespace FileUP.Classes
             };
             JObject retorno = JObject.Parse(await Enviar(HttpMethod.Post, "tracking/ocorrencias", corpo));
             bool sucesso = (int?)retorno["status"] == 1;
-            return (sucesso, (string)retorno["data"]?[0]?["message"] ?? (string)retorno["message"]);
+            return (sucesso, (string)(retorno["data"] as JArray)?.First?["message"] ?? (string)retorno["message"]);
         }
     }
 }

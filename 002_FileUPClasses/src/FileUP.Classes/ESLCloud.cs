@@ -62,7 +62,7 @@ namespace FileUP.Classes
             {
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
                 }
                 else
                 {
@@ -131,7 +131,7 @@ namespace FileUP.Classes
                 
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
                 }
                 else
                 {
@@ -161,7 +161,7 @@ namespace FileUP.Classes
             {
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
                 }
                 else
                 {
@@ -216,7 +216,7 @@ namespace FileUP.Classes
                 
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
                 }
                 else
                 {
@@ -225,7 +225,7 @@ namespace FileUP.Classes
             }
             
 
-            HttpStatusCode statusCode = HttpStatusCode.OK;
+            HttpStatusCode statusCode = HttpStatusCode.Created;
 
             if (date.Date == new DateTime(1, 1, 1))
             {
@@ -252,7 +252,7 @@ namespace FileUP.Classes
                     string body = JsonConvert.SerializeObject(ocorrenciaNFe, Formatting.Indented);
                     request.Content = new StringContent(body, null, "application/json");
                     var response = client.SendAsync(request).GetAwaiter().GetResult();
-                    statusCode = response.StatusCode;
+                    if (statusCode == HttpStatusCode.Created) statusCode = response.StatusCode;
                     var resposta = await response.Content.ReadAsStringAsync();
                 }
             }
@@ -284,7 +284,7 @@ namespace FileUP.Classes
         public async Task<bool> UpOcorrenciaCTe(string chave, DateTime date, string usuario, string nomeArquivo, string latitude, string longitude, Arquivo a)
         {
 
-            HttpStatusCode statusCode = HttpStatusCode.OK;
+            HttpStatusCode statusCode = HttpStatusCode.Created;
 
             if (date.Date == new DateTime(1, 1, 1))
             {
@@ -313,7 +313,7 @@ namespace FileUP.Classes
                     var content = new StringContent(JsonConvert.SerializeObject(ocorrenciaCTe, Formatting.Indented), null, "application/json");
                     request.Content = content;
                     var response = client.SendAsync(request).GetAwaiter().GetResult();
-                    statusCode = response.StatusCode;
+                    if (statusCode == HttpStatusCode.Created) statusCode = response.StatusCode;
                 }
             }
             else

@@ -20,7 +20,7 @@ namespace FileUP.Classes
                 {
                     string sql = @"INSERT INTO tbdMovimentoComprovante (id_MovimentoComprovante, id_Movimento, ds_Arquivo, ds_NomeArquivo, ds_ExtensaoArquivo, dt_Criacao, ds_UsuarioCadastro, tp_Documento)
 VALUES
-((SELECT Max(id_MovimentoComprovante)+1 FROM tbdMovimentoComprovante),@id_Movimento, @nomeArquivo, @nomeArquivoSemExt, 'pdf', getDate(),'PELVILIO','1')";
+((SELECT COALESCE(Max(id_MovimentoComprovante), 0)+1 FROM tbdMovimentoComprovante WITH (UPDLOCK, HOLDLOCK)),@id_Movimento, @nomeArquivo, @nomeArquivoSemExt, 'pdf', getDate(),'PELVILIO','1')";
                     using (SqlCommand cmd = new SqlCommand(sql))
                     {
                         cmd.Connection = con;
@@ -59,7 +59,7 @@ VALUES
                 {
                     c2 = 'A';
                     _nomeArquivo = Path.GetFileNameWithoutExtension(_nomeArquivo);
-                    _nomeArquivo = _nomeArquivo.Replace(c1, c2);
+                    _nomeArquivo = _nomeArquivo + c2;
                     _nomeArquivo = _nomeArquivo + GetExtension(path);
                 }
                 else if (c1 == 'Z')

@@ -20,7 +20,7 @@ namespace FileUP.Classes
             ftpRequest.Credentials = new NetworkCredential(Usuario, Senha);
 
             // Abre o arquivo e faz o upload
-            using (FileStream fileStream = new FileStream(localFilePath, FileMode.Open))
+            using (FileStream fileStream = new FileStream(localFilePath, FileMode.Open, FileAccess.Read))
             {
                 using (Stream ftpStream = ftpRequest.GetRequestStream())
                 {

@@ -24,7 +24,7 @@ namespace FileUP.Classes
 
         public void getNFs()
         {
-            string resultado = Task.Run(() => t.GetQueryResult("use Comprovantes select NFs from tbdDados where Chave = '" + chave + "'", "novaGen")).GetAwaiter().GetResult();
+            string resultado = Task.Run(() => t.GetQueryResult("use Comprovantes select NFs from tbdDados where Chave = '" + chave.Replace("'", "''") + "'", "novaGen")).GetAwaiter().GetResult();
             foreach (dynamic linha in JsonConvert.DeserializeObject<List<dynamic>>(resultado))
             {
                 NFs.AddRange(((string)linha.NFs ?? string.Empty).Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries));
@@ -34,7 +34,7 @@ namespace FileUP.Classes
         // Registra o comprovante do CT-e para cada NF-e transportada
         public void saveDocuments(string nomeArquivo)
         {
-            string valores = string.Join(",", NFs.Select(nf => "('" + chave + "', '" + nf.Replace("'", "''") + "', '" + nomeArquivo.Replace("'", "''") + "', getDate())"));
+            string valores = string.Join(",", NFs.Select(nf => "('" + chave.Replace("'", "''") + "', '" + nf.Replace("'", "''") + "', '" + nomeArquivo.Replace("'", "''") + "', getDate())"));
             Task.Run(() => t.GetQueryResult("use Comprovantes insert into tbdDocumentosGalneto (ChaveCTe, ChaveNFe, nomeArquivo, dtCadastro) values " + valores, "novaGen")).GetAwaiter().GetResult();
         }
     }

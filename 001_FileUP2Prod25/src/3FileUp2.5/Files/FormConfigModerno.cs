@@ -254,7 +254,7 @@ namespace FileUP2._5
         {
             foreach (Control c in controls)
             {
-                if (c is Panel pnl)
+                if (c is Panel pnl && pnl != pnlHeader && pnl != pnlSidebar && pnl != pnlContent && pnl != pnlFooter)
                 {
                     if (isDark)
                     {
@@ -752,6 +752,14 @@ namespace FileUP2._5
             if (chkLoginSupabase != null) chkLoginSupabase.Checked = config.LoginSupabase;
             if (chkIA != null) chkIA.Checked = config.IA;
             
+            // Múltiplos Certificados
+            if (dgCertificados != null)
+            {
+                dgCertificados.Rows.Clear();
+                foreach (var certificado in config.MultiplosCertificados)
+                    dgCertificados.Rows.Add(certificado.Arquivo, certificado.Senha, certificado.CNPJRaiz);
+            }
+            
             // Carregar configurações de integrações
             LoadIntegrationsFromConfig(config);
             
@@ -767,6 +775,52 @@ namespace FileUP2._5
             if (txtESLTenant != null) txtESLTenant.Text = config.ESLCloud.Tenant;
             if (txtESLURL != null) txtESLURL.Text = config.ESLCloud.URL;
             if (numESLTimeout != null) numESLTimeout.Value = config.ESLCloud.Timeout;
+            
+            // Lanveren
+            if (chkLanveren != null) chkLanveren.Checked = config.Lanveren.Habilitado;
+            if (txtLanverenUsuario != null) txtLanverenUsuario.Text = config.Lanveren.Usuario;
+            if (txtLanverenSenha != null) txtLanverenSenha.Text = config.Lanveren.Senha;
+            if (txtLanverenEmpresa != null) txtLanverenEmpresa.Text = config.Lanveren.Empresa;
+            
+            // MO-TMS
+            if (chkMOTMS != null) chkMOTMS.Checked = config.MOTMS.Habilitado;
+            if (txtMOTMSAPI != null) txtMOTMSAPI.Text = config.MOTMS.API;
+            if (txtMOTMSChave != null) txtMOTMSChave.Text = config.MOTMS.Chave;
+            
+            // Brudam
+            if (chkBrudam != null) chkBrudam.Checked = config.Brudam.Habilitado;
+            if (txtBrudamConfig != null) txtBrudamConfig.Text = config.Brudam.Configuracao;
+            
+            // Galneto
+            if (chkGalneto != null) chkGalneto.Checked = config.Galneto.Habilitado;
+            if (txtGalnetoEndpoint != null) txtGalnetoEndpoint.Text = config.Galneto.Endpoint;
+            
+            // Runtec
+            if (chkRuntec != null) chkRuntec.Checked = config.Runtec.Habilitado;
+            if (txtRuntecServico != null) txtRuntecServico.Text = config.Runtec.Servico;
+            
+            // SSW
+            if (chkSSW != null) chkSSW.Checked = config.SSW.Habilitado;
+            
+            // OCI
+            if (chkOCI != null) chkOCI.Checked = config.OCI.Habilitado;
+            if (txtOCITenancy != null) txtOCITenancy.Text = config.OCI.Tenancy;
+            if (txtOCIUser != null) txtOCIUser.Text = config.OCI.User;
+            if (txtOCIRegion != null) txtOCIRegion.Text = config.OCI.Region;
+            if (txtOCIBucket != null) txtOCIBucket.Text = config.OCI.Bucket;
+            
+            // MultiCTe-NFe
+            if (chkMultiCTe != null) chkMultiCTe.Checked = config.MultiCTe.Habilitado;
+            if (txtMultiCTeServer != null) txtMultiCTeServer.Text = config.MultiCTe.Server;
+            if (txtMultiCTeDatabase != null) txtMultiCTeDatabase.Text = config.MultiCTe.Database;
+            if (txtMultiCTeAuth != null) txtMultiCTeAuth.Text = config.MultiCTe.Auth;
+            
+            // Supabase
+            if (chkSupabase != null) chkSupabase.Checked = config.Supabase.Habilitado;
+            if (txtSupabaseURL != null) txtSupabaseURL.Text = config.Supabase.URL;
+            if (txtSupabaseKey != null) txtSupabaseKey.Text = config.Supabase.Key;
+            if (txtSupabaseTable != null) txtSupabaseTable.Text = config.Supabase.Table;
+            if (txtSupabaseSchema != null) txtSupabaseSchema.Text = config.Supabase.Schema;
         }
 
         private void LoadAdvancedFromConfig(ConfigurationData config)
@@ -776,6 +830,30 @@ namespace FileUP2._5
             if (numMemoryLimit != null) numMemoryLimit.Value = config.Performance.MemoryLimit;
             if (numTimeoutGeral != null) numTimeoutGeral.Value = config.Performance.TimeoutGeral;
             if (chkProcessamentoParalelo != null) chkProcessamentoParalelo.Checked = config.Performance.ProcessamentoParalelo;
+            
+            // Logs
+            if (cmbNivelLog != null) cmbNivelLog.Text = config.Logs.NivelLog;
+            if (numDiasRetencao != null) numDiasRetencao.Value = config.Logs.DiasRetencao;
+            if (chkLogDetalhado != null) chkLogDetalhado.Checked = config.Logs.LogDetalhado;
+            
+            // Segurança
+            if (chkCriptografiaAvancada != null) chkCriptografiaAvancada.Checked = config.Security.CriptografiaAvancada;
+            if (chkValidacaoCertificado != null) chkValidacaoCertificado.Checked = config.Security.ValidacaoCertificado;
+            if (chkAuditoriaCompleta != null) chkAuditoriaCompleta.Checked = config.Security.AuditoriaCompleta;
+            if (chkModoSeguro != null) chkModoSeguro.Checked = config.Security.ModoSeguro;
+            
+            // Backup
+            if (chkBackupAutomatico != null) chkBackupAutomatico.Checked = config.Backup.BackupAutomatico;
+            if (numIntervaloBackup != null) numIntervaloBackup.Value = config.Backup.IntervaloBackup;
+            
+            // Notificações
+            if (chkNotificacoes != null) chkNotificacoes.Checked = config.Notifications.Notificacoes;
+            if (txtEmailNotificacoes != null) txtEmailNotificacoes.Text = config.Notifications.EmailNotificacoes;
+            if (chkNotificarErros != null) chkNotificarErros.Checked = config.Notifications.NotificarErros;
+            
+            // Manutenção
+            if (chkLimpezaAutomatica != null) chkLimpezaAutomatica.Checked = config.Maintenance.LimpezaAutomatica;
+            if (chkManutencaoAgendada != null) chkManutencaoAgendada.Checked = config.Maintenance.ManutencaoAgendada;
         }
 
         private string GetConfigurationFilePath()
@@ -1663,7 +1741,8 @@ namespace FileUP2._5
                 rect.Width -= 1;
                 rect.Height -= 1;
                 
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(30, 0, 0, 0)), rect);
+                using (var pen = new Pen(Color.FromArgb(30, 0, 0, 0)))
+                    e.Graphics.DrawRectangle(pen, rect);
                 
                 // Adicionar efeito de sombra
                 using (var shadowBrush = new SolidBrush(Color.FromArgb(10, 0, 0, 0)))
@@ -1854,9 +1933,9 @@ namespace FileUP2._5
         {
             return new NumericUpDown
             {
-                Value = value,
                 Minimum = minimum,
                 Maximum = maximum,
+                Value = value,
                 Font = new Font("Segoe UI", 10F),
                 Height = 30,
                 Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right,
@@ -1970,6 +2049,8 @@ namespace FileUP2._5
             // Timeout
             var lblTimeout = CreateLabel("⏱️ Timeout (ms):");
             numESLTimeout = CreateNumericUpDown(30000, 5000, 300000);
+            tlp.Controls.Add(lblTimeout, 0, 4);
+            tlp.Controls.Add(numESLTimeout, 1, 4);
 
             panel.Controls.Add(tlp);
             return panel;
@@ -2012,6 +2093,8 @@ namespace FileUP2._5
             // Empresa
             var lblEmpresa = CreateLabel("🏢 Código Empresa:");
             txtLanverenEmpresa = CreateTextBox("", false);
+            tlp.Controls.Add(lblEmpresa, 0, 3);
+            tlp.Controls.Add(txtLanverenEmpresa, 1, 3);
 
             panel.Controls.Add(tlp);
             return panel;
@@ -2218,6 +2301,8 @@ namespace FileUP2._5
             // Bucket
             var lblBucket = CreateLabel("🪣 Bucket Name:");
             txtOCIBucket = CreateTextBox("", false);
+            tlp.Controls.Add(lblBucket, 0, 4);
+            tlp.Controls.Add(txtOCIBucket, 1, 4);
 
             panel.Controls.Add(tlp);
             return panel;
@@ -2260,6 +2345,8 @@ namespace FileUP2._5
             // Auth
             var lblAuth = CreateLabel("🔐 Autenticação:");
             txtMultiCTeAuth = CreateTextBox("", false);
+            tlp.Controls.Add(lblAuth, 0, 3);
+            tlp.Controls.Add(txtMultiCTeAuth, 1, 3);
 
             panel.Controls.Add(tlp);
             return panel;
@@ -2308,6 +2395,8 @@ namespace FileUP2._5
             // Schema
             var lblSchema = CreateLabel("📋 Schema:");
             txtSupabaseSchema = CreateTextBox("public", false);
+            tlp.Controls.Add(lblSchema, 0, 4);
+            tlp.Controls.Add(txtSupabaseSchema, 1, 4);
 
             panel.Controls.Add(tlp);
             return panel;

@@ -101,6 +101,7 @@ namespace FileUP2._5
             }
             
             // Se chegou aqui é porque houve falha no endpoint principal
+            resultado.Sucesso = false;
             // Tentar usar o endpoint fallback (independente de perguntarAoUsuario)
             var resultadoFallback = await TentarProcessarDocumentoIA(base64, "https://ia-service.example/api/ia/process-document", true);
             
@@ -122,7 +123,7 @@ namespace FileUP2._5
 
                 
                 // No fallback, logo após o sucesso da requisição:
-                if (resultadoFallback.Comprovantes != null)
+                if (resultadoFallback.Comprovantes != null && resultadoFallback.Comprovantes.Count > 0)
                 {
                     // Montar os dados completos a partir dos Comprovantes no Fallback
                     resultadoFallback.DadosCompletos = MontarDadosCompletosDeComprovantes(resultadoFallback.Comprovantes);

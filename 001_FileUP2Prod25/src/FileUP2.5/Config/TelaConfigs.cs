@@ -15,11 +15,12 @@ namespace FileUP2._5
 {
     public partial class FormConfig : MetroForm
     {
-        private async void FormConfig_Load(object sender, EventArgs e)
+        private async Task FormConfig_Load(object sender, EventArgs e)
         {
 
             this.dgCertificados.ForeColor = System.Drawing.Color.Black;
             this.dgMultiCTe.ForeColor = System.Drawing.Color.Black; this.dgIxleDex.ForeColor = System.Drawing.Color.Black; this.dgTranzit.ForeColor = System.Drawing.Color.Black;
+            this.dgCertificados.Rows.Clear(); this.dgMultiCTe.Rows.Clear(); this.dgIxleDex.Rows.Clear(); this.dgTranzit.Rows.Clear();
             if (cmbTabela.Items.Count > 0)
             {
                 cmbTabela.Items.Clear();
@@ -79,7 +80,7 @@ namespace FileUP2._5
                 this.t.atualizaTextBox(this.txtPastaEntrada , configuracoes.pastaEntrada);
                 this.t.atualizaTextBox(this.txtPastaSaida, configuracoes.pastaSaida);
                 this.t.atualizaTextBox(this.txtSenhaCertificado, System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(configuracoes.senhaCertificado)));
-                this.cmbTabela.SelectedIndex = cmbTabela.FindString(configuracoes.tabela);
+                this.cmbTabela.SelectedIndex = cmbTabela.FindStringExact(configuracoes.tabela);
                 this.chkMultCert.Checked = configuracoes.multiplosCertificados;
                 if (configuracoes.configESL.Count > 0)
                 {
@@ -203,6 +204,11 @@ namespace FileUP2._5
                     this.chkValidaSerialScanner.Checked = configuracoes.validaSerialScanner;
                     this.txtSerialScanner.Text = configuracoes.serialNumberScanner;
                 }
+                if (configuracoes.importaCaixa)
+                {
+                    chkImportaCaixa.Checked = configuracoes.importaCaixa;
+                    txtPosicaoCaixa.Text = configuracoes.posicaoCaixa.ToString();
+                }
                 if (configuracoes.integraWayOut)
                 {
                     this.chkIntegraWayOut.Checked = configuracoes.integraWayOut;
@@ -225,9 +231,9 @@ namespace FileUP2._5
             }
         }
 
-        private void FormConfig_FormClosing(object sender, FormClosingEventArgs e)
+        private async void FormConfig_FormClosing(object sender, FormClosingEventArgs e)
         {
-            salvarConfiguracoes(true);
+            await salvarConfiguracoes(true);
         }
 
         private void chkESLCloud_CheckedChanged(object sender, EventArgs e)
@@ -369,7 +375,7 @@ namespace FileUP2._5
 
         }
 
-        private void picImportConfig_Click(object sender, EventArgs e)
+        private async void picImportConfig_Click(object sender, EventArgs e)
         {
             OpenFileDialog open = new OpenFileDialog
             {
@@ -393,7 +399,7 @@ namespace FileUP2._5
                 {
                     string conteudoArquivoConfig = File.ReadAllText(open.FileName);
                     configuracoes = JsonConvert.DeserializeObject<Configuracoes>(conteudoArquivoConfig);
-                    FormConfig_Load(sender, e);
+                    await FormConfig_Load(sender, e);
                     MessageBox.Show("CONFIGURAÇÕES IMPORTADAS COM SUCESSO, SALVE PARA FINALIZAR", "CONFIGURAÇÕES IMPORTADAS!", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch (Exception ex)

@@ -25,7 +25,7 @@ namespace FileUP2._5
             try
             {
                 HttpClient client = new HttpClient();
-                var url = $"https://api.receipts.example/api/v2/views/comprovantes?tenantIdentifier=" + configuracoes.tenant.tenantIdentifier + "&tenantName=" + configuracoes.tenant.tenantName + "&page=1&pageSize=100&logicOperator=AND&useSimpleView=true&filters=[{{\"field\":\"NF\",\"operator\":\"equals\",\"value\":{Uri.EscapeDataString(JsonConvert.ToString(numeroNF))}}}" +
+                var url = $"https://api.receipts.example/api/v2/views/comprovantes?tenantIdentifier=" + configuracoes.tenant.tenantIdentifier + "&tenantName=" + configuracoes.tenant.tenantName + $"&page=1&pageSize=100&logicOperator=AND&useSimpleView=true&filters=[{{\"field\":\"NF\",\"operator\":\"equals\",\"value\":{Uri.EscapeDataString(JsonConvert.ToString(numeroNF))}}}" +
     (!string.IsNullOrEmpty(serie) ? $",{{\"field\":\"Serie\",\"operator\":\"equals\",\"value\":{Uri.EscapeDataString(JsonConvert.ToString(serie))}}}" : "") +
     "]";
 

@@ -34,7 +34,7 @@ namespace FileUP2._5
 
         private void btnBuscarChave_Click(object sender, EventArgs e)
         {
-            FormBuscaChave formBuscaChave = new FormBuscaChave();
+            using FormBuscaChave formBuscaChave = new FormBuscaChave();
             formBuscaChave.ShowDialog();
             retornaChave(formBuscaChave.chave);
         }

@@ -49,7 +49,7 @@ namespace FileUP2._5
                             if ((bool)(result.data.Count > 1))
                             {
                                 ///Mostra janela de escolha da NF//
-                                FormSelecaoNF formSelecao = new FormSelecaoNF(result, (arquivo.originalPath.EndsWith("\\") ? arquivo.originalPath : arquivo.originalPath + "\\") + arquivo.originalFileName, configuracoes);
+                                using FormSelecaoNF formSelecao = new FormSelecaoNF(result, (arquivo.originalPath.EndsWith("\\") ? arquivo.originalPath : arquivo.originalPath + "\\") + arquivo.originalFileName, configuracoes);
                                 DialogResult resultado = formSelecao.ShowDialog();
                                 if (resultado == DialogResult.OK && !formSelecao.Cancelado)
                                 {
@@ -68,7 +68,7 @@ namespace FileUP2._5
                                 }
                                 else if (resultado == DialogResult.Retry && formSelecao.PesquisarManualmente)
                                 {
-                                    var formBusca = new FormBuscaChave();
+                                    using var formBusca = new FormBuscaChave();
                                     formBusca.txtNF.Text = nf;
                                     formBusca.txtSerie.Text = serie;
 

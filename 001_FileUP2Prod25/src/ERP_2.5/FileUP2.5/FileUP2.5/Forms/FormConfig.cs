@@ -2647,7 +2647,7 @@ namespace FileUP2._5
             this.txtRuntecCNPJTransportadora.Name = "txtRuntecCNPJTransportadora";
             this.txtRuntecCNPJTransportadora.Size = new System.Drawing.Size(262, 26);
             this.txtRuntecCNPJTransportadora.TabIndex = 28;
-            this.txtRuntecCNPJTransportadora.UseSystemPasswordChar = true;
+            this.txtRuntecCNPJTransportadora.UseSystemPasswordChar = false;
             this.txtRuntecCNPJTransportadora.Visible = false;
             // 
             // lblRuntecCNPJTransportadora
@@ -2668,7 +2668,7 @@ namespace FileUP2._5
             this.txtRuntecCNPJCliente.Name = "txtRuntecCNPJCliente";
             this.txtRuntecCNPJCliente.Size = new System.Drawing.Size(262, 26);
             this.txtRuntecCNPJCliente.TabIndex = 30;
-            this.txtRuntecCNPJCliente.UseSystemPasswordChar = true;
+            this.txtRuntecCNPJCliente.UseSystemPasswordChar = false;
             this.txtRuntecCNPJCliente.Visible = false;
             // 
             // lblRuntecCNPJCliente
@@ -2696,7 +2696,7 @@ namespace FileUP2._5
             this.Text = "Configurações";
             this.Theme = MetroFramework.MetroThemeStyle.Dark;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormConfig_FormClosing);
-            this.Load += new System.EventHandler(this.FormConfig_Load);
+            this.Load += async (s, e) => await this.FormConfig_Load(s, e);
             this.gpConfig.ResumeLayout(false);
             this.gpIntegracoes.ResumeLayout(false);
             this.tabIntegracoes.ResumeLayout(false);

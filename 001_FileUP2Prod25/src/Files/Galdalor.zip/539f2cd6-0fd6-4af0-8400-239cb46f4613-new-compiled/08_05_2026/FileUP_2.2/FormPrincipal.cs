@@ -120,7 +120,7 @@ namespace FileUP2._5
                         resultadoIA.DadosCompletos.data.Count > 1)
                     {
                         // Mostrar formulário para seleção
-                    FormSelecaoNF formSelecao = new FormSelecaoNF(
+                    using FormSelecaoNF formSelecao = new FormSelecaoNF(
                         resultadoIA.DadosCompletos,
                         arquivoOriginal.originalPath.EndsWith("\\") ?
                             arquivoOriginal.originalPath + arquivoOriginal.originalFileName :
@@ -169,7 +169,7 @@ namespace FileUP2._5
                             {
                                 // Usuário cancelou completamente
                                 atualizaTextBox(DebugBox, $"Seleção de NF cancelada pelo usuário\r\nPROCESSO CANCELADO!");
-                                return; // Para completamente o processamento
+                                break; // Para completamente o processamento
                             }
                         }
                     }
@@ -245,7 +245,7 @@ namespace FileUP2._5
                     }
                     else if (resultadoNfSerie.Status == StatusResolucaoNfSerie.Cancelado)
                     {
-                        return;
+                        break;
                     }
                 }
                 if (arquivoOriginal.chave.Length > 44)
@@ -264,7 +264,7 @@ namespace FileUP2._5
                     bool correcaoCancelada = false;
                     while(true)
                     {
-                        FormCorrigeErro erro = new FormCorrigeErro { Chave = arquivoOriginal.chave, arquivoAtual = arquivoOriginal };
+                        using FormCorrigeErro erro = new FormCorrigeErro { Chave = arquivoOriginal.chave, arquivoAtual = arquivoOriginal };
                         erro.ShowDialog();
                         if (erro.Chave != "False" && erro.Chave != "SKIP" && erro.Chave != "CLOSE")
                         {
@@ -376,7 +376,7 @@ namespace FileUP2._5
                     lotes[lotes.IndexOf(l)].integrado = await il.uploadLote();
                     salvarLotes();
                 }
-                catch (Exception e) { }
+                catch (Exception e) { atualizaTextBox(DebugBox, "ERRO AO INTEGRAR O LOTE\r\n" + e.Message); }
             }
             btnVerificaPasta.Enabled = true;
             atualizaTextBox(DebugBox, $"PROCESSO FINALIZADO!\r\n" +

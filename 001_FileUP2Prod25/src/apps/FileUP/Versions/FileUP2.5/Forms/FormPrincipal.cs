@@ -311,7 +311,7 @@ namespace FileUP2._5
                             a.fileName = Path.GetFileName(fileName);
                             if (File.Exists((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.originalFileName))
                             {
-                                File.Move((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.originalFileName, a.originalPath + "\\" + a.fileName);
+                                File.Move((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.originalFileName, (configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName);
                             }
                             else
                             {
@@ -402,7 +402,7 @@ namespace FileUP2._5
                         }
                     }
 
-                    if (configuracoes.integraIxleDex)
+                    if (configuracoes.integraIxleDex && a.chave.Length == 44)
                     {
 
                         IxleDex? dr = configuracoes.configIxleDex.Where(c => c.cnpjRaiz == a.chave.Substring(6, 8)).FirstOrDefault();
@@ -431,7 +431,7 @@ namespace FileUP2._5
                         }
                     }
 
-                    if (configuracoes.integraLanveren && a.chave.Substring(6, 8) == "55885321")
+                    if (configuracoes.integraLanveren && a.chave.Length == 44 && a.chave.Substring(6, 8) == "55885321")
                     {
                         EasyDoc arquivoEasyDoc = new()
                         {
@@ -483,7 +483,7 @@ namespace FileUP2._5
                         }
                     }
 
-                    if (configuracoes.integraRuntec)
+                    if (configuracoes.integraRuntec && a.chave.Length == 44)
                     {
                         if ((string.IsNullOrEmpty(configuracoes.configRuntec.cnpjCliente) || a.chave.Substring(6, 8) == configuracoes.configRuntec.cnpjCliente))
                         {
@@ -532,8 +532,8 @@ namespace FileUP2._5
                             foreach (var sswConfig in sswAplicaveis)
                             {
                                 var retornoSSW = sswConfig.metodo == 1 ? sswConfig.UpCompSSW(a.chave, configuracoes.tabela, configuracoes.tenant.vers).Result
-                                : sswConfig.metodo == 2 ? sswConfig.UpCompSSW(a.chave, configuracoes.tabela, configuracoes.usuario.Nome, t.convertPdftoJpgBase64(a.originalPath + "\\" + a.fileName, true), configuracoes.tenant.vers).Result
-                                : sswConfig.UpCompSSW(a.chave, configuracoes.tabela, configuracoes.usuario.Nome, t.convertPdftoJpgBase64(a.originalPath + "\\" + a.fileName, true), configuracoes.tenant.vers).Result;
+                                : sswConfig.metodo == 2 ? sswConfig.UpCompSSW(a.chave, configuracoes.tabela, configuracoes.usuario.Nome, t.convertPdftoJpgBase64((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName, true), configuracoes.tenant.vers).Result
+                                : sswConfig.UpCompSSW(a.chave, configuracoes.tabela, configuracoes.usuario.Nome, t.convertPdftoJpgBase64((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName, true), configuracoes.tenant.vers).Result;
                                 algumSucessoSSW = algumSucessoSSW || retornoSSW.sucesso;
                                 a.OBS += sswConfig.domain + " - " + retornoSSW.mensagem;
                             }
@@ -558,7 +558,7 @@ namespace FileUP2._5
                     {
                         try
                         {
-                            configuracoes.ftpExterno.UploadFileToFTP(a.originalPath + "\\" + a.fileName, a.fileName);
+                            configuracoes.ftpExterno.UploadFileToFTP((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName, a.fileName);
                         }
                         catch (Exception ex)
                         {
@@ -575,7 +575,7 @@ namespace FileUP2._5
                         {
                             try
                             {
-                                RetornoIntegracao integracaoESL = await eslConfig.UpCompIdFrete(a.chave, Convert.ToBase64String(File.ReadAllBytes(a.originalPath + "\\" + a.fileName)), a);
+                                RetornoIntegracao integracaoESL = await eslConfig.UpCompIdFrete(a.chave, Convert.ToBase64String(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName)), a);
                                 a.OBS += "\r\n" + integracaoESL.mensagem;
                                 if (integracaoESL.sucesso)
                                 {
@@ -914,6 +914,7 @@ namespace FileUP2._5
                     {
                         a.integrado = false;
                         a.status = a.integrado ? Status.Concluido : Status.Erro_integracao;
+                        a.OBS += ex2.Message;
                     }
                 }
             }
