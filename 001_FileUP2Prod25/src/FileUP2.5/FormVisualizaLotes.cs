@@ -97,7 +97,7 @@ namespace FileUP2._5
                                 try
                                 {
                                     string CNPJCliente = string.Empty;
-                                    a.URLDireta = @"https://api.docstore.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
+                                    a.URLDireta = @"https://api.docstore.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
                                     if (a.chave.Length == 44)
                                     {
                                         if (a.chave.Substring(20, 2) == "55")

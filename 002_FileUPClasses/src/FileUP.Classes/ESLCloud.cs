@@ -62,7 +62,7 @@ namespace FileUP.Classes
             {
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
                 }
                 else
                 {
@@ -131,7 +131,7 @@ namespace FileUP.Classes
                 
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
                 }
                 else
                 {
@@ -161,7 +161,7 @@ namespace FileUP.Classes
             {
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
                 }
                 else
                 {
@@ -216,7 +216,7 @@ namespace FileUP.Classes
                 
                 if (a.URLDireta.Contains("https://objectstorage.sa-vinhedo-1.oraclecloud.com"))
                 {
-                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + Uri.EscapeDataString(a.fileName) + "&idImagem=" + a.guid + "&tenant=" + Uri.EscapeDataString(a.tabela);
+                    url = "https://api.pelvilio.example/getOCIFile?fileName=" + a.fileName + "&idImagem=" + a.guid + "&tenant=" + a.tabela;
                 }
                 else
                 {
