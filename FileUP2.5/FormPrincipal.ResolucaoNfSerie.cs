@@ -20,6 +20,16 @@ namespace FileUP2._5
 {
     public partial class FormPrincipal : MetroForm
     {
+        private enum StatusResolucaoNfSerie
+        {
+            NaoAplicavel = 0,
+            Resolvido = 1,
+            EnviarParaErros = 2,
+            Cancelado = 3,
+            Invalido = 4,
+            Falhou = 5
+        }
+
         private async Task<ResultadoResolucaoNfSerie> ResolverChaveNfSerieV2(FileUP.Classes.Arquivo arquivo, bool firstTry = false)
         {
             var resultadoResolucao = new ResultadoResolucaoNfSerie
