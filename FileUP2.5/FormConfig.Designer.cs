@@ -191,7 +191,7 @@ namespace FileUP2._5
             this.chkLoginSupabase = new System.Windows.Forms.CheckBox();
             this.chkUploadLocal = new System.Windows.Forms.CheckBox();
             this.chkChecaDocumentos = new System.Windows.Forms.CheckBox();
-            this.chkDocumentosDiveros = new System.Windows.Forms.CheckBox();
+            this.chkDocumentosDiversos = new System.Windows.Forms.CheckBox();
             this.dgCertificados = new System.Windows.Forms.DataGridView();
             this.clmCertr = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.clmSenha = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -290,7 +290,7 @@ namespace FileUP2._5
             this.gpConfig.TabIndex = 3;
             this.gpConfig.TabStop = false;
             this.gpConfig.Text = "Configurações";
-            this.gpConfig.Enter += new System.EventHandler(this.groupBox1_Enter);
+            this.gpConfig.Enter += new System.EventHandler(this.gpConfig_Enter);
             // 
             // gpIntegracoes
             // 
@@ -660,7 +660,7 @@ namespace FileUP2._5
             this.chkMO.TabIndex = 17;
             this.chkMO.Text = "Integra MO?";
             this.chkMO.UseVisualStyleBackColor = true;
-            this.chkMO.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chkMO.CheckedChanged += new System.EventHandler(this.chkMO_CheckedChanged);
             // 
             // tabTrocaCod
             // 
@@ -2051,7 +2051,7 @@ namespace FileUP2._5
             this.groupBox1.TabIndex = 25;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "WayOut";
-            this.groupBox1.Enter += new System.EventHandler(this.groupBox1_Enter_1);
+            this.groupBox1.Enter += new System.EventHandler(this.groupBox1_Enter);
             // 
             // txtNomeBDWayOut
             // 
@@ -2162,7 +2162,7 @@ namespace FileUP2._5
             this.gpGeral.Controls.Add(this.chkLoginSupabase);
             this.gpGeral.Controls.Add(this.chkUploadLocal);
             this.gpGeral.Controls.Add(this.chkChecaDocumentos);
-            this.gpGeral.Controls.Add(this.chkDocumentosDiveros);
+            this.gpGeral.Controls.Add(this.chkDocumentosDiversos);
             this.gpGeral.Controls.Add(this.dgCertificados);
             this.gpGeral.Controls.Add(this.chkCode39);
             this.gpGeral.Controls.Add(this.chkFirstPageOnly);
@@ -2323,7 +2323,7 @@ namespace FileUP2._5
             this.chkLoginSupabase.TabIndex = 27;
             this.chkLoginSupabase.Text = "Novo Login?";
             this.chkLoginSupabase.UseVisualStyleBackColor = true;
-            this.chkLoginSupabase.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged_1);
+            this.chkLoginSupabase.CheckedChanged += new System.EventHandler(this.chkLoginSupabase_CheckedChanged);
             // 
             // chkUploadLocal
             // 
@@ -2349,17 +2349,17 @@ namespace FileUP2._5
             this.chkChecaDocumentos.UseVisualStyleBackColor = true;
             this.chkChecaDocumentos.CheckedChanged += new System.EventHandler(this.chkChecaDocumentos_CheckedChanged);
             // 
-            // chkDocumentosDiveros
+            // chkDocumentosDiversos
             // 
-            this.chkDocumentosDiveros.AutoSize = true;
-            this.chkDocumentosDiveros.Location = new System.Drawing.Point(218, 326);
-            this.chkDocumentosDiveros.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
-            this.chkDocumentosDiveros.Name = "chkDocumentosDiveros";
-            this.chkDocumentosDiveros.Size = new System.Drawing.Size(211, 24);
-            this.chkDocumentosDiveros.TabIndex = 24;
-            this.chkDocumentosDiveros.Text = "Documentos Diversos?";
-            this.chkDocumentosDiveros.UseVisualStyleBackColor = true;
-            this.chkDocumentosDiveros.CheckedChanged += new System.EventHandler(this.chkDocumentosDiveros_CheckedChanged);
+            this.chkDocumentosDiversos.AutoSize = true;
+            this.chkDocumentosDiversos.Location = new System.Drawing.Point(218, 326);
+            this.chkDocumentosDiversos.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.chkDocumentosDiversos.Name = "chkDocumentosDiversos";
+            this.chkDocumentosDiversos.Size = new System.Drawing.Size(211, 24);
+            this.chkDocumentosDiversos.TabIndex = 24;
+            this.chkDocumentosDiversos.Text = "Documentos Diversos?";
+            this.chkDocumentosDiversos.UseVisualStyleBackColor = true;
+            this.chkDocumentosDiversos.CheckedChanged += new System.EventHandler(this.chkDocumentosDiversos_CheckedChanged);
             // 
             // dgCertificados
             // 

@@ -194,7 +194,7 @@ namespace FileUP2._5
                 this.chkIntegraNFServico.Checked = configuracoes.integraNFServico;
                 this.chkFirstPageOnly.Checked = configuracoes.firstPageOnly;
                 this.chkCode39.Checked = configuracoes.leCode39;
-                this.chkDocumentosDiveros.Checked = configuracoes.documentosDiversos;
+                this.chkDocumentosDiversos.Checked = configuracoes.documentosDiversos;
                 this.chkChecaDocumentos.Checked = configuracoes.checarDocumentos;
                 this.chkLoginSupabase.Checked = configuracoes.loginSupabase;
                 this.chkCertificadoNuvem.Checked = configuracoes.assinaCertificadoNuvem;
@@ -321,7 +321,7 @@ namespace FileUP2._5
             this.gpTrocaCod.Refresh();
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkMO_CheckedChanged(object sender, EventArgs e)
         {
             this.txtAPIKeyMO.Visible = chkMO.Checked;
             this.txtCNPJRaizMO.Visible = chkMO.Checked;
@@ -456,12 +456,12 @@ namespace FileUP2._5
 
         }
 
-        private void groupBox1_Enter(object sender, EventArgs e)
+        private void gpConfig_Enter(object sender, EventArgs e)
         {
 
         }
 
-        private void chkDocumentosDiveros_CheckedChanged(object sender, EventArgs e)
+        private void chkDocumentosDiversos_CheckedChanged(object sender, EventArgs e)
         {
 
         }
@@ -545,7 +545,7 @@ namespace FileUP2._5
 
         }
 
-        private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
+        private void chkLoginSupabase_CheckedChanged(object sender, EventArgs e)
         {
         }
 
@@ -610,7 +610,7 @@ namespace FileUP2._5
         }
         #endregion
 
-        private void groupBox1_Enter_1(object sender, EventArgs e)
+        private void groupBox1_Enter(object sender, EventArgs e)
         {
 
         }

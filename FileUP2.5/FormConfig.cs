@@ -121,7 +121,7 @@ namespace FileUP2._5
         private CheckBox chkIntegraNFServico;
         private CheckBox chkFirstPageOnly;
         private CheckBox chkCode39;
-        private CheckBox chkDocumentosDiveros;
+        private CheckBox chkDocumentosDiversos;
         private CheckBox chkChecaDocumentos;
         private GroupBox gpRuntec;
         private CheckBox chkIntegraRuntec;
@@ -564,7 +564,7 @@ namespace FileUP2._5
                 integraNFServico = chkIntegraNFServico.Checked,
                 firstPageOnly = chkFirstPageOnly.Checked,
                 leCode39 = chkCode39.Checked,
-                documentosDiversos = chkDocumentosDiveros.Checked,
+                documentosDiversos = chkDocumentosDiversos.Checked,
                 checarDocumentos = chkChecaDocumentos.Checked,
 
                 //CONFIG RUNTEC

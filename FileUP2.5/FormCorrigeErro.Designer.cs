@@ -21,7 +21,7 @@ namespace FileUP2._5
             this.txtChave = new MetroFramework.Controls.MetroTextBox();
             this.btnGravar = new MetroFramework.Controls.MetroButton();
             this.btnBuscarChave = new MetroFramework.Controls.MetroButton();
-            this.metroButton1 = new MetroFramework.Controls.MetroButton();
+            this.btnExcluir = new MetroFramework.Controls.MetroButton();
             this.btnPular = new MetroFramework.Controls.MetroButton();
             ((System.ComponentModel.ISupportInitialize)(this.webView21)).BeginInit();
             this.SuspendLayout();
@@ -101,17 +101,17 @@ namespace FileUP2._5
             this.btnBuscarChave.UseStyleColors = true;
             this.btnBuscarChave.Click += new System.EventHandler(this.btnBuscarChave_Click);
             // 
-            // metroButton1
+            // btnExcluir
             // 
-            this.metroButton1.Location = new System.Drawing.Point(493, 398);
-            this.metroButton1.Name = "metroButton1";
-            this.metroButton1.Size = new System.Drawing.Size(103, 23);
-            this.metroButton1.TabIndex = 5;
-            this.metroButton1.Text = "EXCLUIR DOC";
-            this.metroButton1.Theme = MetroFramework.MetroThemeStyle.Dark;
-            this.metroButton1.UseSelectable = true;
-            this.metroButton1.UseStyleColors = true;
-            this.metroButton1.Click += new System.EventHandler(this.metroButton1_Click);
+            this.btnExcluir.Location = new System.Drawing.Point(493, 398);
+            this.btnExcluir.Name = "btnExcluir";
+            this.btnExcluir.Size = new System.Drawing.Size(103, 23);
+            this.btnExcluir.TabIndex = 5;
+            this.btnExcluir.Text = "EXCLUIR DOC";
+            this.btnExcluir.Theme = MetroFramework.MetroThemeStyle.Dark;
+            this.btnExcluir.UseSelectable = true;
+            this.btnExcluir.UseStyleColors = true;
+            this.btnExcluir.Click += new System.EventHandler(this.btnExcluir_Click);
             // 
             // btnPular
             // 
@@ -131,7 +131,7 @@ namespace FileUP2._5
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(800, 450);
             this.Controls.Add(this.btnPular);
-            this.Controls.Add(this.metroButton1);
+            this.Controls.Add(this.btnExcluir);
             this.Controls.Add(this.btnBuscarChave);
             this.Controls.Add(this.btnGravar);
             this.Controls.Add(this.txtChave);
@@ -153,7 +153,7 @@ namespace FileUP2._5
         private MetroFramework.Controls.MetroTextBox txtChave;
         private MetroFramework.Controls.MetroButton btnGravar;
         private MetroFramework.Controls.MetroButton btnBuscarChave;
-        private MetroFramework.Controls.MetroButton metroButton1;
+        private MetroFramework.Controls.MetroButton btnExcluir;
         private MetroFramework.Controls.MetroButton btnPular;
     }
 }

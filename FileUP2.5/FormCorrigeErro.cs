@@ -77,7 +77,7 @@ namespace FileUP2._5
             retornaChave(txtChave.Text);
         }
 
-        private void metroButton1_Click(object sender, EventArgs e)
+        private void btnExcluir_Click(object sender, EventArgs e)
         {
             DialogResult msgBox = MessageBox.Show("Tem certeza que deseja excluir o arquivo?", "ATENÇÂO", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 

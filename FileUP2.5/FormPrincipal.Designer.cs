@@ -27,7 +27,7 @@ namespace FileUP2._5
             public string tenantIdentifier { get; set; }
         }
 
-        static string folder = @Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\Infordoc Gestão Documental\";
+        static string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Infordoc Gestão Documental\";
 
         // Classe para resultado da resolução de NFes serie
         private class ResultadoResolucaoNfSerie
@@ -66,7 +66,7 @@ namespace FileUP2._5
             return responseContent;
         }
 
-        private void metroTextBox1_KeyDown(object sender, KeyEventArgs e)
+        private void DebugBox_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F7 && (configuracoes.usuario.origem == 1 || (configuracoes.usuario.Email != null && configuracoes.usuario.Email.EndsWith("@pelvilio.example"))))
             {
@@ -202,7 +202,7 @@ namespace FileUP2._5
             this.DebugBox.UseStyleColors = true;
             this.DebugBox.WaterMarkColor = System.Drawing.Color.FromArgb(((int)(((byte)(109)))), ((int)(((byte)(109)))), ((int)(((byte)(109)))));
             this.DebugBox.WaterMarkFont = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
-            this.DebugBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.metroTextBox1_KeyDown);
+            this.DebugBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DebugBox_KeyDown);
             // 
             // metroProgressBar1
             // 
@@ -359,7 +359,7 @@ namespace FileUP2._5
             this.Text = "FileUP 2.5";
             this.Theme = MetroFramework.MetroThemeStyle.Dark;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormPrincipal_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.FormPrincipal_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numValidar)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

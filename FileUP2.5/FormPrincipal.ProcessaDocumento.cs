@@ -21,10 +21,6 @@ using System.Web;
 using System.Windows.Forms;
 using System.Xml;
 using static FileUP.Classes.SSW;
-using Action = System.Action;
-using Exception = System.Exception;
-using File = System.IO.File;
-using Thread = System.Threading.Thread;
 
 namespace FileUP2._5
 {
@@ -36,28 +32,28 @@ namespace FileUP2._5
             bool podeResolverNfSerie = false;
             if (!a.processado)
             {
-                if (a.chave == "False" || (decimal)a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
+                if (a.chave == "False" || a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
                     && configuracoes.configESL.Count == 0 && !configuracoes.leCode39 && !configuracoes.documentosDiversos)
                 {
                     a.chave = t.readDynamsoftBarcode(info.FullName);
                     podeResolverNfSerie = configuracoes.leituraIA && configuracoes.tenant != null && configuracoes.tenant.vers == "v2"
                         && !string.IsNullOrWhiteSpace(a.chave) && a.chave.Contains(" ");
 
-                    if (!podeResolverNfSerie && ((a.chave == "False" || a.chave.Contains("*DEMO*")) || (decimal)a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
+                    if (!podeResolverNfSerie && ((a.chave == "False" || a.chave.Contains("*DEMO*")) || a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
                     && configuracoes.configESL.Count == 0 && !configuracoes.leCode39 && !configuracoes.documentosDiversos))
                     {
                         a.chave = t.ScanBarCode(info.FullName, configuracoes);
                         podeResolverNfSerie = configuracoes.leituraIA && configuracoes.tenant != null && configuracoes.tenant.vers == "v2"
                             && !string.IsNullOrWhiteSpace(a.chave) && a.chave.Contains(" ");
 
-                        if (!podeResolverNfSerie && ((a.chave == "False" || a.chave.Contains("*DEMO*")) || (decimal)a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
+                        if (!podeResolverNfSerie && ((a.chave == "False" || a.chave.Contains("*DEMO*")) || a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
                         && configuracoes.configESL.Count == 0))
                         {
                             IxleDex drLeitura = new();
                             drLeitura.tenant = configuracoes.tabela;
                             drLeitura.token = await SupabaseHelper.GetAuthenticatedTokenAsync();
                             a.chave = await drLeitura.ScanBarcodeViaApi(t.convertPdfToPngBase64(info.FullName, true));
-                            if (!podeResolverNfSerie && (a.chave == "False" || a.chave.Contains("*DEMO*")) || (decimal)a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
+                            if (!podeResolverNfSerie && (a.chave == "False" || a.chave.Contains("*DEMO*")) || a.chave.Length < numValidar.Value & !configuracoes.usaTrocaCod && !configuracoes.integraESLDesk
                         && configuracoes.configESL.Count == 0)
                             {
                                 podeResolverNfSerie = configuracoes.leituraIA && configuracoes.tenant != null && configuracoes.tenant.vers == "v2"
@@ -96,8 +92,7 @@ namespace FileUP2._5
 
                 if (a.chave.Length > 44 & !configuracoes.integraNFServico && !configuracoes.documentosDiversos)
                 {
-                    Tools tool = new Tools();
-                    a.chave = tool.VerificaResult(a.chave);
+                    a.chave = t.VerificaResult(a.chave);
 
                 }
                 else if (a.chave.Length > 44 && configuracoes.integraNFServico)
@@ -119,8 +114,7 @@ namespace FileUP2._5
                     }
                     else
                     {
-                        Tools tool = new Tools();
-                        a.chave = tool.VerificaResult(a.chave);
+                        a.chave = t.VerificaResult(a.chave);
                         if (a.chave.Length > 44)
                         {
                             atualizaTextBox(DebugBox, "CÓDIGO DE BARRAS NÃO RECONHECIDO\r\n" + a.originalFileName);
@@ -141,7 +135,7 @@ namespace FileUP2._5
                         {
                             throw new Exception("ERRO AO LOCALIZAR O CÓDIGO VIA TROCA COD (NULO OU VÁZIO)");
                         }
-                        if ((decimal)codigo.Length == numValidar.Value)
+                        if (codigo.Length == numValidar.Value)
                         {
                             a.chave = codigo;
                         }
@@ -199,10 +193,10 @@ namespace FileUP2._5
                     }
                 }
 
-                if (a.chave.Length == numValidar.Value || ((decimal)a.chave.Length < numValidar.Value && configuracoes.configESL.Count > 0)
-                    || ((decimal)a.chave.Length < numValidar.Value && configuracoes.integraESLDesk) || ((decimal)a.chave.Length < numValidar.Value && configuracoes.integraNFServico)
-                    || ((decimal)a.chave.Length < numValidar.Value && configuracoes.leCode39)
-                    || ((decimal)a.chave.Length < numValidar.Value && configuracoes.documentosDiversos))
+                if (a.chave.Length == numValidar.Value || (a.chave.Length < numValidar.Value && configuracoes.configESL.Count > 0)
+                    || (a.chave.Length < numValidar.Value && configuracoes.integraESLDesk) || (a.chave.Length < numValidar.Value && configuracoes.integraNFServico)
+                    || (a.chave.Length < numValidar.Value && configuracoes.leCode39)
+                    || (a.chave.Length < numValidar.Value && configuracoes.documentosDiversos))
                 {
                     atualizaTextBox(DebugBox, a.chave);
                     string caminho = configuracoes.pastaSaida.Length == 0 ? Path.GetDirectoryName(info.FullName) + "\\" : configuracoes.pastaSaida;
@@ -222,7 +216,7 @@ namespace FileUP2._5
                     {
                         try
                         {
-                            Certificado? c = configuracoes.certificados.Find(e => e.cnpjRaiz == a.chave.Substring(6, 8).ToString());
+                            Certificado? c = configuracoes.certificados.Find(e => e.cnpjRaiz == a.chave.Substring(6, 8));
                             if (c?.certificado != null)
                             {
                                 certificadoPFX = c.certificado;
@@ -243,7 +237,7 @@ namespace FileUP2._5
                         {
                             Brudam b = configuracoes.brudamConfig;
                             XMLMinutaBrudam minuta = await b.getXMLMinuta(a.chave);
-                            Certificado? c = configuracoes.certificados.Find(e => e.cnpjRaiz == minuta.data[0].minuta.nDocEmit.Substring(0, 8).ToString());
+                            Certificado? c = configuracoes.certificados.Find(e => e.cnpjRaiz == minuta.data[0].minuta.nDocEmit.Substring(0, 8));
                             if (c?.certificado != null)
                             {
                                 certificadoPFX = c.certificado;
@@ -419,10 +413,10 @@ namespace FileUP2._5
 
                     if (configuracoes.integraTranzit && a.processado && a.chave.Length == 44)
                     {
-                        Tranzit? t = configuracoes.configTranzit.Where(c => c.cnpjRaiz == a.chave.Substring(6, 8)).FirstOrDefault();
-                        if (t != null)
+                        Tranzit? tranzit = configuracoes.configTranzit.Where(c => c.cnpjRaiz == a.chave.Substring(6, 8)).FirstOrDefault();
+                        if (tranzit != null)
                         {
-                            a.integrado = await t.integraComprovante(Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)), a.chave.Substring(6, 14), Convert.ToBase64String(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName)));
+                            a.integrado = await tranzit.integraComprovante(Tools.RemoveLeadingZeros(a.chave.Substring(25, 9)), a.chave.Substring(6, 14), Convert.ToBase64String(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName)));
                             a.status = a.integrado ? Status.Concluido : Status.Erro_integracao;
                             a.OBS += a.integrado ? "\r\nINTEGRADO COM TRANZIT" : "\r\nERRO AO INTEGRAR COM TRANZIT";
                         }
@@ -443,8 +437,8 @@ namespace FileUP2._5
                             senhaFTP = configuracoes.configLanveren.senhaFTP
                         };
                         Console.WriteLine(arquivoEasyDoc.getFileNameWithoutExtension());
-                        var integracaoCRM = arquivoEasyDoc.UploadFileToSftp(fileName, "/home/sftp-user/");
-                        if (!integracaoCRM.sucesso)
+                        var integracaoLanveren = arquivoEasyDoc.UploadFileToSftp(fileName, "/home/sftp-user/");
+                        if (!integracaoLanveren.sucesso)
                         {
                             a.integrado = false;
                             a.status = a.integrado ? Status.Concluido : Status.Erro_integracao;
@@ -506,13 +500,13 @@ namespace FileUP2._5
 
                     if (configuracoes.integraGalneto)
                     {
-                        Galneto p = new Galneto(a.chave);
-                        if (p.isDortator)
+                        Galneto galneto = new Galneto(a.chave);
+                        if (galneto.isDortator)
                         {
-                            p.getNFs();
-                            if (p.NFs.Count > 0)
+                            galneto.getNFs();
+                            if (galneto.NFs.Count > 0)
                             {
-                                p.saveDocuments(a.fileName);
+                                galneto.saveDocuments(a.fileName);
                             }
                         }
                     }
@@ -764,8 +758,8 @@ namespace FileUP2._5
 
                     if (configuracoes.integraGWCloud)
                     {
-                        GWCloud gWCloud = configuracoes.configGWCloud;
-                        bool integracaoGWCloud = await gWCloud.cadastraOcorrencia(a.chave, configuracoes.usuario.Nome, t.convertPdftoJpgBase64(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName), true));
+                        GWCloud gwCloud = configuracoes.configGWCloud;
+                        bool integracaoGWCloud = await gwCloud.cadastraOcorrencia(a.chave, configuracoes.usuario.Nome, t.convertPdftoJpgBase64(File.ReadAllBytes((configuracoes.pastaSaida.Length > 0 ? configuracoes.pastaSaida : a.originalPath) + "\\" + a.fileName), true));
                         a.integrado = integracaoGWCloud;
                         a.status = a.integrado ? Status.Concluido : Status.Erro_integracao;
                         a.OBS += a.integrado ? "" : "\r\nERRO AO INTEGRAR NA API GWCLOUD";
@@ -924,7 +918,7 @@ namespace FileUP2._5
                 {
                     var request = new HttpRequestMessage(HttpMethod.Post, "https://api.vendor.example/novaGen?raw");
                     request.Headers.Add("x-api-key", "YOUR_API_KEY");
-                    var content = new StringContent("use comprovantes\r\n" + "" +
+                    var content = new StringContent("use comprovantes\r\n" +
                         "update tbdImagens set integrado = " + ((a.status == Status.Concluido) ? 1 : 0) + " where idImagem = '" + Convert.ToString(a.guid)?.Replace("'", "''") + "'", null, "text/plain");
                     request.Content = content;
                     var response = await client.SendAsync(request);

@@ -16,7 +16,7 @@ namespace FileUP2._5
 {
     public partial class FormPrincipal : MetroForm
     {
-        private async System.Threading.Tasks.Task processaLote(bool erros)
+        private async Task processaLote(bool erros)
         {
             if (dtDataEntrega.Visible)
             {
@@ -250,8 +250,7 @@ namespace FileUP2._5
                 }
                 if (arquivoOriginal.chave.Length > 44)
                 {
-                    Tools tools = new Tools();
-                    arquivoOriginal.chave = tools.VerificaResult(arquivoOriginal.chave);
+                    arquivoOriginal.chave = t.VerificaResult(arquivoOriginal.chave);
                 }
                 // Remover interrogações se existir
                 if (arquivoOriginal.chave.Contains('?'))
@@ -367,7 +366,6 @@ namespace FileUP2._5
                 {
                     if (configuracoes.usuario.Email != null)
                     {
-                        Tools t = new Tools();
                         var task1 = Task.Run(() => t.sendTransactionalMail(l, configuracoes));
                         _tasks.Add(task1);
                     }

@@ -30,7 +30,7 @@ namespace FileUP2._5
             Falhou = 5
         }
 
-        private async Task<ResultadoResolucaoNfSerie> ResolverChaveNfSerieV2(FileUP.Classes.Arquivo arquivo, bool firstTry = false)
+        private async Task<ResultadoResolucaoNfSerie> ResolverChaveNfSerieV2(Arquivo arquivo, bool firstTry = false)
         {
             var resultadoResolucao = new ResultadoResolucaoNfSerie
             {
@@ -56,9 +56,9 @@ namespace FileUP2._5
 
                         if ((bool)result.success)
                         {
-                            if ((bool)(result.data.Count > 1))
+                            if (result.data.Count > 1)
                             {
-                                ///Mostra janela de escolha da NF//
+                                // Mostra janela de escolha da NF
                                 using FormSelecaoNF formSelecao = new FormSelecaoNF(result, (arquivo.originalPath.EndsWith("\\") ? arquivo.originalPath : arquivo.originalPath + "\\") + arquivo.originalFileName, configuracoes);
                                 DialogResult resultado = formSelecao.ShowDialog();
                                 if (resultado == DialogResult.OK && !formSelecao.Cancelado)
@@ -106,7 +106,7 @@ namespace FileUP2._5
                                 resultadoResolucao.Status = StatusResolucaoNfSerie.Cancelado;
                                 return resultadoResolucao;
                             }
-                            else if ((bool)(result.data.Count == 1))
+                            else if (result.data.Count == 1)
                             {
                                 resultadoResolucao.Status = StatusResolucaoNfSerie.Resolvido;
                                 resultadoResolucao.ChaveResolvida = result.data[0].CHAVE_DE_ACESSO;

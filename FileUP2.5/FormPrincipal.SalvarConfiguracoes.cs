@@ -83,8 +83,6 @@ namespace FileUP2._5
             configuracoes = dados;
             var jsonConfig = JsonConvert.SerializeObject(dados, Formatting.Indented);
 
-            string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Infordoc Gestão Documental\";
-
             var configFile = folder + @"config.json";
 
             if (File.Exists(configFile))

@@ -10,7 +10,6 @@ using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using WinFormsAlias = System.Windows.Forms;
 using MetroFramework.Controls;
 using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
@@ -111,20 +110,20 @@ namespace FileUP2._5
 
         private void salvarLotes()
         {
-            string jsonTimes = JsonConvert.SerializeObject(lotes, Newtonsoft.Json.Formatting.Indented);
+            string jsonLotes = JsonConvert.SerializeObject(lotes, Newtonsoft.Json.Formatting.Indented);
 
             if (File.Exists(folder + "lotes2.5.json"))
             {
                 File.Delete(folder + "lotes2.5.json");
-                File.WriteAllText(folder + "lotes2.5.json", jsonTimes);
+                File.WriteAllText(folder + "lotes2.5.json", jsonLotes);
             }
             else
             {
-                File.WriteAllText(folder + "lotes2.5.json", jsonTimes);
+                File.WriteAllText(folder + "lotes2.5.json", jsonLotes);
             }
         }
 
-        private async void Form1_Load(object sender, EventArgs e)
+        private async void FormPrincipal_Load(object sender, EventArgs e)
         {
             try
             {
@@ -152,9 +151,8 @@ namespace FileUP2._5
             
             
 
-            FileVersionInfo InfoLocal = null;
-            InfoLocal = FileVersionInfo.GetVersionInfo(Application.ExecutablePath);
-            lblVersao.Text = "Versão: " + InfoLocal.FileVersion.ToString();
+            FileVersionInfo infoLocal = FileVersionInfo.GetVersionInfo(Application.ExecutablePath);
+            lblVersao.Text = "Versão: " + infoLocal.FileVersion;
 
             if (!Directory.Exists(configuracoes.pastaEntrada + "erros"))
             {
@@ -320,8 +318,6 @@ namespace FileUP2._5
             {
                 foreach (var file in Directory.GetFiles(configuracoes.pastaEntrada + "_split", "*.pdf"))
                 {
-                    Tools t = new Tools();
-
                     bool suc = await t.splitPDF(file, configuracoes.pastaEntrada, configuracoes.splitPrefix ?? "IA");
 
                     if (suc)
@@ -338,7 +334,7 @@ namespace FileUP2._5
 
         private async Task<dynamic> trocaCodV2(string nf, string serie, bool nfOnly)
         {
-            var _httpClient = new System.Net.Http.HttpClient();
+            var client = new HttpClient();
             var request = new HttpRequestMessage(HttpMethod.Get,
                 "https://portal.example/api/v2/views/comprovantes?tenantIdentifier=" +
                 configuracoes.tenant.tenantIdentifier + "&tenantName=$" +
@@ -346,11 +342,11 @@ namespace FileUP2._5
                 "&page=1&pageSize=100&logicOperator=AND&useSimpleView=true&filters=[{\"field\":\"NF\",\"operator\":\"equals\",\"value\":\"" +
                 nf +
                 "\"},{\"field\":\"Serie\",\"operator\":\"equals\",\"value\":\"" +
-                serie + "\"}" + $"{(nfOnly ? ",{\"field\":\"Tipo\",\"operator\":\"equals\",\"value\":\"NF-e\"}" : "")}" +
+                serie + "\"}" + (nfOnly ? ",{\"field\":\"Tipo\",\"operator\":\"equals\",\"value\":\"NF-e\"}" : "") +
                 "]");
             request.Headers.Add("Authorization",
-                "Bearer " + $"{await SupabaseHelper.GetAuthenticatedTokenAsync()}");
-            var response = await _httpClient.SendAsync(request);
+                "Bearer " + await SupabaseHelper.GetAuthenticatedTokenAsync());
+            var response = await client.SendAsync(request);
 
             if (response.StatusCode != HttpStatusCode.OK)
             {

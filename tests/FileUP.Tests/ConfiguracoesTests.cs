@@ -92,9 +92,9 @@ namespace FileUP.Tests
             {
                 FormPrincipal form = VerificarPastaTests.Abrir();
                 MetroButton btnConfig = Ambiente.Campo<MetroButton>(form, "btnConfig");
-                Ambiente.Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
+                Ambiente.Invocar(form, "DebugBox_KeyDown", new KeyEventArgs(Keys.F7));
                 Assert.False(btnConfig.Visible);
-                Ambiente.Invocar(form, "metroTextBox1_KeyDown", new KeyEventArgs(Keys.F7));
+                Ambiente.Invocar(form, "DebugBox_KeyDown", new KeyEventArgs(Keys.F7));
                 Assert.True(btnConfig.Visible);
 
                 btnConfig.PerformClick();

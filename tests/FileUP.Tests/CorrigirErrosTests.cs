@@ -51,7 +51,7 @@ namespace FileUP.Tests
                         Clicar(f, "btnPular");
                         break;
                     case "c.pdf":
-                        Clicar(f, "metroButton1");
+                        Clicar(f, "btnExcluir");
                         break;
                     default:
                         f.Close();
