@@ -625,7 +625,6 @@ namespace FileUP2._5
 
             string jsonConfig = JsonConvert.SerializeObject(c, Newtonsoft.Json.Formatting.Indented);
 
-            string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Infordoc Gestão Documental\";
             string configFile = folder + "config.json";
 
             if (File.Exists(configFile))

@@ -14,20 +14,20 @@ public static class MessageBoxTimeout
    public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, int timeoutMilliseconds)
    {
       DialogResult result = DialogResult.No;
-      bool messageBoxShown = false;
+      bool messageBoxClosed = false;
       IntPtr handle = IntPtr.Zero;
 
       // Cria uma thread para exibir a MessageBox
       Thread messageBoxThread = new Thread(() =>
       {
          result = MessageBox.Show(text, caption, buttons, icon);
-         messageBoxShown = true; // Indica que a MessageBox foi fechada
+         messageBoxClosed = true; // Indica que a MessageBox foi fechada
       });
       messageBoxThread.Start();
 
       // Aguarda uma pequena quantidade de tempo para garantir que a MessageBox foi criada
       DateTime startTime = NtpClient.GetBrasiliaTime();
-      while (!messageBoxShown && (NtpClient.GetBrasiliaTime() - startTime).TotalMilliseconds < 500)
+      while (!messageBoxClosed && (NtpClient.GetBrasiliaTime() - startTime).TotalMilliseconds < 500)
       {
          Thread.Sleep(50);
          Application.DoEvents(); // Processa mensagens da interface gráfica enquanto espera
@@ -37,7 +37,7 @@ public static class MessageBoxTimeout
       Thread timeoutThread = new Thread(() =>
       {
          Thread.Sleep(timeoutMilliseconds);
-         if (!messageBoxShown)
+         if (!messageBoxClosed)
          {
             // Encontra a janela da MessageBox
             handle = FindWindow(null, caption);
