@@ -16,14 +16,9 @@ namespace FileUP.Classes
         public string fileName { get; set; }
         public string valorExtra { get; set; }
         public string outPath { get; set; }
-        private string Chave { get; set; }
         public string URLDireta { get; set; }
         public string OBS { get; set; }
-        public string chave
-        {
-            get { return Chave; }
-            set { Chave = value; }
-        }
+        public string chave { get; set; }
         public string tabela { get; set; }
         public bool assinado { get; set; }
         public bool processado { get; set; }

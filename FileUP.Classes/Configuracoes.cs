@@ -90,8 +90,8 @@ namespace FileUP.Classes
             var response = client.SendAsync(request).GetAwaiter().GetResult();
             response.EnsureSuccessStatusCode();
             Console.WriteLine(await response.Content.ReadAsStringAsync());
-            List<ESLCloud> names = JsonConvert.DeserializeObject<List<ESLCloud>>(await response.Content.ReadAsStringAsync());
-            return names;
+            List<ESLCloud> configs = JsonConvert.DeserializeObject<List<ESLCloud>>(await response.Content.ReadAsStringAsync());
+            return configs;
         }
         public async Task<List<SSW>> GetSSWConfig()
         {
@@ -103,8 +103,8 @@ namespace FileUP.Classes
             var response = client.SendAsync(request).GetAwaiter().GetResult();
             response.EnsureSuccessStatusCode();
             Console.WriteLine(await response.Content.ReadAsStringAsync());
-            List<SSW> names = JsonConvert.DeserializeObject<List<SSW>>(await response.Content.ReadAsStringAsync());
-            return names;
+            List<SSW> configs = JsonConvert.DeserializeObject<List<SSW>>(await response.Content.ReadAsStringAsync());
+            return configs;
         }
         public async Task<List<Configuracoes>> GetFileUpAUTOConfigs()
         {
@@ -136,9 +136,9 @@ namespace FileUP.Classes
             response.EnsureSuccessStatusCode();
             Console.WriteLine(await response.Content.ReadAsStringAsync());
             Console.WriteLine(response.Content);
-            List<Tenant> names = JsonConvert.DeserializeObject<List<Tenant>>(await response.Content.ReadAsStringAsync());
+            List<Tenant> tenants = JsonConvert.DeserializeObject<List<Tenant>>(await response.Content.ReadAsStringAsync());
 
-            return names;
+            return tenants;
         }
     }
 }

@@ -189,8 +189,6 @@ namespace FileUP.Classes
 
             Console.WriteLine(await response.Content.ReadAsStringAsync());
 
-            string responseS = await response.Content.ReadAsStringAsync();
-
             if(response.StatusCode != HttpStatusCode.Created)
             {
                 try

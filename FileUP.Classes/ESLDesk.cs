@@ -50,35 +50,35 @@ VALUES
         {
             char c1;
             char c2;
-            string _nomeArquivo = Movimento + "A" + GetExtension(path);
+            string nomeArquivo = Movimento + "A" + GetExtension(path);
 
-            while (File.Exists(c.pastaSaida + _nomeArquivo))
+            while (File.Exists(c.pastaSaida + nomeArquivo))
             {
-                c1 = System.Convert.ToChar(Path.GetFileNameWithoutExtension(_nomeArquivo).Substring(Path.GetFileNameWithoutExtension(_nomeArquivo).Length - 1, 1));
+                c1 = System.Convert.ToChar(Path.GetFileNameWithoutExtension(nomeArquivo).Substring(Path.GetFileNameWithoutExtension(nomeArquivo).Length - 1, 1));
                 if (c1 == 'z')
                 {
                     c2 = 'A';
-                    _nomeArquivo = Path.GetFileNameWithoutExtension(_nomeArquivo);
-                    _nomeArquivo = _nomeArquivo + c2;
-                    _nomeArquivo = _nomeArquivo + GetExtension(path);
+                    nomeArquivo = Path.GetFileNameWithoutExtension(nomeArquivo);
+                    nomeArquivo = nomeArquivo + c2;
+                    nomeArquivo = nomeArquivo + GetExtension(path);
                 }
                 else if (c1 == 'Z')
                 {
                     c2 = 'a';
-                    _nomeArquivo = Path.GetFileNameWithoutExtension(_nomeArquivo);
-                    _nomeArquivo = _nomeArquivo.Replace(c1, c2);
-                    _nomeArquivo = _nomeArquivo + GetExtension(path);
+                    nomeArquivo = Path.GetFileNameWithoutExtension(nomeArquivo);
+                    nomeArquivo = nomeArquivo.Replace(c1, c2);
+                    nomeArquivo = nomeArquivo + GetExtension(path);
                 }
                 else
                 {
                     c2 = (char)(c1 + 1);
-                    _nomeArquivo = Path.GetFileNameWithoutExtension(_nomeArquivo);
-                    _nomeArquivo = _nomeArquivo.Replace(c1, c2);
-                    _nomeArquivo = _nomeArquivo + GetExtension(path);
+                    nomeArquivo = Path.GetFileNameWithoutExtension(nomeArquivo);
+                    nomeArquivo = nomeArquivo.Replace(c1, c2);
+                    nomeArquivo = nomeArquivo + GetExtension(path);
                 }
             }
 
-            return _nomeArquivo;
+            return nomeArquivo;
 
         }
 

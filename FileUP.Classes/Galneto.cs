@@ -14,11 +14,11 @@ namespace FileUP.Classes
         public Galneto(string chave)
         {
             this.chave = chave;
-            isDortator = chave.Length == 44 && chave.Substring(20, 2) == "57";
+            isCTe = chave.Length == 44 && chave.Substring(20, 2) == "57";
         }
 
         // Comprovante de um CT-e (documento do transportador): vale também para as NF-es que ele transporta
-        public bool isDortator { get; }
+        public bool isCTe { get; }
 
         public List<string> NFs { get; } = new List<string>();
 

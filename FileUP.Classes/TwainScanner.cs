@@ -82,8 +82,7 @@ namespace FileUP.Classes
           string propName = string.Empty;
           try { propName = (string)(prop.Name?.ToString() ?? string.Empty); } catch { }
           
-          if (propName.IndexOf("Serial", StringComparison.OrdinalIgnoreCase) >= 0 ||
-              propName.IndexOf("serial", StringComparison.OrdinalIgnoreCase) >= 0) {
+          if (propName.IndexOf("Serial", StringComparison.OrdinalIgnoreCase) >= 0) {
             string val = (string)(prop.Value?.ToString() ?? string.Empty);
             if (!string.IsNullOrEmpty(val)) return val;
           }

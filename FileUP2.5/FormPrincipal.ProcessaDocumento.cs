@@ -501,7 +501,7 @@ namespace FileUP2._5
                     if (configuracoes.integraGalneto)
                     {
                         Galneto galneto = new Galneto(a.chave);
-                        if (galneto.isDortator)
+                        if (galneto.isCTe)
                         {
                             galneto.getNFs();
                             if (galneto.NFs.Count > 0)
