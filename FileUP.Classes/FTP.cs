@@ -12,8 +12,6 @@ namespace FileUP.Classes
 
         public void UploadFileToFTP(string localFilePath, string remoteFileName)
         {
-            FileInfo fileInfo = new FileInfo(localFilePath);
-
             // Cria um objeto FtpWebRequest para fazer o upload do arquivo
             FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create("ftp://" + Servidor + "/" + remoteFileName);
             ftpRequest.Method = WebRequestMethods.Ftp.UploadFile;

@@ -415,7 +415,7 @@ namespace FileUP2._5
                 cnpj = txtCNPJSSW.Text,
                 domain = txtDomainSSW.Text,
                 codOcorrencia = txtCodOcorrenciaSSW.Text,
-                metodo = rdSSW1.Checked ? 1 : (rdSSW2.Checked ? 2 : 2)
+                metodo = rdSSW1.Checked ? 1 : 2
             };
             List<SSW> configsSSW = new List<SSW>();
 
@@ -430,7 +430,7 @@ namespace FileUP2._5
                     config.password = config.password ?? txtPasswordSSW.Text;
                     config.domain = config.domain ?? txtDomainSSW.Text;
                     config.codOcorrencia = config.codOcorrencia ?? txtCodOcorrenciaSSW.Text;
-                    config.metodo = rdSSW1.Checked ? 1 : (rdSSW2.Checked ? 2 : 2);
+                    config.metodo = rdSSW1.Checked ? 1 : 2;
                     configsSSW.Add(config);
                 }
 

@@ -236,7 +236,7 @@ namespace FileUP2._5
 
                                             if (55 == Int32.Parse(a.chave.Substring(20, 2)))
                                             {
-                                                SSW.RetornoIntegracao integracaoESL = await config.UpCompNFe(a); ;
+                                                SSW.RetornoIntegracao integracaoESL = await config.UpCompNFe(a);
                                                 a.integrado = integracaoESL.sucesso;
                                                 a.status = a.integrado ? FileUP.Classes.Enum.Status.Integrado : FileUP.Classes.Enum.Status.Erro;
                                                 a.OBS += "\r\n" + integracaoESL.mensagem;
@@ -337,7 +337,7 @@ namespace FileUP2._5
                 
                 frm.Dispose();
                 this.Enabled = true;
-                MessageBox.Show($"REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!", $"SUCESSO", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("REINTEGRAÇÃO CONCLUÍDA COM SUCESSO!", "SUCESSO", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 
             }
@@ -440,7 +440,6 @@ namespace FileUP2._5
             configuracoes = c;
 
             var jsonConfig = Newtonsoft.Json.JsonConvert.SerializeObject(c, Newtonsoft.Json.Formatting.Indented);
-            string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Infordoc Gestão Documental\\";
             string configFile = folder + "config.json";
 
             if (File.Exists(configFile))
