@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using FileUP.Classes;
-using FileUP2._5;
 using MetroFramework;
 using MetroFramework.Forms;
 using Newtonsoft.Json;
