@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using static System.Net.Mime.MediaTypeNames;
-using FileUP2._5;
 
 
 namespace FileUP2._5
